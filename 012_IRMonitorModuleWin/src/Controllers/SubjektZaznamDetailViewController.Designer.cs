@@ -1,0 +1,40 @@
+namespace IRMonitor.Module.Win.Controllers
+{
+    partial class SubjektZaznamDetailViewController
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() {
+            this.TargetObjectType = typeof(IRMonitor.Module.BusinessObjects.SubjektZaznam);
+            this.TargetViewType = DevExpress.ExpressApp.ViewType.DetailView;
+            this.TypeOfView = typeof(DevExpress.ExpressApp.DetailView);
+            this.Activated += new System.EventHandler(this.SubjektZaznamDetailViewController_Activated);
+            this.Deactivated += new System.EventHandler(this.SubjektZaznamDetailViewController_Deactivated);
+
+        }
+
+        #endregion
+    }
+}
