@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data;
 using System.IO;
 using TorvoVan.LS.Client.Datasets;
-using TorvoVan.LS.DataContract.Helpers;
+using TorvoVan.US.Client.Helpers;
 using TorvoVan.LS.Client.LicenseServerServiceClient;
 using TorvoVan.LS.DataContract.Datasets;
 using System.Collections.Generic;
@@ -227,7 +227,7 @@ namespace TorvoVan.LS.Client.Helpers
                         return ds.Licence[0].ProduktEdiceRow;
                     else
                     {
-                        int edProPokracovani = ds.Licence[0].ProduktEdiceRow.EdicePoVyprseniLicence;
+                        Guid edProPokracovani = ds.Licence[0].ProduktEdiceRow.EdicePoVyprseniLicence;
                         return ds.ProduktEdice.FindByOid(edProPokracovani);
                     }
                 }

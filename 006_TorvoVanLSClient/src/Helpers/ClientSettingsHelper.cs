@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using TorvoVan.LS.Client.Datasets;
-using TorvoVan.LS.DataContract.Helpers;
+using TorvoVan.US.Client.Datasets;
+using TorvoVan.US.Client.Helpers;
 using System.Net;
 
 namespace TorvoVan.LS.Client.Helpers
