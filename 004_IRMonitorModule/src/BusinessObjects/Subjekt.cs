@@ -37,7 +37,7 @@ namespace IRMonitor.Module.BusinessObjects
     [ListViewFilterAttribute("Pouze subjekty s jakýmkoliv záznamem v IR", "SubjektZaznamType == 20 OR SubjektZaznamType == 30", Index = 20, ImageName = "blue_warning")]
     [ListViewFilterAttribute("Pouze subjekty se záznamem v IR s novou událostí", "SubjektZaznamType == 30", Index = 30, ImageName = "red_warning")]
     [ListViewFilterAttribute("Pouze subjekty se záznamem v IR bez nové události", "SubjektZaznamType == 20", Index = 35, ImageName = "warning_yellow")]
-    [ListViewFilterAttribute("Pouze nezkontrolované subjekty", "SubjektZaznamType == 40", Index = 40, ImageName = "question")]
+    [ListViewFilterAttribute("Pouze nezkontrolované subjekty", "SubjektZaznamType == 0", Index = 40, ImageName = "question")]
     [DeferredDeletion(false)]
     public class Subjekt : BaseObject 
     {
