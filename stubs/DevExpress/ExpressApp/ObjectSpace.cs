@@ -1,0 +1,71 @@
+// Stand-in for the XAF object space: IObjectSpace and ObjectSpace over one XPO UnitOfWork.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+
+namespace DevExpress.ExpressApp
+{
+    public interface IObjectSpace : IDisposable
+    {
+        T CreateObject<T>();
+        IList<T> GetObjects<T>();
+        IList<T> GetObjects<T>(CriteriaOperator criteria);
+        T GetObjectByKey<T>(object key);
+        T FindObject<T>(CriteriaOperator criteria);
+        T FindObject<T>(CriteriaOperator criteria, bool inTransaction);
+        void CommitChanges();
+    }
+
+    public class ObjectSpace : IObjectSpace
+    {
+        public ObjectSpace(UnitOfWork session)
+        {
+            Session = session;
+        }
+
+        public UnitOfWork Session { get; private set; }
+
+        public virtual T CreateObject<T>()
+        {
+            return (T)Activator.CreateInstance(typeof(T), Session);
+        }
+
+        public virtual IList<T> GetObjects<T>()
+        {
+            return GetObjects<T>(null);
+        }
+
+        public virtual IList<T> GetObjects<T>(CriteriaOperator criteria)
+        {
+            return new XPCollection<T>(Session, criteria).ToList();
+        }
+
+        public virtual T GetObjectByKey<T>(object key)
+        {
+            return Session.GetObjectByKey<T>(key);
+        }
+
+        public virtual T FindObject<T>(CriteriaOperator criteria)
+        {
+            return Session.FindObject<T>(criteria);
+        }
+
+        /// <summary>The session's queries always see its unsaved objects as well.</summary>
+        public virtual T FindObject<T>(CriteriaOperator criteria, bool inTransaction)
+        {
+            return Session.FindObject<T>(criteria);
+        }
+
+        public virtual void CommitChanges()
+        {
+            Session.CommitChanges();
+        }
+
+        public virtual void Dispose()
+        {
+            Session.Dispose();
+        }
+    }
+}

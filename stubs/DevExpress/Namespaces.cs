@@ -1,0 +1,14 @@
+// Stand-in: namespaces that the program only imports (a using with no type from it). Each needs one type to
+// exist; these internal markers are that type. Remove a marker once the namespace holds a real type.
+namespace DevExpress.Xpo.Metadata.Helpers { internal static class XpoMetadataHelpersNamespace { } }
+namespace DevExpress.Xpo.Helpers { internal static class XpoHelpersNamespace { } }
+namespace DevExpress.Xpo.DB.Helpers { internal static class XpoDBHelpersNamespace { } }
+namespace DevExpress.ExpressApp.DC.Xpo { internal static class DCXpoNamespace { } }
+namespace DevExpress.Utils { internal static class UtilsNamespace { } }
+namespace DevExpress.Data.Filtering.Exceptions { internal static class FilteringExceptionsNamespace { } }
+namespace DevExpress.Data.Helpers { internal static class DataHelpersNamespace { } }
+namespace DevExpress.ExpressApp.Filtering { internal static class ExpressAppFilteringNamespace { } }
+namespace DevExpress.ExpressApp.Security.Strategy { internal static class SecurityStrategyNamespace { } }
+namespace DevExpress.ExpressApp.Model { internal static class ExpressAppModelNamespace { } }
+namespace DevExpress.ExpressApp.Actions { internal static class ExpressAppActionsNamespace { } }
+namespace DevExpress.Persistent.Base.General { internal static class PersistentBaseGeneralNamespace { } }
