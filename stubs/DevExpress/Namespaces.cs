@@ -9,6 +9,4 @@ namespace DevExpress.Data.Filtering.Exceptions { internal static class Filtering
 namespace DevExpress.Data.Helpers { internal static class DataHelpersNamespace { } }
 namespace DevExpress.ExpressApp.Filtering { internal static class ExpressAppFilteringNamespace { } }
 namespace DevExpress.ExpressApp.Security.Strategy { internal static class SecurityStrategyNamespace { } }
-namespace DevExpress.ExpressApp.Model { internal static class ExpressAppModelNamespace { } }
-namespace DevExpress.ExpressApp.Actions { internal static class ExpressAppActionsNamespace { } }
 namespace DevExpress.Persistent.Base.General { internal static class PersistentBaseGeneralNamespace { } }

@@ -31,7 +31,10 @@ namespace DevExpress.ExpressApp
             Caption = model.Caption;
             currentObject = obj;
             AllowEdit.SetItemValue("Model", model.AllowEdit);
+            if (objectSpace != null) objectSpace.Reloaded += ObjectSpace_Reloaded;
         }
+
+        private void ObjectSpace_Reloaded(object sender, EventArgs e) { Refresh(); }
 
         public IModelDetailView Model { get; private set; }
         public LayoutManager LayoutManager { get; set; }
@@ -89,6 +92,7 @@ namespace DevExpress.ExpressApp
         public override void Dispose()
         {
             if (IsDisposed) return;
+            if (ObjectSpace != null) ObjectSpace.Reloaded -= ObjectSpace_Reloaded;
             foreach (ViewItem item in items) item.Dispose();
             if (LayoutManager != null) LayoutManager.Dispose();
             base.Dispose();

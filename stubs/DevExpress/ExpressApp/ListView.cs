@@ -95,7 +95,14 @@ namespace DevExpress.ExpressApp
     /// <summary>The objects of a class in the object space.</summary>
     public class CollectionSource : CollectionSourceBase
     {
-        public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType) { }
+        public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType)
+        {
+            objectSpace.Reloaded += ObjectSpace_Reloaded;
+        }
+
+        private void ObjectSpace_Reloaded(object sender, EventArgs e) { Reload(); }
+
+        public override void Dispose() { ObjectSpace.Reloaded -= ObjectSpace_Reloaded; }
 
         protected override IList LoadList()
         {
@@ -118,9 +125,16 @@ namespace DevExpress.ExpressApp
         public object MasterObject { get; private set; }
         public string MemberName { get; private set; }
 
-        public IList Collection
+        /// <summary>The master's collection (an XPCollection: enumerable, with Add and Remove).</summary>
+        public IEnumerable Collection
         {
-            get { return MasterObject == null ? null : MasterObjectType.GetProperty(MemberName).GetValue(MasterObject, null) as IList; }
+            get { return MasterObject == null ? null : MasterObjectType.GetProperty(MemberName).GetValue(MasterObject, null) as IEnumerable; }
+        }
+
+        private void Invoke(string method, object obj)
+        {
+            IEnumerable collection = Collection;
+            if (collection != null) collection.GetType().GetMethod(method, new[] { ObjectType }).Invoke(collection, new[] { obj });
         }
 
         public void SetMasterObject(object masterObject)
@@ -132,7 +146,7 @@ namespace DevExpress.ExpressApp
         protected override IList LoadList()
         {
             ArrayList result = new ArrayList();
-            IList collection = Collection;
+            IEnumerable collection = Collection;
             if (collection == null) return result;
             CriteriaOperator criteria = GetCriteria();
             foreach (object obj in collection)
@@ -142,15 +156,13 @@ namespace DevExpress.ExpressApp
 
         public override void Add(object obj)
         {
-            IList collection = Collection;
-            if (collection != null && !collection.Contains(obj)) collection.Add(obj);
+            Invoke("Add", obj);
             Reload();
         }
 
         public override void Remove(object obj)
         {
-            IList collection = Collection;
-            if (collection != null) collection.Remove(obj);
+            Invoke("Remove", obj);
             Reload();
         }
     }
@@ -209,6 +221,7 @@ namespace DevExpress.ExpressApp
         {
             if (IsDisposed) return;
             CollectionSource.CollectionChanged -= CollectionSource_CollectionChanged;
+            CollectionSource.Dispose();
             Editor.Dispose();
             base.Dispose();
         }

@@ -7,7 +7,7 @@ using DevExpress.Xpo;
 
 namespace DevExpress.ExpressApp
 {
-    public interface IObjectSpace : IDisposable
+    public partial interface IObjectSpace : IDisposable
     {
         T CreateObject<T>();
         IList<T> GetObjects<T>();
@@ -18,11 +18,12 @@ namespace DevExpress.ExpressApp
         void CommitChanges();
     }
 
-    public class ObjectSpace : IObjectSpace
+    public partial class ObjectSpace : IObjectSpace
     {
         public ObjectSpace(UnitOfWork session)
         {
             Session = session;
+            AttachSession();
         }
 
         public UnitOfWork Session { get; private set; }
@@ -61,6 +62,7 @@ namespace DevExpress.ExpressApp
         public virtual void CommitChanges()
         {
             Session.CommitChanges();
+            OnCommitted();
         }
 
         public virtual void Dispose()

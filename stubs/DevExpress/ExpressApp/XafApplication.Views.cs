@@ -41,26 +41,9 @@ namespace DevExpress.ExpressApp
             get
             {
                 if (model == null)
-                {
-                    List<Type> classes = new List<Type>();
-                    foreach (ModuleBase module in Modules)
-                    {
-                        foreach (Type type in GetLoadableTypes(module.GetType().Assembly))
-                            if (IsBusinessClass(type)) classes.Add(type);
-                        foreach (Type type in module.AdditionalExportedTypes)
-                            classes.Add(type);
-                    }
-                    model = new ApplicationModel(classes, Modules, EditorTypes);
-                }
+                    model = new ApplicationModel(ExportedTypes, Modules, EditorTypes);
                 return model;
             }
-        }
-
-        /// <summary>A public, concrete persistent class that is not marked [NonPersistent].</summary>
-        protected static bool IsBusinessClass(Type type)
-        {
-            return type.IsPublic && type.IsClass && !type.IsAbstract && typeof(DevExpress.Xpo.PersistentBase).IsAssignableFrom(type)
-                && !ModelAttributes.Has(type, "NonPersistentAttribute");
         }
 
         private List<Type> EditorTypes

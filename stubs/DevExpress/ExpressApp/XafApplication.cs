@@ -18,7 +18,7 @@ namespace DevExpress.ExpressApp
         void SetDisplayText(string displayText);
     }
 
-    public abstract class XafApplication : Component
+    public abstract partial class XafApplication : Component
     {
         readonly ModuleList modules = new ModuleList();
 
@@ -108,7 +108,7 @@ namespace DevExpress.ExpressApp
 namespace DevExpress.ExpressApp.Win
 {
     /// <summary>The Windows Forms application; its windows are added by the UI host.</summary>
-    public class WinApplication : XafApplication
+    public partial class WinApplication : XafApplication
     {
     }
 }

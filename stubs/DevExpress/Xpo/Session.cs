@@ -13,7 +13,7 @@ using DevExpress.Xpo.Metadata;
 
 namespace DevExpress.Xpo
 {
-    public class Session : IDisposable
+    public partial class Session : IDisposable
     {
         class RefComparer : IEqualityComparer<XPBaseObject>
         {
@@ -59,6 +59,7 @@ namespace DevExpress.Xpo
         {
             if (!newSet.Contains(obj))
                 changed.Add(obj);
+            OnObjectModified(obj);
         }
 
         public bool IsNewObject(object theObject)

@@ -367,7 +367,7 @@ namespace DevExpress.ExpressApp.SystemModule
         {
             IWindowTemplate template = Window.Template as IWindowTemplate;
             if (template == null) return;
-            string title = Application.Title;
+            string title = Application.ApplicationName;
             template.SetCaption(Window.View != null && !string.IsNullOrEmpty(Window.View.Caption)
                 ? Window.View.Caption + (string.IsNullOrEmpty(title) ? "" : " - " + title) : title);
         }

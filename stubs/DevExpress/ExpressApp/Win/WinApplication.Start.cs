@@ -58,7 +58,7 @@ namespace DevExpress.ExpressApp.Win
             if (type == typeof(DateTime)) return new DatePropertyEditor(objectType, item);
             if (type.IsEnum) return new EnumPropertyEditor(objectType, item);
             if (type.IsPrimitive || type == typeof(decimal)) return new NumericPropertyEditor(objectType, item);
-            if (typeof(DevExpress.Xpo.PersistentBase).IsAssignableFrom(type))
+            if (typeof(DevExpress.Xpo.XPBaseObject).IsAssignableFrom(type))
             {
                 PropertyInfo property = objectType.GetProperty(item.PropertyName);
                 if (ModelAttributes.Has(property, "AggregatedAttribute")) return new DetailPropertyEditor(objectType, item);
