@@ -157,7 +157,10 @@ namespace DevExpress.ExpressApp
             return view;
         }
 
-        /// <summary>Any view of the model by its id, in a new object space (used by navigation).</summary>
+        /// <summary>
+        /// Any view of the model by its id, in a new object space (used by navigation). A detail view shows the
+        /// logged-on user (for the user's class) or the first object of its class, a new one if there is none.
+        /// </summary>
         public View CreateView(string viewId)
         {
             IModelView viewModel = Model.FindView(viewId);
@@ -168,7 +171,8 @@ namespace DevExpress.ExpressApp
             if (kind == ModelObjectViewKind.Detail)
             {
                 IModelDetailView detailModel = (IModelDetailView)viewModel;
-                object obj = objectSpace.GetObjects(detailModel.ObjectType, null).Cast<object>().FirstOrDefault() ?? objectSpace.CreateObject(detailModel.ObjectType);
+                object user = Security != null ? Security.User : null;
+                object obj = user != null && detailModel.ObjectType.IsInstanceOfType(user) ? objectSpace.GetObject(user) : objectSpace.GetObjects(detailModel.ObjectType, null).Cast<object>().FirstOrDefault() ?? objectSpace.CreateObject(detailModel.ObjectType);
                 return CreateDetailView(objectSpace, viewId, true, obj);
             }
             IModelListView listModel = (IModelListView)viewModel;

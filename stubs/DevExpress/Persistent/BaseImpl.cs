@@ -70,6 +70,7 @@ namespace DevExpress.Persistent.BaseImpl
 
         /// <summary>"salt*hash" (SHA-256, Base64); empty for an empty password.</summary>
         [Size(SizeAttribute.Unlimited)]
+        [System.ComponentModel.Browsable(false)]
         public string StoredPassword
         {
             get { return storedPassword; }

@@ -378,8 +378,6 @@ namespace DevExpress.ExpressApp.SystemModule
             IWindowTemplate template = Window.Template as IWindowTemplate;
             if (template == null) return;
             List<string> messages = new List<string>();
-            if (Application.Security != null && Application.Security.User != null)
-                messages.Add(Application.Security.User.ToString());
             CustomizeWindowStatusMessagesEventArgs args = new CustomizeWindowStatusMessagesEventArgs(messages);
             template.SetStatus(new string[0]);
             if (CustomizeWindowStatusMessages != null) CustomizeWindowStatusMessages(this, args);

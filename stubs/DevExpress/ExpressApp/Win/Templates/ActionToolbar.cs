@@ -91,7 +91,12 @@ namespace DevExpress.ExpressApp.Win.Templates
         {
             SingleChoiceAction choiceAction = action as SingleChoiceAction;
             ToolStripItem item;
-            if (choiceAction != null)
+            if (choiceAction != null && choiceAction.Items.Count == 1 && choiceAction.Items[0].Items.Count == 0)
+            {
+                item = new ToolStripButton(action.Caption);
+                item.Click += delegate { Execute(action, choiceAction.Items[0]); };
+            }
+            else if (choiceAction != null)
             {
                 ToolStripDropDownButton button = new ToolStripDropDownButton(choiceAction.SelectedItem != null
                     ? action.Caption + ": " + choiceAction.SelectedItem.Caption : action.Caption);
