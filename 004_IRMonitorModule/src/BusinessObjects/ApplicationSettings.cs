@@ -2,9 +2,6 @@ using System;
 using System.Reflection;
 
 using DevExpress.Xpo;
-using TorvoVan.LS.Core.Business;
-using TorvoVan.LS.Core.Logging;
-using TorvoVan.LS.Core.Utilities;
 using DevExpress.Xpo.Metadata.Helpers;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Metadata;
@@ -20,21 +17,6 @@ using DevExpress.Persistent.BaseImpl;
 
 namespace IRMonitor.Module.BusinessObjects
 {
-    #region Enums
-    /// <summary>
-    /// Picks the icon shown for a saved filter condition. The value is stored as an integer, so
-    /// reordering the members changes what existing records display.
-    /// </summary>
-    public enum EnumFilteringCriterionImage
-    {
-        Filter,
-        ExportFile,
-        MergeFile,
-        SplitFile,
-		SaveAs
-    }
-    #endregion
-
     /// <summary>
     /// Persistent application-wide settings record.
     /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using TorvoVan.LS.Core.Utilities;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp.ConditionalAppearance;
 using DevExpress.Persistent.Base;

@@ -2,15 +2,11 @@ using DevExpress.Xpo;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.DC.Xpo;
 using DevExpress.ExpressApp.Security.Strategy;
-using TorvoVan.LS.Core.Logging;
-using TorvoVan.LS.Services.Business;
 using DevExpress.ExpressApp.Updating;
 using DevExpress.Xpo.Metadata;
 using DevExpress.Xpo.DB;
-using TorvoVan.LS.Core.Business;
 
 using DevExpress.Persistent.BaseImpl;
-using TorvoVan.LS.Core.Utilities;
 using DevExpress.Xpo.DB.Helpers;
 
 namespace IRMonitor.Module.BusinessObjects

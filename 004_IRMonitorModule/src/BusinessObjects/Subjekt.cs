@@ -374,7 +374,7 @@ namespace IRMonitor.Module.BusinessObjects
                 if (vypocet == 0)
                     this.SubjektZaznamType = SubjektZaznamTypeEnum.NemaZaznam;
                 else
-                    this.SubjektZaznamType = vypocet == 2 ? SubjektZaznamTypeEnum.MaZaznamPrecteny : SubjektZaznamTypeEnum.MaZaznam;
+                    this.SubjektZaznamType = vypocet == 2 ? SubjektZaznamTypeEnum.MaZaznamNovaUdalost : SubjektZaznamTypeEnum.MaZaznam;
             }
         }
         //---------------------------------------------------------------------

@@ -2,7 +2,6 @@ using System.Text;
 using System.Globalization;
 using System;
 using System.Collections.Generic;
-using TorvoVan.LS.Core.Utilities;
 using IRMonitor.Module.BusinessObjects;
 
 namespace IRMonitor.Module.Utilities
