@@ -44,5 +44,85 @@ namespace IRMonitor.Tests.Module
             }
             Assert.True(ApplicationCore.ApplicationCore.AnySubjectExists());
         }
+
+        [Fact]
+        public void SqlOfTheStartupAndDashboard_AnswersAsSqlServer()
+        {
+            DateTime mod = new DateTime(2012, 5, 6, 7, 8, 9).AddTicks(1234567);
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                // IRMStartupActions: an empty table gives null, not DBNull.
+                Assert.Null(os.Session.ExecuteScalar("SELECT MAX(Mod) FROM JournalSubjekt"));
+
+                os.CreateObject<JournalSubjekt>().Mod = mod;
+                Subjekt subjekt = os.CreateObject<Subjekt>();
+                subjekt.DatumPosledniKontroly = mod;
+                os.CreateObject<Subjekt>();
+                os.CommitChanges();
+
+                Assert.Equal(mod, (DateTime)os.Session.ExecuteScalar("SELECT MAX(Mod) FROM JournalSubjekt"));
+                // ChartUserControl and PosledniAktualizaceUserControl
+                Assert.Equal(1, (int)os.Session.ExecuteScalar("SELECT COUNT(1) FROM Subjekt WHERE SubjektZaznamType=10"));
+                Assert.Equal(1, (int)os.Session.ExecuteScalar("SELECT COUNT(1) FROM Subjekt WHERE SubjektZaznamType=0"));
+                Assert.Equal(mod, (DateTime)os.Session.ExecuteScalar("SELECT MAX(DatumPosledniKontroly) FROM Subjekt"));
+            }
+        }
+
+        [Fact]
+        public void SqlOfTheJournalSync_GivesGuidAndDateForEachProceeding()
+        {
+            Guid rizeniOid;
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                JournalRizeni rizeni = os.CreateObject<JournalRizeni>();
+                SubjektZaznam zaznam = os.CreateObject<SubjektZaznam>();
+                zaznam.JournalRizeni = rizeni;
+                os.CreateObject<Subjekt>().Zaznamy.Add(zaznam);
+                os.CommitChanges();
+                rizeniOid = rizeni.Oid;
+            }
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                var rows = os.Session.ExecuteQuery(
+                    "SELECT A.JournalRizeni, COALESCE(MAX(B.Cre), '20000101') AS UDID FROM SubjektZaznam AS A LEFT JOIN JournalRizeniUdalost AS B ON (B.JournalRizeni = A.JournalRizeni) GROUP BY A.JournalRizeni"
+                ).ResultSet[0].Rows;
+
+                Assert.Single(rows);
+                Assert.Equal(rizeniOid, (Guid)rows[0].Values[0]);
+                Assert.Equal(new DateTime(2000, 1, 1), (DateTime)rows[0].Values[1]);
+            }
+        }
+
+        [Fact]
+        public void Associations_SurviveSaveAndReload()
+        {
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                Subjekt subjekt = os.CreateObject<Subjekt>();
+                subjekt.NazevPrijmeni = "Novák";
+                SubjektZaznam zaznam = os.CreateObject<SubjektZaznam>();
+                zaznam.Subjekt = subjekt;
+                JournalRizeni rizeni = os.CreateObject<JournalRizeni>();
+                rizeni.SpisovaZnacka = "KSPH 1 INS 1/2012";
+                JournalSubjekt dluznik = os.CreateObject<JournalSubjekt>();
+                dluznik.NazevOsoby = "Novák";
+                rizeni.Subjekty.Add(dluznik);
+                os.CommitChanges();
+            }
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                Subjekt subjekt = os.FindObject<Subjekt>(CriteriaOperator.Parse("NazevPrijmeni = ?", "Novák"));
+                Assert.Same(subjekt, subjekt.Zaznamy.Single().Subjekt);
+                JournalSubjekt dluznik = os.GetObjects<JournalSubjekt>().Single();
+                Assert.Equal("KSPH 1 INS 1/2012", dluznik.RizeniSubjektu.Single().SpisovaZnacka);
+                Assert.Same(dluznik, dluznik.RizeniSubjektu.Single().Subjekty.Single());
+                Assert.Empty(dluznik.RizeniVeritele);
+
+                // The aggregated records go with the subject.
+                subjekt.Delete();
+                os.CommitChanges();
+                Assert.Equal(0, (int)os.Session.ExecuteScalar("SELECT COUNT(1) FROM SubjektZaznam"));
+            }
+        }
     }
 }
