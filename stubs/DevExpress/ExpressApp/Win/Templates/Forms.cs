@@ -130,7 +130,7 @@ namespace DevExpress.ExpressApp.Win.Templates
             Ribbon.StatusBar.ItemLinks.Clear();
             foreach (string message in statusMessages)
             {
-                BarStaticItem item = new BarStaticItem();
+                BarItem item = new BarItem();
                 item.Caption = message;
                 Ribbon.StatusBar.ItemLinks.Add(item);
             }
@@ -157,6 +157,7 @@ namespace DevExpress.ExpressApp.Win.Templates
 
         public BarManager BarManager { get { return barManager; } }
         public ActionToolbar Toolbar { get { return toolbar; } }
+        public Window Window { get { return window; } }
 
         public void SetWindow(Window window)
         {
