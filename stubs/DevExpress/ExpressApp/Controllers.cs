@@ -120,7 +120,7 @@ namespace DevExpress.ExpressApp
 
         internal override void UpdateTargets()
         {
-            Active.SetItemValue("View targets", View != null && FitsView(View, TargetViewType, TypeOfView, TargetViewId, TargetViewNesting, TargetObjectType));
+            Active.SetItemValue("View targets", View != null && !Frame.ViewChanging && FitsView(View, TargetViewType, TypeOfView, TargetViewId, TargetViewNesting, TargetObjectType));
         }
 
         protected internal override void OnViewControlsCreated()

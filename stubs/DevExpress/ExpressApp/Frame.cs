@@ -32,6 +32,8 @@ namespace DevExpress.ExpressApp
         public object Template { get { return template; } }
         public IList<Controller> Controllers { get { return controllers.AsReadOnly(); } }
         public bool IsDisposed { get; private set; }
+        /// <summary>The view is being replaced: the controllers are deactivated while they still see the old one.</summary>
+        internal bool ViewChanging { get; private set; }
 
         public event EventHandler ViewChanged;
         public event EventHandler TemplateChanged;
@@ -64,12 +66,14 @@ namespace DevExpress.ExpressApp
         {
             if (view == newView) return;
             View old = view;
-            view = null;
+            ViewChanging = true;
             foreach (Controller controller in controllers)
             {
                 controller.UpdateTargets();
                 controller.UpdateActivation();
             }
+            view = null;
+            ViewChanging = false;
             if (old != null)
             {
                 old.ControlsCreated -= View_ControlsCreated;

@@ -178,7 +178,8 @@ namespace DevExpress.ExpressApp.Model
                 {
                     Caption = ((IModelView)views[GetListViewId(type)]).Caption,
                     ViewId = GetListViewId(type),
-                    ImageName = ModelAttributes.GetImageName(type)
+                    ImageName = ModelAttributes.GetImageName(type),
+                    Index = 100 + defaultGroup.Items.Count
                 });
             }
             navigationItems.Add(defaultGroup);
