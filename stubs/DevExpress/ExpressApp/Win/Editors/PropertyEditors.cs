@@ -239,11 +239,11 @@ namespace DevExpress.ExpressApp.Win.Editors
             return panel;
         }
 
-        /// <summary>An editable master without the aggregated object gets a new one.</summary>
+        /// <summary>A new master gets a new aggregated object.</summary>
         protected override void ReadValueCore()
         {
             object value = PropertyValue;
-            if (value == null && CurrentObject != null && AllowEdit.ResultValue && View != null)
+            if (value == null && CurrentObject != null && AllowEdit.ResultValue && View != null && View.ObjectSpace.IsNewObject(CurrentObject))
             {
                 value = View.ObjectSpace.CreateObject(MemberType);
                 PropertyValue = value;
@@ -258,7 +258,7 @@ namespace DevExpress.ExpressApp.Win.Editors
             Control control = (Control)detailView.CreateControls();
             control.Dock = DockStyle.Fill;
             panel.Controls.Add(control);
-            panel.Height = Math.Max(60, control.PreferredSize.Height + 4);
+            panel.Height = 28 * detailView.Items.Count + 8;
         }
 
         protected override void WriteValueCore() { }
