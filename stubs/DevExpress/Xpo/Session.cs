@@ -154,12 +154,6 @@ namespace DevExpress.Xpo
             return identityMap.TryGetValue(type, out map) && map.TryGetValue(key, out obj) ? obj : null;
         }
 
-        IEnumerable<XPBaseObject> KnownObjects(Type type)
-        {
-            var known = identityMap.Where(p => type.IsAssignableFrom(p.Key)).SelectMany(p => p.Value.Values);
-            return known.Concat(newObjects.Where(o => type.IsInstanceOfType(o)));
-        }
-
         /// <summary>The stored objects of the class and the unsaved ones that fit the criteria.</summary>
         internal List<XPBaseObject> GetObjects(XPClassInfo ci, CriteriaOperator criteria)
         {
@@ -228,7 +222,8 @@ namespace DevExpress.Xpo
                 var candidates = new List<XPBaseObject>();
                 if (stored)
                     candidates.AddRange(Load(otherCi, " WHERE " + partner.MappingField + " = @p0", owner.ClassInfo.GetKey(owner)));
-                candidates.AddRange(KnownObjects(otherCi.ClassType));
+                // Unchanged loaded objects are as stored; only new and changed ones can differ from the rows.
+                candidates.AddRange(newObjects.Concat(changed).Where(o => otherCi.ClassType.IsInstanceOfType(o)));
                 return candidates.Distinct(refComparer).Where(o => !o.isDeleted && ReferenceEquals(partner.GetValue(o), owner)).ToList();
             }
             var result = new List<XPBaseObject>();
