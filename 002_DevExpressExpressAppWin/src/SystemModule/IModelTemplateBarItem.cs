@@ -34,4 +34,5 @@ namespace DevExpress.ExpressApp.Win.SystemModule {
         [DefaultValue(true)]
         bool IsVisible { get; set; }
     }
+    public interface IModelTemplateBarItem : IModelTemplateBarItemBase { }
 }

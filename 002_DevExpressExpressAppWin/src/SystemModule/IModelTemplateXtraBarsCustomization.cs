@@ -10,4 +10,5 @@ namespace DevExpress.ExpressApp.Win.SystemModule {
         [DefaultValue(false)]
         bool LargeIcons { get; set; }
     }
+    public interface IModelTemplateXtraBarsCustomizations : IModelNode, IModelList<IModelTemplateXtraBarsCustomization> { }
 }

@@ -7,4 +7,5 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.ExpressApp.Utils;
 
 namespace DevExpress.ExpressApp.Win.Core.ModelEditor {
+    public interface ITranslationOptionsControl { }
 }
