@@ -95,9 +95,7 @@ namespace DevExpress.EasyTest.Framework {
             parameterCommandCreators.Add("Timeout", typeof(TimeoutTestParameter));
             parameterCommandCreators.Add("RestoreDB", typeof(DBToRestoreTestParameter));
             parameterCommandCreators.Add("DropDB", typeof(DropDBTestParameter));
-            // The key is spelled "Precondiotion", so a script must use that exact spelling to
-            // reach this parameter.
-            parameterCommandCreators.Add("Precondiotion", typeof(PrecondiotionParameter));
+            parameterCommandCreators.Add("Precondition", typeof(PrecondiotionParameter));
         }
         /// <summary>
         /// Uses Add, so calling this again without first clearing registredCommands throws on the
@@ -182,11 +180,12 @@ namespace DevExpress.EasyTest.Framework {
             commands.Clear();
             preconditionalCommands.Clear();
 
-            // Everything from the previous parse except TimeLimit is discarded. TimeLimit is
-            // carried over so a value set after an earlier parse survives the per-application
-            // re-parse.
+            // Everything from the previous parse except TimeLimit and WaitForInputIdle is
+            // discarded. They are carried over so values set after an earlier parse survive the
+            // per-application re-parse.
             TestParameters newTestPartams = new TestParameters();
             newTestPartams.TimeLimit = testParameters.TimeLimit;
+            newTestPartams.WaitForInputIdle = testParameters.WaitForInputIdle;
             testParameters = newTestPartams;
 
             if(string.IsNullOrEmpty(scriptsPath)) {
@@ -206,7 +205,7 @@ namespace DevExpress.EasyTest.Framework {
                 // #IfDef and #EndIf are found anywhere in a line, not only at its start.
                 if(s.IndexOf(IfDefSignature) != -1) {
                     if(isCurrentApplicationDefined) {
-                        throw new ParserException(String.Format("The nested {0} is not allowed", IfDefSignature), new PositionInScript(currentIndex));
+                        throw new ParserException(String.Format("The nested {0} is not allowed", IfDefSignature), scriptLines[currentIndex].Position);
                     }
                     ++currentIndex;
                     currentApplication = s.Replace(IfDefSignature, "").Trim();

@@ -409,8 +409,9 @@ namespace DevExpress.EasyTest.Framework {
                     if(isAborted) {
                         throw new WarningException("Test(s) aborted");
                     }
-                    // An empty application name skips the Ignored lookup.
-                    if(applicationName != "" && options.Applications[applicationName].Ignored) {
+                    // An empty application name skips the Ignored lookup. An application missing
+                    // from the options fails below, in its own try.
+                    if(applicationName != "" && options.Applications.ContainsKey(applicationName) && options.Applications[applicationName].Ignored) {
                         Logger.Instance.FinishIgnoredApplication(applicationName);
                         continue;
                     }
