@@ -78,7 +78,7 @@ namespace IRMonitor.Tests.Clients
         /// <summary>
         /// Zapise licenci (edice PRO, po vyprseni FREE) pres helper do souboru a nacte ji zpet.
         /// </summary>
-        private static void SaveLicence(int stav, DateTime platnostDo, DateTime posledniKontrola, int pocetSpusteni)
+        internal static void SaveLicence(int stav, DateTime platnostDo, DateTime posledniKontrola, int pocetSpusteni)
         {
             LicensesDS ds = ClientLicenseHelper.Licenses;
             ds.CheckCounter[0].LastCheck = posledniKontrola;

@@ -1,0 +1,47 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+
+namespace IRMonitor.Tests.Clients
+{
+    /// <summary>
+    /// Spusti stubs/Services (Services.Stubs.exe) jako podrizeny proces na volnem portu 127.0.0.1.
+    /// </summary>
+    public sealed class StandInServices : IDisposable
+    {
+        private readonly Process process;
+
+        public int Port { get; private set; }
+
+        public StandInServices(string dataFolder)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string bin = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
+            ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(bin, "Services.Stubs.exe"), Port, dataFolder));
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            process = Process.Start(psi);
+            // prvni radek vypise az po spusteni naslouchani
+            process.StandardOutput.ReadLine();
+            process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+        }
+
+        public void Dispose()
+        {
+            if (Port == 0)
+                return;
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+            process.Dispose();
+            Port = 0;
+        }
+    }
+}
