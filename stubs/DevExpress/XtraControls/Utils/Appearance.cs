@@ -162,33 +162,6 @@ namespace DevExpress.Utils
             set { trimming = value; OnChanged(); }
         }
 
-        /// <summary>
-        /// The options as a GDI+ string format; the caller disposes it.
-        /// </summary>
-        internal StringFormat CreateStringFormat()
-        {
-            StringFormat format = new StringFormat();
-            format.Alignment = ToStringAlignment(hAlignment == HorzAlignment.Default ? HorzAlignment.Near : hAlignment);
-            format.LineAlignment = vAlignment == VertAlignment.Top ? StringAlignment.Near
-                : vAlignment == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center;
-            if (wordWrap != WordWrap.Wrap)
-            {
-                format.FormatFlags |= StringFormatFlags.NoWrap;
-            }
-            format.Trimming = trimming == Trimming.EllipsisCharacter ? StringTrimming.EllipsisCharacter
-                : trimming == Trimming.EllipsisWord ? StringTrimming.EllipsisWord
-                : trimming == Trimming.EllipsisPath ? StringTrimming.EllipsisPath
-                : trimming == Trimming.Word ? StringTrimming.Word
-                : trimming == Trimming.None ? StringTrimming.None : StringTrimming.Character;
-            return format;
-        }
-
-        private static StringAlignment ToStringAlignment(HorzAlignment alignment)
-        {
-            return alignment == HorzAlignment.Center ? StringAlignment.Center
-                : alignment == HorzAlignment.Far ? StringAlignment.Far : StringAlignment.Near;
-        }
-
         private void OnChanged()
         {
             if (Changed != null)

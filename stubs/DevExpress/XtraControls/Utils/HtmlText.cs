@@ -49,19 +49,6 @@ namespace DevExpress.Utils
             public float Width, Height;
         }
 
-        /// <summary>
-        /// The text without its tags, with &lt;br&gt; as a line break.
-        /// </summary>
-        public static string StripTags(string text)
-        {
-            if (string.IsNullOrEmpty(text))
-            {
-                return text ?? string.Empty;
-            }
-            string result = Regex.Replace(text, @"<br\s*/?>", "\r\n", RegexOptions.IgnoreCase);
-            return TagRegex.Replace(result, string.Empty);
-        }
-
         public static SizeF Measure(Graphics g, string text, Font font, float maxWidth, bool html)
         {
             Dictionary<string, Font> fonts = new Dictionary<string, Font>();

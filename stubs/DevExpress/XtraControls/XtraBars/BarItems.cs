@@ -120,11 +120,6 @@ namespace DevExpress.XtraBars
             links.Add(link);
         }
 
-        internal void RemoveLink(BarItemLink link)
-        {
-            links.Remove(link);
-        }
-
         internal void PerformClick(BarItemLink link)
         {
             if (ItemClick != null)
@@ -213,16 +208,6 @@ namespace DevExpress.XtraBars
 
         internal event EventHandler Changed;
 
-        public int Count
-        {
-            get { return links.Count; }
-        }
-
-        public BarItemLink this[int index]
-        {
-            get { return links[index]; }
-        }
-
         public BarItemLink Add(BarItem item)
         {
             return Add(item, false);
@@ -236,16 +221,6 @@ namespace DevExpress.XtraBars
             link.BeginGroup = beginGroup;
             OnItemChanged();
             return link;
-        }
-
-        public void Clear()
-        {
-            foreach (BarItemLink link in links)
-            {
-                link.Item.RemoveLink(link);
-            }
-            links.Clear();
-            OnItemChanged();
         }
 
         internal void OnItemChanged()

@@ -148,31 +148,28 @@ namespace DevExpress.XtraCharts
 
     public class PaletteEntry
     {
+        /// <summary>
+        /// Points are filled plainly with the first colour; the second (gradient end) is not used.
+        /// </summary>
         public PaletteEntry(Color color, Color color2)
         {
             Color = color;
-            Color2 = color2;
         }
 
-        public Color Color { get; set; }
-
-        public Color Color2 { get; set; }
+        public Color Color { get; private set; }
     }
 
     public class Palette
     {
         private readonly List<PaletteEntry> entries;
 
+        /// <summary>
+        /// The entries repeat whatever the scale mode.
+        /// </summary>
         public Palette(string name, PaletteScaleMode scaleMode, PaletteEntry[] entries)
         {
-            Name = name;
-            ScaleMode = scaleMode;
             this.entries = new List<PaletteEntry>(entries);
         }
-
-        public string Name { get; private set; }
-
-        public PaletteScaleMode ScaleMode { get; private set; }
 
         /// <summary>
         /// The colour of the n-th series or point; the entries repeat.

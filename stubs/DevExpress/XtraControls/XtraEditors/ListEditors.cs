@@ -115,7 +115,7 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list box. Without a value member the selected value is the selected item itself.
     /// </summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
         private readonly ListBoxItemCollection items;
 
@@ -134,17 +134,14 @@ namespace DevExpress.XtraEditors
         public new object SelectedValue
         {
             get { return string.IsNullOrEmpty(ValueMember) ? SelectedItem : base.SelectedValue; }
-            set
-            {
-                if (string.IsNullOrEmpty(ValueMember))
-                {
-                    SelectedItem = value;
-                }
-                else
-                {
-                    base.SelectedValue = value;
-                }
-            }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
@@ -183,8 +180,6 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler SelectedIndexChanged;
 
-        public event EventHandler EditValueChanged;
-
         public RepositoryItemRadioGroup Properties
         {
             get { return properties; }
@@ -217,28 +212,6 @@ namespace DevExpress.XtraEditors
                 {
                     SelectedIndexChanged(this, EventArgs.Empty);
                 }
-                if (EditValueChanged != null)
-                {
-                    EditValueChanged(this, EventArgs.Empty);
-                }
-            }
-        }
-
-        public object EditValue
-        {
-            get { return selectedIndex >= 0 ? properties.Items[selectedIndex].Value : null; }
-            set
-            {
-                int index = -1;
-                for (int i = 0; i < properties.Items.Count; i++)
-                {
-                    if (Equals(properties.Items[i].Value, value))
-                    {
-                        index = i;
-                        break;
-                    }
-                }
-                SelectedIndex = index;
             }
         }
 

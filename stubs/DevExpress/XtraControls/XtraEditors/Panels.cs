@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress controls: XtraUserControl, PanelControl, GroupControl, SimpleButton and
 // MarqueeProgressBarControl, built on the nearest Windows Forms controls.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -37,7 +38,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles borderStyle;
 
@@ -55,6 +56,14 @@ namespace DevExpress.XtraEditors
                 base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None
                     : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
             }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
     }
 

@@ -110,17 +110,14 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class ButtonEdit : TextEdit
     {
-        private readonly Button button;
         private readonly EditorButton editorButton = new EditorButton();
 
         public ButtonEdit()
         {
-            button = new Button();
-            button.Text = editorButton.Caption;
+            ButtonPart button = new ButtonPart(editorButton);
             button.Dock = DockStyle.Right;
-            button.Width = 24;
+            button.Width = 22;
             button.Cursor = Cursors.Default;
-            button.TabStop = false;
             button.Click += delegate { OnButtonClick(new ButtonPressedEventArgs(editorButton)); };
             Controls.Add(button);
         }
@@ -148,6 +145,44 @@ namespace DevExpress.XtraEditors
             if (ButtonClick != null)
             {
                 ButtonClick(this, e);
+            }
+        }
+
+        /// <summary>
+        /// The button inside the text box, drawn by hand: a Windows Forms button that small drops its
+        /// text under Mono.
+        /// </summary>
+        private class ButtonPart : Control
+        {
+            private readonly EditorButton editorButton;
+            private bool pressed;
+
+            public ButtonPart(EditorButton editorButton)
+            {
+                this.editorButton = editorButton;
+                SetStyle(ControlStyles.Selectable, false);
+                SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            }
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                base.OnMouseDown(e);
+                pressed = true;
+                Invalidate();
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                pressed = false;
+                Invalidate();
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                ControlPaint.DrawButton(e.Graphics, ClientRectangle, pressed ? ButtonState.Pushed : ButtonState.Normal);
+                TextRenderer.DrawText(e.Graphics, editorButton.Caption, Font, ClientRectangle, SystemColors.ControlText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             }
         }
     }

@@ -136,7 +136,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>
     /// The view of a grid control: its columns and column sizing.
     /// </summary>
-    public class GridView : Component
+    public class GridView : Component, ISupportInitialize
     {
         private readonly Dictionary<DataGridViewColumn, GridColumn> columns = new Dictionary<DataGridViewColumn, GridColumn>();
 
@@ -148,6 +148,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridControl GridControl { get; set; }
 
         public GridColumnCollection Columns { get; private set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
 
         /// <summary>
         /// Sizes each column to its header and cell contents.

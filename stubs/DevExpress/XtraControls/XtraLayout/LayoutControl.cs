@@ -98,6 +98,11 @@ namespace DevExpress.XtraLayout
                 captionWidth = MeasureCaptions(g, root);
                 int width = Math.Max(1, ClientSize.Width - 2 * Margin4);
                 int needed = root.GetHeight(g, width, captionWidth);
+                if (needed > ClientSize.Height - 2 * Margin4 && !VerticalScroll.Visible)
+                {
+                    // Leave room for the vertical scroll bar that is about to appear.
+                    width = Math.Max(1, width - SystemInformation.VerticalScrollBarWidth);
+                }
                 int height = Math.Max(needed, ClientSize.Height - 2 * Margin4);
                 Size minSize = needed > ClientSize.Height - 2 * Margin4 ? new Size(0, needed + 2 * Margin4) : Size.Empty;
                 if (AutoScrollMinSize != minSize)

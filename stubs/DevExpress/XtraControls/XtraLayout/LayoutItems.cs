@@ -22,7 +22,7 @@ namespace DevExpress.XtraLayout
 
     public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize, CustomSize }
 
-    public abstract class BaseLayoutItem : Component
+    public abstract class BaseLayoutItem : Component, ISupportInitialize
     {
         private readonly AppearanceObject appearanceItemCaption = new AppearanceObject();
         private string text;
@@ -113,6 +113,14 @@ namespace DevExpress.XtraLayout
         internal bool IsShown
         {
             get { return visibility != LayoutVisibility.Never && visibility != LayoutVisibility.OnlyInCustomization; }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         /// <summary>

@@ -75,11 +75,6 @@ namespace DevExpress.XtraTab
             get { return pages[index]; }
         }
 
-        public void Add(XtraTabPage page)
-        {
-            AddRange(new XtraTabPage[] { page });
-        }
-
         public void AddRange(XtraTabPage[] newPages)
         {
             foreach (XtraTabPage page in newPages)
@@ -91,15 +86,6 @@ namespace DevExpress.XtraTab
                 }
             }
             owner.SyncPages();
-        }
-
-        public void Remove(XtraTabPage page)
-        {
-            if (pages.Remove(page))
-            {
-                page.TabControlOwner = null;
-                owner.SyncPages();
-            }
         }
 
         public int IndexOf(XtraTabPage page)

@@ -30,11 +30,6 @@ namespace DevExpress.XtraWizard
             get { return pages[index]; }
         }
 
-        public void Add(BaseWizardPage page)
-        {
-            AddRange(new BaseWizardPage[] { page });
-        }
-
         public void AddRange(BaseWizardPage[] newPages)
         {
             foreach (BaseWizardPage page in newPages)
@@ -294,7 +289,7 @@ namespace DevExpress.XtraWizard
             cancelButton.Enabled = selectedPage == null || selectedPage.AllowCancel;
         }
 
-        private Rectangle GetPageBounds(BaseWizardPage page)
+        internal Rectangle GetPageBounds(BaseWizardPage page)
         {
             int top = page is WizardPage ? HeaderHeight : 0;
             return new Rectangle(0, top, ClientSize.Width, Math.Max(0, ClientSize.Height - ButtonBarHeight - top));
@@ -303,14 +298,26 @@ namespace DevExpress.XtraWizard
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            if (selectedPage != null)
+            foreach (BaseWizardPage page in pages)
             {
-                selectedPage.Bounds = GetPageBounds(selectedPage);
+                page.Bounds = GetPageBounds(page);
             }
             int y = ClientSize.Height - ButtonBarHeight + (ButtonBarHeight - cancelButton.Height) / 2;
             cancelButton.Location = new Point(ClientSize.Width - cancelButton.Width - 12, y);
             nextButton.Location = new Point(cancelButton.Left - nextButton.Width - 12, y);
             backButton.Location = new Point(nextButton.Left - backButton.Width - 6, y);
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            PerformLayout();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -101,6 +101,20 @@ namespace DevExpress.XtraWizard
             set { allowCancel = value; UpdateOwner(); }
         }
 
+        /// <summary>
+        /// A page always takes the place its wizard gives it, whatever size designer code sets.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (Owner != null)
+            {
+                Rectangle bounds = Owner.GetPageBounds(this);
+                base.SetBoundsCore(bounds.X, bounds.Y, bounds.Width, bounds.Height, BoundsSpecified.All);
+                return;
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         internal WizardPageValidatingEventArgs RaisePageValidating(Direction direction)
         {
             WizardPageValidatingEventArgs e = new WizardPageValidatingEventArgs(direction);

@@ -23,6 +23,18 @@ namespace DevExpress.XtraBars.Ribbon
         {
             get { return ribbon; }
         }
+
+        /// <summary>
+        /// Keeps the status bar docked first, so a control added later to fill the form leaves it room.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != ribbon.StatusBar)
+            {
+                ribbon.StatusBar.SendToBack();
+            }
+        }
     }
 
     public class RibbonControl : Control

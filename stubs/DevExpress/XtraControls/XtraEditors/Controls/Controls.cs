@@ -78,7 +78,6 @@ namespace DevExpress.XtraEditors.Controls
         public T this[int index]
         {
             get { return (T)List[index]; }
-            set { List[index] = value; OnChanged(); }
         }
 
         public virtual void BeginUpdate()
@@ -93,13 +92,6 @@ namespace DevExpress.XtraEditors.Controls
                 changedInUpdate = false;
                 OnChanged();
             }
-        }
-
-        public int Add(T item)
-        {
-            int index = List.Add(item);
-            OnChanged();
-            return index;
         }
 
         public void AddRange(T[] items)
