@@ -213,16 +213,6 @@ namespace DevExpress.XtraBars
 
         internal event EventHandler Changed;
 
-        public int Count
-        {
-            get { return links.Count; }
-        }
-
-        public BarItemLink this[int index]
-        {
-            get { return links[index]; }
-        }
-
         public BarItemLink Add(BarItem item)
         {
             return Add(item, false);
@@ -238,6 +228,9 @@ namespace DevExpress.XtraBars
             return link;
         }
 
+        /// <summary>
+        /// Removes every link (the XAF host's status bar and action bars rebuild their links).
+        /// </summary>
         public void Clear()
         {
             foreach (BarItemLink link in links)
