@@ -79,6 +79,7 @@ namespace DevExpress.ExpressApp
                 old.ControlsCreated -= View_ControlsCreated;
                 old.SelectionChanged -= View_StateChanged;
                 old.CurrentObjectChanged -= View_StateChanged;
+                if (old.ObjectSpace != null) old.ObjectSpace.ObjectChanged -= ObjectSpace_ObjectChanged;
                 old.Close();
             }
             view = newView;
@@ -88,6 +89,7 @@ namespace DevExpress.ExpressApp
                 view.ControlsCreated += View_ControlsCreated;
                 view.SelectionChanged += View_StateChanged;
                 view.CurrentObjectChanged += View_StateChanged;
+                if (view.ObjectSpace != null) view.ObjectSpace.ObjectChanged += ObjectSpace_ObjectChanged;
             }
             foreach (Controller controller in controllers)
             {
@@ -110,7 +112,8 @@ namespace DevExpress.ExpressApp
                 controller.UpdateActionStates();
         }
 
-        public void UpdateActionState() { View_StateChanged(this, EventArgs.Empty); }
+        /// <summary>A changed object may now fit or miss the actions' target criteria.</summary>
+        private void ObjectSpace_ObjectChanged(object sender, ObjectChangedEventArgs e) { View_StateChanged(sender, e); }
 
         public void SetTemplate(object newTemplate)
         {

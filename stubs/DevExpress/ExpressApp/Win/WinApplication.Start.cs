@@ -25,7 +25,10 @@ namespace DevExpress.ExpressApp.Win
             Application.Run(MainForm);
         }
 
-        /// <summary>Logs on, then shows the main window with the first navigation item's view.</summary>
+        /// <summary>
+        /// Logs on, then shows the main window with the first navigation item's view; a splash screen that is
+        /// a form is closed then.
+        /// </summary>
         public void ShowStartupWindow()
         {
             if (ShowViewStrategy == null) ShowViewStrategy = new ShowInMultipleWindowsStrategy(this);
@@ -37,6 +40,8 @@ namespace DevExpress.ExpressApp.Win
             ShowNavigationItemController navigation = MainWindow.GetController<ShowNavigationItemController>();
             ChoiceActionItem startupItem = navigation != null ? navigation.FindStartupItem() : null;
             if (startupItem != null) navigation.ShowNavigationItemAction.DoExecute(startupItem);
+            Form splash = SplashScreen as Form;
+            if (splash != null) splash.Close();
             form.Show();
         }
 
