@@ -30,7 +30,6 @@ namespace DevExpress.ExpressApp
 
         public event EventHandler Activated;
         public event EventHandler Deactivated;
-        public event EventHandler FrameAssigned;
 
         protected void RegisterActions(IContainer container)
         {
@@ -56,11 +55,7 @@ namespace DevExpress.ExpressApp
         {
             Frame = frame;
             foreach (ActionBase action in actions) action.Controller = this;
-            OnFrameAssigned();
-            if (FrameAssigned != null) FrameAssigned(this, EventArgs.Empty);
         }
-
-        protected virtual void OnFrameAssigned() { }
 
         /// <summary>Called by the frame when its view changes: recomputes the target keys.</summary>
         internal virtual void UpdateTargets() { }
@@ -116,16 +111,9 @@ namespace DevExpress.ExpressApp
         public string TargetViewId { get; set; }
         public Nesting TargetViewNesting { get; set; }
 
-        public event EventHandler ViewControlsCreated;
-
         internal override void UpdateTargets()
         {
             Active.SetItemValue("View targets", View != null && !Frame.ViewChanging && FitsView(View, TargetViewType, TypeOfView, TargetViewId, TargetViewNesting, TargetObjectType));
-        }
-
-        protected internal override void OnViewControlsCreated()
-        {
-            if (ViewControlsCreated != null) ViewControlsCreated(this, EventArgs.Empty);
         }
 
         /// <summary>The targets shared by view controllers and actions.</summary>

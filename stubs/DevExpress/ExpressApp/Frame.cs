@@ -37,7 +37,6 @@ namespace DevExpress.ExpressApp
 
         public event EventHandler ViewChanged;
         public event EventHandler TemplateChanged;
-        public event EventHandler Disposing;
 
         public void RegisterController(Controller controller)
         {
@@ -125,7 +124,6 @@ namespace DevExpress.ExpressApp
         {
             if (IsDisposed) return;
             IsDisposed = true;
-            if (Disposing != null) Disposing(this, EventArgs.Empty);
             SetView(null);
             foreach (Controller controller in controllers)
             {

@@ -25,10 +25,7 @@ namespace DevExpress.ExpressApp
         }
 
         public bool ContainsKey(string key) { return items.ContainsKey(key); }
-        public void Remove(string key) { if (items.Remove(key)) OnChanged(); }
         public void Clear() { items.Clear(); OnChanged(); }
-        public int Count { get { return items.Count; } }
-        public ICollection<string> Keys { get { return items.Keys; } }
         public ICollection<CriteriaOperator> Values { get { return items.Values; } }
 
         private void OnChanged() { if (Changed != null) Changed(this, EventArgs.Empty); }

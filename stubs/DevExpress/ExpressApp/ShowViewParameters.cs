@@ -13,7 +13,6 @@ namespace DevExpress.ExpressApp
 
         public static readonly TemplateContext View = new TemplateContext("View");
         public static readonly TemplateContext ApplicationWindow = new TemplateContext("ApplicationWindow");
-        public static readonly TemplateContext PopupWindow = new TemplateContext("PopupWindow");
         public static readonly TemplateContext NestedFrame = new TemplateContext("NestedFrame");
 
         public override string ToString() { return name; }

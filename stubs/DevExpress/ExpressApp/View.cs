@@ -47,10 +47,8 @@ namespace DevExpress.ExpressApp
         public event EventHandler CurrentObjectChanged;
         public event EventHandler SelectionChanged;
         public event EventHandler ControlsCreated;
-        public event CancelEventHandler QueryCanClose;
         public event EventHandler Closing;
         public event EventHandler Closed;
-        public event EventHandler AllowEditChanged;
 
         internal void SetFrame(Frame frame) { Frame = frame; }
 
@@ -66,10 +64,7 @@ namespace DevExpress.ExpressApp
 
         protected abstract object CreateControlsCore();
 
-        protected virtual void OnAllowEditChanged()
-        {
-            if (AllowEditChanged != null) AllowEditChanged(this, EventArgs.Empty);
-        }
+        protected virtual void OnAllowEditChanged() { }
 
         protected void OnCurrentObjectChanged()
         {
@@ -83,14 +78,6 @@ namespace DevExpress.ExpressApp
 
         /// <summary>Reloads the shown data from the object space.</summary>
         public virtual void Refresh() { }
-
-        /// <summary>Asks QueryCanClose handlers (the modifications controller asks to save).</summary>
-        public bool CanClose()
-        {
-            CancelEventArgs e = new CancelEventArgs();
-            if (QueryCanClose != null) QueryCanClose(this, e);
-            return !e.Cancel;
-        }
 
         public void Close()
         {

@@ -101,7 +101,6 @@ namespace DevExpress.ExpressApp
 
         public string FindListViewId(Type type) { return ApplicationModel.GetListViewId(type); }
         public string FindDetailViewId(Type type) { return ApplicationModel.GetDetailViewId(type); }
-        public string FindLookupListViewId(Type type) { return ApplicationModel.GetLookupListViewId(type); }
 
         public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type type, string listViewId)
         {

@@ -76,8 +76,6 @@ namespace DevExpress.ExpressApp.Editors
         public abstract IList GetSelectedObjects();
         public abstract IContextMenuTemplate ContextMenuTemplate { get; }
         public virtual object FocusedObject { get; set; }
-        /// <summary>Applies editability (the view's AllowEdit); read-only by default.</summary>
-        public virtual bool AllowEdit { get; set; }
 
         public event EventHandler SelectionChanged;
         public event EventHandler FocusedObjectChanged;
@@ -112,7 +110,6 @@ namespace DevExpress.ExpressApp.Editors
         public virtual string Caption { get; set; }
         public View View { get; internal set; }
         public object Control { get { return control; } }
-        public event EventHandler ControlCreated;
 
         public object CreateControl()
         {
@@ -120,7 +117,6 @@ namespace DevExpress.ExpressApp.Editors
             {
                 control = CreateControlCore();
                 OnControlCreated();
-                if (ControlCreated != null) ControlCreated(this, EventArgs.Empty);
             }
             return control;
         }
@@ -170,9 +166,6 @@ namespace DevExpress.ExpressApp.Editors
             set { if (currentObject != null && MemberInfo != null && MemberInfo.CanWrite) MemberInfo.SetValue(currentObject, value, null); }
         }
 
-        /// <summary>Raised after the user's change has been written to the object.</summary>
-        public event EventHandler ValueStored;
-
         public override void SetCurrentObject(object obj)
         {
             currentObject = obj;
@@ -197,7 +190,6 @@ namespace DevExpress.ExpressApp.Editors
         {
             if (reading || !AllowEdit.ResultValue || currentObject == null) return;
             WriteValueCore();
-            if (ValueStored != null) ValueStored(this, EventArgs.Empty);
         }
 
         protected abstract void ReadValueCore();

@@ -156,7 +156,6 @@ namespace DevExpress.ExpressApp.Model
 
         public static string GetListViewId(Type type) { return type.Name + "_ListView"; }
         public static string GetDetailViewId(Type type) { return type.Name + "_DetailView"; }
-        public static string GetLookupListViewId(Type type) { return type.Name + "_LookupListView"; }
         public static string GetNestedListViewId(Type type, string member) { return type.Name + "_" + member + "_ListView"; }
 
         /// <summary>
@@ -214,16 +213,12 @@ namespace DevExpress.ExpressApp.Model
         {
             string caption = ModelAttributes.GetClassCaption(type);
             ModelObjectView listView = new ModelObjectView(GetListViewId(type), type) { Caption = caption, DetailViewId = GetDetailViewId(type) };
-            ModelObjectView lookupView = new ModelObjectView(GetLookupListViewId(type), type) { Caption = caption, DetailViewId = GetDetailViewId(type) };
             ModelObjectView detailView = new ModelObjectView(GetDetailViewId(type), type) { Caption = caption, IsDetailView = true };
-            string defaultProperty = ModelAttributes.GetDefaultProperty(type);
             foreach (PropertyInfo property in ModelAttributes.GetVisibleProperties(type))
             {
                 bool isCollection = ModelAttributes.IsCollection(property.PropertyType);
                 if (!isCollection && ModelAttributes.IsVisible(property, "VisibleInListViewAttribute"))
                     listView.Columns.Add(CreateItem(property));
-                if (!isCollection && property.Name == defaultProperty)
-                    lookupView.Columns.Add(CreateItem(property));
                 if (ModelAttributes.IsVisible(property, "VisibleInDetailViewAttribute"))
                 {
                     IModelMemberViewItem item = CreateItem(property);
@@ -246,10 +241,7 @@ namespace DevExpress.ExpressApp.Model
                     detailView.Items.Add(item);
                 }
             }
-            if (lookupView.Columns.Count == 0 && listView.Columns.Count > 0)
-                lookupView.Columns.Add(listView.Columns[0]);
             views[listView.Id] = listView;
-            views[lookupView.Id] = lookupView;
             views[detailView.Id] = detailView;
         }
 

@@ -39,14 +39,6 @@ namespace DevExpress.ExpressApp.Model
             return Value(data.ConstructorArguments[index]);
         }
 
-        /// <summary>A constructor argument found by the parameter's type (enum arguments by their enum type name).</summary>
-        public static object ArgOfType(CustomAttributeData data, Type type)
-        {
-            foreach (CustomAttributeTypedArgument arg in data.ConstructorArguments)
-                if (arg.ArgumentType == type) return Value(arg);
-            return null;
-        }
-
         public static object Named(CustomAttributeData data, string name)
         {
             foreach (CustomAttributeNamedArgument arg in data.NamedArguments)
@@ -83,12 +75,6 @@ namespace DevExpress.ExpressApp.Model
         public static string GetImageName(MemberInfo member)
         {
             CustomAttributeData data = Find(member, "ImageNameAttribute").FirstOrDefault();
-            return data != null ? Arg(data, 0) as string : null;
-        }
-
-        public static string GetDefaultProperty(Type type)
-        {
-            CustomAttributeData data = Find(type, "XafDefaultPropertyAttribute").FirstOrDefault() ?? Find(type, "DefaultPropertyAttribute").FirstOrDefault();
             return data != null ? Arg(data, 0) as string : null;
         }
 

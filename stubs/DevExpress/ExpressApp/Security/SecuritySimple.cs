@@ -10,7 +10,6 @@ namespace DevExpress.ExpressApp.Security
         Type UserType { get; }
         bool IsAuthenticated { get; }
         void Logon(IObjectSpace objectSpace);
-        void Logoff();
     }
 
     public class SecuritySimple : ISecurityStrategyBase
@@ -31,7 +30,5 @@ namespace DevExpress.ExpressApp.Security
         {
             User = Authentication.Authenticate(objectSpace);
         }
-
-        public void Logoff() { User = null; }
     }
 }

@@ -24,7 +24,6 @@ namespace DevExpress.ExpressApp.Win.Editors
 
         public GridListEditor(IModelListView model) : base(model) { }
 
-        public GridControl Grid { get { return grid; } }
         public GridView GridView { get { return grid != null ? grid.MainView : null; } }
 
         public event EventHandler<RowAppearanceEventArgs> QueryRowAppearance;

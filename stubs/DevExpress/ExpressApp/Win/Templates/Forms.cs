@@ -66,8 +66,6 @@ namespace DevExpress.ExpressApp.Win.Templates
         }
 
         public BarManager BarManager { get { return barManager; } }
-        public TreeView Navigation { get { return navigation; } }
-        public ActionToolbar Toolbar { get { return toolbar; } }
 
         /// <summary>Binds the template to the main window: its actions, its navigation, its view.</summary>
         public void SetWindow(Window window)
@@ -148,7 +146,6 @@ namespace DevExpress.ExpressApp.Win.Templates
         }
 
         public BarManager BarManager { get { return barManager; } }
-        public ActionToolbar Toolbar { get { return toolbar; } }
         public Window Window { get { return window; } }
 
         public void SetWindow(Window window)
@@ -203,12 +200,10 @@ namespace DevExpress.ExpressApp.Win.Templates
         {
             viewPanel.Dock = DockStyle.Fill;
             Controls.Add(viewPanel);
-            Toolbar = new ActionToolbar(frame, barManager);
-            Controls.Add(Toolbar);
+            Controls.Add(new ActionToolbar(frame, barManager));
             new ViewSite(frame, viewPanel);
         }
 
         public BarManager BarManager { get { return barManager; } }
-        public ActionToolbar Toolbar { get; private set; }
     }
 }
