@@ -1,6 +1,6 @@
 // Stand-in for the XAF application core, without windows: modules (with the modules they require), the
 // database named by ConnectionString (tables of the exported classes created or completed, module updaters
-// run when the database is new or a module's version changed), object spaces and the splash screen. A UI
+// run when the database is new or a module's version changed), object spaces and the splash screen (started here). A UI
 // host derives from it (WinApplication) and adds the windows.
 using System;
 using System.Collections.Generic;
@@ -12,9 +12,11 @@ using DevExpress.Xpo.Metadata;
 
 namespace DevExpress.ExpressApp
 {
-    /// <summary>The start-up splash: shows what the program is doing.</summary>
+    /// <summary>The start-up splash: shown from Setup until the main window appears, telling what the program is doing.</summary>
     public interface ISplashScreen
     {
+        void Start();
+        void Stop();
         void SetDisplayText(string displayText);
     }
 
@@ -32,6 +34,8 @@ namespace DevExpress.ExpressApp
         /// <summary>Loads the required modules, opens the database and brings it up to date.</summary>
         public virtual void Setup()
         {
+            if (SplashScreen != null)
+                SplashScreen.Start();
             foreach (ModuleBase module in modules.ToList())
                 AddRequiredModules(module);
             foreach (ModuleBase module in modules)

@@ -26,6 +26,10 @@ namespace IRMonitor.Tests.Module
             ApplicationCore.ApplicationCore.Instance = Application;
         }
 
+        public void Start() { }
+
+        public void Stop() { }
+
         public void SetDisplayText(string displayText)
         {
             SplashTexts.Add(displayText);
