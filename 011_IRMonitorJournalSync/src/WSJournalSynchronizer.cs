@@ -36,8 +36,9 @@ namespace IRMonitor.JournalSync {
         public static WSJournalSynchronizer Instance {
             get {
                 if (instance == null) {
-                    instance = new WSJournalSynchronizer();
-                    instance.ConfigureClient();
+                    WSJournalSynchronizer created = new WSJournalSynchronizer();
+                    created.ConfigureClient();
+                    instance = created;
                 }
                 return instance;
             }
@@ -174,6 +175,7 @@ namespace IRMonitor.JournalSync {
 
         public static void SyncAllIRs(IWaitFormStatus waitForm) {
             bool processing = true;
+            Exception error = null;
             BackgroundWorker bw = new BackgroundWorker();
             bw.WorkerReportsProgress = true;
             bw.DoWork += (object sender, DoWorkEventArgs e) => {
@@ -186,6 +188,9 @@ namespace IRMonitor.JournalSync {
                     }
                     if (ulist.Count > 0) {
                         var data = Instance.client.GetIRSUdalostiDateTimeCompressed(GetAuthToken(), ulist);
+                        if (data.Code != 0) {
+                            throw new Exception(data.Message);
+                        }
 
                         if (waitForm != null) {
                             bw.ReportProgress(0, "Rozbalování dat...");
@@ -203,6 +208,7 @@ namespace IRMonitor.JournalSync {
                 if (e.Error != null) {
                     Tracing.Tracer.LogError(e.Error);
                 }
+                error = e.Error;
                 processing = false;
             };
             bw.ProgressChanged += (object sender, ProgressChangedEventArgs e) => {
@@ -220,6 +226,9 @@ namespace IRMonitor.JournalSync {
             while (processing) {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(50);
+            }
+            if (error != null) {
+                throw error;
             }
         }
 
@@ -278,9 +287,11 @@ namespace IRMonitor.JournalSync {
                 }
                 
                 JournalRizeni ir = os.GetObjectByKey<JournalRizeni>(udalost.InsolvencniRizeniID);
-                if (ir != null) {
+                if (ir != null && os.GetObjectByKey<JournalRizeniUdalost>(udalost.ID) == null) {
                     JournalRizeniUdalost prev = os.CreateObject<JournalRizeniUdalost>();
+                    prev.Oid = udalost.ID;
                     ir.UdalostiInsolvencnihoRizeni.Add(prev);
+                    instance.totalItems++;
 
                     prev.JRID = udalost.InsolvencniRizeniID;
                     prev.Cas = udalost.Cas;
@@ -314,6 +325,9 @@ namespace IRMonitor.JournalSync {
                     Object max_cre = ((ObjectSpace)os).Session.ExecuteScalar("SELECT MAX(Cre) FROM JournalRizeniUdalost WHERE JournalRizeni = '" + jour.Oid.ToString() + "'");
                     DateTime filter_stamp = max_cre == null || max_cre == DBNull.Value ? new DateTime(2000, 01, 01) : (DateTime)max_cre;
                     var data = Instance.client.GetIRUdalostiDateTimeCompressed(GetAuthToken(), jour.Oid, filter_stamp);
+                    if (data.Code != 0) {
+                        throw new Exception(data.Message);
+                    }
                     var container = DataExtractor.ExtractData(data);
                     if (container.Code == 0) {
                         ProcessUdalosti(container.Udalosti, os, null, null);
@@ -335,7 +349,7 @@ namespace IRMonitor.JournalSync {
             }
         }
 
-        private void ShowAlertInfo(String error) {
+        private void ShowAlertInfo(String error, int seconds) {
             alertControl.AutoHeight = true;
             AlertInfo info;
             if (!String.IsNullOrEmpty(error)) {
@@ -350,8 +364,88 @@ namespace IRMonitor.JournalSync {
                 WriteToLog("Aktualizace dat z insolvenčního rejstříku byla úspěšně dokončena.", MessageBoxIcon.None);
             }
 
-            alertControl.AutoFormDelay = 5000;
+            alertControl.AutoFormDelay = seconds * 1000;
             alertControl.Show(null, info);
+        }
+
+        private System.Windows.Forms.Timer timer;
+
+        /// <summary>
+        /// Automatická aktualizace dat (spouští se s hlavním oknem): každou minutu ověří nastavení a je-li čas, aktualizuje.
+        /// </summary>
+        public void StartAutoSync() {
+            if (timer == null) {
+                timer = new System.Windows.Forms.Timer();
+                timer.Interval = 1000;
+                timer.Tick += delegate {
+                    timer.Interval = 60 * 1000;
+                    AutoSync();
+                };
+                timer.Start();
+            }
+        }
+
+        /// <summary>
+        /// Při zapnuté automatické aktualizaci, uplynulo-li od poslední aktualizace Minuty minut, stáhne nové události
+        /// sledovaných řízení, zapíše ji do historie a ukáže její průběh a výsledek podle nastavení.
+        /// </summary>
+        public void AutoSync() {
+            JournalSyncModuleSettings settings;
+            DateTime posledni;
+            using (IObjectSpace os = ApplicationCore.ApplicationCore.Instance.CreateObjectSpace()) {
+                settings = os.GetObjects<JournalSyncModuleSettings>().FirstOrDefault();
+                JournalSyncModuleHistory history = os.GetObjects<JournalSyncModuleHistory>().FirstOrDefault();
+                posledni = history == null ? DateTime.MinValue : history.DatumPosledniSynchronizace;
+            }
+            if (settings == null || !settings.AutomatickyStahovat) {
+                ApplicationCore.ApplicationCore.SetNextSyncInfo(String.Empty);
+                return;
+            }
+            if (posledni > DateTime.Now.AddMinutes(-settings.Minuty)) {
+                ApplicationCore.ApplicationCore.SetNextSyncInfo("Příští aktualizace dat: " + posledni.AddMinutes(settings.Minuty).ToString("g"), Resources.hourglass);
+                return;
+            }
+
+            if (timer != null) {
+                timer.Stop();
+            }
+            ApplicationCore.ApplicationCore.SetSyncInfo("Probíhá aktualizace dat z insolvenčního rejstříku...", Resources.downloading);
+            String error = null;
+            totalItems = 0;
+            SyncWaitForm waitForm = settings.NezobrazovatPrubeh ? null : new SyncWaitForm();
+            try {
+                if (waitForm != null) {
+                    waitForm.Show();
+                }
+                SyncAllIRs(waitForm);
+            } catch (Exception ex) {
+                error = ex.Message;
+            } finally {
+                if (waitForm != null) {
+                    waitForm.Dispose();
+                }
+            }
+
+            DateTime ted = DateTime.Now;
+            using (IObjectSpace os = ApplicationCore.ApplicationCore.Instance.CreateObjectSpace()) {
+                JournalSyncModuleHistory history = os.GetObjects<JournalSyncModuleHistory>().FirstOrDefault() ?? os.CreateObject<JournalSyncModuleHistory>();
+                history.DatumPosledniSynchronizace = ted;
+                os.CommitChanges();
+            }
+            if (error == null) {
+                ApplicationCore.ApplicationCore.SetSyncInfo("Poslední aktualizace dat: " + ted.ToString("g"), Resources.tick_circle);
+            } else {
+                ApplicationCore.ApplicationCore.SetSyncInfo("Aktualizace dat " + ted.ToString("g") + " selhala", error, Resources.error);
+            }
+            ApplicationCore.ApplicationCore.SetNextSyncInfo("Příští aktualizace dat: " + ted.AddMinutes(settings.Minuty).ToString("g"), Resources.hourglass);
+            if (!settings.NezobrazovatVysledek) {
+                ShowAlertInfo(error, settings.VysledekDelkaZobrazeni);
+            }
+            oldLog.AddRange(log);
+            log.Clear();
+            if (timer != null) {
+                timer.Start();
+            }
         }
 
         public void Cancel() {

@@ -44,6 +44,24 @@ namespace Services.Stubs.Http
             return new Guid(String(name));
         }
 
+        public DateTime DateTime(string name)
+        {
+            return XmlConvert.ToDateTime(String(name), XmlDateTimeSerializationMode.RoundtripKind);
+        }
+
+        /// <summary>
+        /// Seznam dvojic klic/hodnota (List&lt;KeyValuePair&lt;Guid, DateTime&gt;&gt;).
+        /// </summary>
+        public List<KeyValuePair<Guid, DateTime>> GuidDateTimePairs(string name)
+        {
+            XElement e = Element(name);
+            if (e == null)
+                return new List<KeyValuePair<Guid, DateTime>>();
+            return e.Elements().Select(p => new KeyValuePair<Guid, DateTime>(
+                new Guid(p.Elements().First(k => k.Name.LocalName == "key").Value),
+                XmlConvert.ToDateTime(p.Elements().First(v => v.Name.LocalName == "value").Value, XmlDateTimeSerializationMode.RoundtripKind))).ToList();
+        }
+
         public Guid[] Guids(string name)
         {
             XElement e = Element(name);
@@ -88,7 +106,8 @@ namespace Services.Stubs.Http
                     w.WriteStartElement("s", "Envelope", SoapNs);
                     w.WriteStartElement("Body", SoapNs);
                     w.WriteStartElement(op.Name.LocalName + "Response", ns);
-                    new DataContractSerializer(result.GetType(), op.Name.LocalName + "Result", ns).WriteObject(w, result);
+                    if (result != null)
+                        new DataContractSerializer(result.GetType(), op.Name.LocalName + "Result", ns).WriteObject(w, result);
                     w.WriteEndElement();
                     w.WriteEndElement();
                     w.WriteEndElement();
