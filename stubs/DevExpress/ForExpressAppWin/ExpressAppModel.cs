@@ -3,7 +3,6 @@
 using System;
 
 namespace DevExpress.ExpressApp.Model {
-    public interface IModelNode { }
     public interface IModelList<T> { }
     public interface IModelLayoutItemBase { }
     public interface IModelViewLayoutElement { }

@@ -29,12 +29,6 @@ namespace DevExpress.ExpressApp.Win.Editors {
     public class LookupEditProviderEventArgs : EventArgs { }
 }
 
-namespace DevExpress.ExpressApp.Win.Controls {
-    public interface IBarManagerHolder {
-        BarManager BarManager { get; }
-    }
-}
-
 namespace DevExpress.ExpressApp.Win.SystemModule {
     public interface IModelModelEditorSettings { }
     public interface IModelTemplateFormStates { }

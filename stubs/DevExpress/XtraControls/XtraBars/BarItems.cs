@@ -120,6 +120,11 @@ namespace DevExpress.XtraBars
             links.Add(link);
         }
 
+        internal void RemoveLink(BarItemLink link)
+        {
+            links.Remove(link);
+        }
+
         internal void PerformClick(BarItemLink link)
         {
             if (ItemClick != null)
@@ -221,6 +226,16 @@ namespace DevExpress.XtraBars
             link.BeginGroup = beginGroup;
             OnItemChanged();
             return link;
+        }
+
+        public void Clear()
+        {
+            foreach (BarItemLink link in links)
+            {
+                link.Item.RemoveLink(link);
+            }
+            links.Clear();
+            OnItemChanged();
         }
 
         internal void OnItemChanged()
