@@ -8,8 +8,8 @@ using IRMonitor.Module;
 namespace IRMonitor.Tests.Module
 {
     /// <summary>
-    /// The program's application over a fresh database file: IRMonitorModule set up (tables and the
-    /// module's updater), registered as ApplicationCore.Instance, with a splash that records its texts.
+    /// The program's application over a fresh database file: IRMonitorModule and the modules given set up (tables and
+    /// updaters), registered as ApplicationCore.Instance, with a splash that records its texts.
     /// </summary>
     internal sealed class TestApplication : IDisposable, ISplashScreen
     {
@@ -17,10 +17,11 @@ namespace IRMonitor.Tests.Module
         public readonly string DatabaseFile = Path.Combine(Path.GetTempPath(), "irm-test-" + Guid.NewGuid().ToString("N") + ".db");
         public readonly WinApplication Application = new WinApplication();
 
-        public TestApplication()
+        public TestApplication(params ModuleBase[] modules)
         {
             Application.ConnectionString = "XpoProvider=SQLite;Data Source=" + DatabaseFile;
             Application.Modules.Add(new IRMonitorModule());
+            Application.Modules.AddRange(modules);
             Application.SplashScreen = this;
             Application.Setup();
             ApplicationCore.ApplicationCore.Instance = Application;
