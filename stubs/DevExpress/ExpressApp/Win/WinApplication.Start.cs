@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress XAF framework (not available here): the Windows Forms part of the application.
-// Start logs the user on, creates the main window with its template and start-up view, and runs the
+// Start logs the user on, creates the main window with its template and start-up view, stops the splash, and runs the
 // message loop until the main window closes. Views asked for by actions are shown by the view strategy.
 using System;
 using System.Reflection;
@@ -25,7 +25,7 @@ namespace DevExpress.ExpressApp.Win
             Application.Run(MainForm);
         }
 
-        /// <summary>Logs on, then shows the main window with the first navigation item's view.</summary>
+        /// <summary>Logs on, then shows the main window with the first navigation item's view in place of the splash.</summary>
         public void ShowStartupWindow()
         {
             if (ShowViewStrategy == null) ShowViewStrategy = new ShowInMultipleWindowsStrategy(this);
@@ -38,6 +38,7 @@ namespace DevExpress.ExpressApp.Win
             ChoiceActionItem startupItem = navigation != null ? navigation.FindStartupItem() : null;
             if (startupItem != null) navigation.ShowNavigationItemAction.DoExecute(startupItem);
             form.Show();
+            if (SplashScreen != null) SplashScreen.Stop();
         }
 
         protected override ListEditor CreateDefaultListEditor(IModelListView listModel)
