@@ -16,13 +16,6 @@ namespace DevExpress.ExpressApp.Localization {
     public class LocalizationDocumentData { }
 }
 
-namespace DevExpress.ExpressApp.Editors {
-    [AttributeUsage(AttributeTargets.Property)]
-    public class CriteriaOptionsAttribute : Attribute {
-        public CriteriaOptionsAttribute(string objectTypeMemberName) { }
-    }
-}
-
 namespace DevExpress.Persistent.Base {
     [AttributeUsage(AttributeTargets.Property)]
     public class DataSourcePropertyAttribute : Attribute {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-
     public class BarStaticItem : ToolStripStatusLabel
     {
         BarItemVisibility visibility = BarItemVisibility.Always;
