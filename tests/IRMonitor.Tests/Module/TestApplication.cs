@@ -17,10 +17,11 @@ namespace IRMonitor.Tests.Module
         public readonly string DatabaseFile = Path.Combine(Path.GetTempPath(), "irm-test-" + Guid.NewGuid().ToString("N") + ".db");
         public readonly WinApplication Application = new WinApplication();
 
-        public TestApplication()
+        public TestApplication(params ModuleBase[] otherModules)
         {
             Application.ConnectionString = "XpoProvider=SQLite;Data Source=" + DatabaseFile;
             Application.Modules.Add(new IRMonitorModule());
+            Application.Modules.AddRange(otherModules);
             Application.SplashScreen = this;
             Application.Setup();
             ApplicationCore.ApplicationCore.Instance = Application;
