@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
 using DevExpress.ExpressApp;
 using IRMonitor.Module.BusinessObjects;
 using IRMonitor.SubjectCheck;
 using IRMonitor.SubjectCheck.BusinessObjects;
+using IRMonitor.Tests.Clients;
 using IRMonitor.Tests.Module;
 using Xunit;
 
@@ -165,6 +168,46 @@ namespace IRMonitor.Tests.SubjectCheck
             {
                 Assert.Equal(2, os.GetObjects<SubjektZaznam>().Count);
             }
+        }
+    
+        [Fact]
+        public void Check_MailsTheRecordsThroughTheSyncService_Once()
+        {
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                SubjectCheckModuleSettings settings = os.GetObjects<SubjectCheckModuleSettings>().Single();
+                settings.OdeslatUpozorneniEmailem = true;
+                settings.EmailoveAdresy = "kontrola@firma.example; vedeni@firma.example";
+                os.CommitChanges();
+            }
+            string folder = Path.Combine(Path.GetTempPath(), "irm-mail-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+            using (new ClientLicenseHelperTests())
+            using (StandInServices services = new StandInServices(folder))
+            {
+                try
+                {
+                    ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
+                    WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", services.Port);
+
+                    SubjectChecker.Instance.StartCheckAllSubjects(false);
+                    SubjectChecker.Instance.StartCheckAllSubjects(false);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = defaultProxy;
+                }
+            }
+
+            // one mail for both checks; the SOAP message carries the body's line ends as "\n"
+            string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "mail")).Single()).Replace("\r\n", "\n");
+            Directory.Delete(folder, true);
+            Assert.Contains("To: kontrola@firma.example; vedeni@firma.example\n", mail);
+            Assert.Contains("\nSubjekt: Firma\n", mail);
+            Assert.Contains("\nSubjekt: Novák Jan\n", mail);
+            Assert.Contains("Skóre: 100\nŘízení v insolvenčním rejstříku: http://redir.example?a=", mail);
+            Assert.Contains("Nové události:\n  " + DateTime.MinValue.ToString("G") + "  \n\n", mail);
         }
     }
 }
