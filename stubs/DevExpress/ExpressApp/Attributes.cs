@@ -1,17 +1,10 @@
-// Stand-in for the XAF attributes on the business classes (appearance rules, list filters, criteria editor
-// options). They are read by the UI host.
+// Stand-in for the XAF attributes on the business classes (appearance rules, list filters). They are read by
+// the UI host.
 using System;
 
 namespace DevExpress.ExpressApp.Editors
 {
     public enum ViewItemVisibility { Show, Hide, ShowEmptySpace }
-
-    [AttributeUsage(AttributeTargets.Property, Inherited = true)]
-    public sealed class CriteriaOptionsAttribute : Attribute
-    {
-        public CriteriaOptionsAttribute(string objectTypeMemberName) { ObjectTypeMemberName = objectTypeMemberName; }
-        public string ObjectTypeMemberName { get; private set; }
-    }
 }
 
 namespace DevExpress.ExpressApp.ConditionalAppearance

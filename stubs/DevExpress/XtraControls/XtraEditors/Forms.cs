@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress.XtraEditors controls the program uses: each derives from the nearest
-// Windows Forms control and does that control's work.
+// Stand-in for the DevExpress form, label, progress bar and message box (DevExpress.XtraEditors): each derives
+// from the nearest Windows Forms control and does that control's work.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
@@ -16,9 +16,17 @@ namespace DevExpress.XtraEditors
     /// <summary>A progress bar whose EditValue is kept within Minimum..Maximum.</summary>
     public class ProgressBarControl : ProgressBar
     {
-        public ProgressBarControl() { Properties = new RepositoryItemProgressBar(this); }
+        private readonly RepositoryItemProgressBar properties = new RepositoryItemProgressBar();
 
-        public RepositoryItemProgressBar Properties { get; private set; }
+        public ProgressBarControl()
+        {
+            properties.PropertiesChanged += delegate { Maximum = Math.Max(properties.Maximum, Minimum); };
+        }
+
+        public RepositoryItemProgressBar Properties
+        {
+            get { return properties; }
+        }
 
         public object EditValue
         {
@@ -38,16 +46,14 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Repository
 {
-    /// <summary>The settings of a ProgressBarControl.</summary>
-    public class RepositoryItemProgressBar
+    public class RepositoryItemProgressBar : RepositoryItem
     {
-        readonly ProgressBar owner;
-        internal RepositoryItemProgressBar(ProgressBar owner) { this.owner = owner; }
+        private int maximum = 100;
 
         public int Maximum
         {
-            get { return owner.Maximum; }
-            set { owner.Maximum = Math.Max(value, owner.Minimum); }
+            get { return maximum; }
+            set { maximum = value; OnPropertiesChanged(); }
         }
     }
 }
