@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 
 namespace IRMonitor.Tests.Clients
 {
@@ -30,7 +31,8 @@ namespace IRMonitor.Tests.Clients
             process = Process.Start(psi);
             // prvni radek vypise az po spusteni naslouchani
             process.StandardOutput.ReadLine();
-            process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            // vlastni vlakno: cteni roury by jinak blokovalo vlakno fondu, ktere potrebuje WCF
+            new Thread(() => process.StandardOutput.BaseStream.CopyTo(Stream.Null)) { IsBackground = true }.Start();
         }
 
         public void Dispose()
