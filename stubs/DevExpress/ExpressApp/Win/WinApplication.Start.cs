@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress XAF framework (not available here): the Windows Forms part of the application.
-// Start logs the user on, creates the main window with its template and start-up view, and runs the
+// Start logs the user on, creates the main window with its template and start-up view, stops the splash, and runs the
 // message loop until the main window closes. Views asked for by actions are shown by the view strategy.
 using System;
 using System.Reflection;
@@ -25,10 +25,7 @@ namespace DevExpress.ExpressApp.Win
             Application.Run(MainForm);
         }
 
-        /// <summary>
-        /// Logs on, then shows the main window with the first navigation item's view; a splash screen that is
-        /// a form is closed then.
-        /// </summary>
+        /// <summary>Logs on, then shows the main window with the first navigation item's view in place of the splash.</summary>
         public void ShowStartupWindow()
         {
             if (ShowViewStrategy == null) ShowViewStrategy = new ShowInMultipleWindowsStrategy(this);
@@ -40,9 +37,8 @@ namespace DevExpress.ExpressApp.Win
             ShowNavigationItemController navigation = MainWindow.GetController<ShowNavigationItemController>();
             ChoiceActionItem startupItem = navigation != null ? navigation.FindStartupItem() : null;
             if (startupItem != null) navigation.ShowNavigationItemAction.DoExecute(startupItem);
-            Form splash = SplashScreen as Form;
-            if (splash != null) splash.Close();
             form.Show();
+            if (SplashScreen != null) SplashScreen.Stop();
         }
 
         protected override ListEditor CreateDefaultListEditor(IModelListView listModel)
