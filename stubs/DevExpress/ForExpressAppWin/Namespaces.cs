@@ -6,7 +6,6 @@ namespace DevExpress.ExpressApp.Core { internal class ForExpressAppWinNamespace 
 namespace DevExpress.ExpressApp.DC { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.ExpressApp.Model.Core { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.ExpressApp.Model.DomainLogics { internal class ForExpressAppWinNamespace { } }
-namespace DevExpress.ExpressApp.Utils { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.Utils.Serializing.Helpers { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.Xpo { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.XtraTreeList.Nodes { internal class ForExpressAppWinNamespace { } }

@@ -228,6 +228,9 @@ namespace DevExpress.XtraBars
             return link;
         }
 
+        /// <summary>
+        /// Removes every link (the XAF host's status bar and action bars rebuild their links).
+        /// </summary>
         public void Clear()
         {
             foreach (BarItemLink link in links)
