@@ -5,6 +5,8 @@ using DevExpress.ExpressApp.Win.SystemModule;
 using DevExpress.Persistent.BaseImpl;
 using IRMonitor.Module;
 using IRMonitor.Module.Authentication;
+using IRMonitor.Module.Win;
+using IRMonitor.Module.Win.ViewStrategy;
 
 namespace IRMonitor.Win
 {
@@ -20,6 +22,8 @@ namespace IRMonitor.Win
 			Modules.Add(new SystemModule());
 			Modules.Add(new SystemWindowsFormsModule());
 			Modules.Add(new IRMonitorModule());
+			Modules.Add(new IRMonitorWindowsFormsModule());
+			ShowViewStrategy = new IRMViewStrategy(this);
 
 			NoPassAuthenticationModule authentication = new NoPassAuthenticationModule();
 			authentication.DefaultUserName = "Administrator";

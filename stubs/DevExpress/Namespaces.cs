@@ -10,3 +10,9 @@ namespace DevExpress.Data.Helpers { internal static class DataHelpersNamespace {
 namespace DevExpress.ExpressApp.Filtering { internal static class ExpressAppFilteringNamespace { } }
 namespace DevExpress.ExpressApp.Security.Strategy { internal static class SecurityStrategyNamespace { } }
 namespace DevExpress.Persistent.Base.General { internal static class PersistentBaseGeneralNamespace { } }
+namespace DevExpress.ExpressApp.Xpo { internal static class ExpressAppXpoNamespace { } }
+namespace DevExpress.Xpo.DB.Exceptions { internal static class XpoDBExceptionsNamespace { } }
+namespace DevExpress.ExpressApp.Utils.Localization { internal static class UtilsLocalizationNamespace { } }
+namespace DevExpress.ExpressApp.Win.Reports { internal static class WinReportsNamespace { } }
+namespace DevExpress.ExpressApp.Security.Authentication { internal static class SecurityAuthenticationNamespace { } }
+namespace DevExpress.Data.Filtering.Helpers { internal static class FilteringHelpersNamespace { } }

@@ -16,7 +16,6 @@ using System.Reflection;
 using DevExpress.ExpressApp.Layout;
 using DevExpress.ExpressApp.Utils.Localization;
 using TorvoVan.LS.Client.Helpers;
-using TorvoVan.LS.Client.Framework;
 using DevExpress.Xpo.DB;
 using IRMonitor.ApplicationCore;
 

@@ -59,6 +59,11 @@ namespace IRMonitor.Module.Win.Controllers
             }
         }
 
+        private void RefreshAction_Executed(object sender, ActionBaseEventArgs e)
+        {
+            View.Refresh();
+        }
+
         private void saBackup_Execute(object sender, SimpleActionExecuteEventArgs e)
         {
             // The tool is looked up beside this module's assembly, not in the working directory,

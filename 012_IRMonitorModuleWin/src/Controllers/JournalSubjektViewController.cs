@@ -68,13 +68,13 @@ namespace IRMonitor.Module.Win.Controllers
 							s.DatumNarozeni = js.DatumNarozeni;
 							s.Dic = js.Dic;
 
-							// Any kind other than DoZeme becomes Fyzicka.
-							if (js.DruhOsoby == DruhOsobyEnum.DoZeme)
-								s.DruhOsoby = DruhOsobySubjektEnum.DoZeme;
-							else if (js.DruhOsoby == DruhOsobyEnum.Insolvencni)
-								s.DruhOsoby = DruhOsobySubjektEnum.Fyzicka;
+							// Any kind other than PravnickaOsoba becomes FyzickaOsoba.
+							if (js.DruhOsoby == DruhOsobyEnum.PravnickaOsoba)
+								s.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
+							else if (js.DruhOsoby == DruhOsobyEnum.InsolvencniSpravce)
+								s.DruhOsoby = DruhOsobySubjektEnum.FyzickaOsoba;
 							else
-								s.DruhOsoby = DruhOsobySubjektEnum.Fyzicka;
+								s.DruhOsoby = DruhOsobySubjektEnum.FyzickaOsoba;
 
 							s.Ic = js.Ic;
 							s.Jmeno = js.Jmeno;

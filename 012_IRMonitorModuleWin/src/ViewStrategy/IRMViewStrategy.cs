@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Win;
-using IRMonitor.Module.Properties;
 using DevExpress.XtraBars;
 using DevExpress.ExpressApp.Templates;
-using IRMonitor.Module.Win.FinancialManagement;
-using IRMonitor.Module.BusinessLogicLayer;
-using IRMonitor.Module.DatabaseLayer;
 
 namespace IRMonitor.Module.Win.ViewStrategy
 {

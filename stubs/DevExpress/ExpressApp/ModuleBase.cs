@@ -87,3 +87,8 @@ namespace DevExpress.ExpressApp.ConditionalAppearance
 {
     public class ConditionalAppearanceModule : ModuleBase { }
 }
+
+namespace DevExpress.ExpressApp.Reports.Win
+{
+    public class ReportsWindowsFormsModule : ModuleBase { }
+}

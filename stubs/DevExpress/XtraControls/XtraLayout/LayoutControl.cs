@@ -128,7 +128,7 @@ namespace DevExpress.XtraLayout
                 {
                     width = Math.Max(width, MeasureCaptions(g, (LayoutControlGroup)item));
                 }
-                else if (item is LayoutControlItem)
+                else if (item is LayoutControlItem && !(item is SimpleLabelItem))
                 {
                     width = Math.Max(width, CaptionWidth(g, item));
                 }

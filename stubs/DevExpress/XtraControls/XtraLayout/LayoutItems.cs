@@ -229,7 +229,7 @@ namespace DevExpress.XtraLayout
     /// <summary>
     /// A text across the item's width, drawn with the caption appearance (background, image, wrapping).
     /// </summary>
-    public class SimpleLabelItem : BaseLayoutItem
+    public class SimpleLabelItem : LayoutControlItem
     {
         private bool allowHtmlStringInCaption;
 
