@@ -15,6 +15,14 @@ using DevExpress.ExpressApp.Win.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 
+namespace DevExpress.ExpressApp.Win.Controls
+{
+    public interface IBarManagerHolder
+    {
+        BarManager BarManager { get; }
+    }
+}
+
 namespace DevExpress.ExpressApp.Win.Templates
 {
     /// <summary>Shows the frame's view in a panel and keeps it there when the view changes.</summary>
