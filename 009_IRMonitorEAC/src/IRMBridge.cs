@@ -135,7 +135,7 @@ namespace IRMonitor.EAC
 
 						bool saveSubject = true;
 						subjekt = new Subjekt(uow);
-						subjekt.DruhOsoby = DruhOsobySubjektEnum.PrivatePerson;
+						subjekt.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
 						subjekt.Ic = ic;
 						subjekt.Klient = klient;
 
@@ -162,8 +162,8 @@ namespace IRMonitor.EAC
 									subjekt.SubjektAdresa.Psc = (string)aresData["PSC"];
 								if (aresData.ContainsKey("STAT"))
 									subjekt.SubjektAdresa.Zeme = (string)aresData["STAT"];
-								// This overwrites any STAT value taken just above.
-								subjekt.SubjektAdresa.Zeme = "Česká republika";
+								else
+									subjekt.SubjektAdresa.Zeme = "Česká republika";
 								if (aresData.ContainsKey("RC"))
 									subjekt.Rc = (string)aresData["RC"];
 								if (aresData.ContainsKey("CISLODOMOVNI"))
@@ -171,10 +171,10 @@ namespace IRMonitor.EAC
 							}
 							else
 							{
-								saveSubject = false;
+								saveSubject = addToIRMIfNotExists && !aresData.ContainsKey("EX");
 								if (aresData.ContainsKey("EX"))
 									Notifier.ShowBaloon(1000, "IR Monitor", String.Format("Subjekt {0} nebyl uložen protože se nepodařilo stáhnout data z ARES.", ic), ToolTipIcon.Error);
-								else
+								else if (!saveSubject)
 									Notifier.ShowBaloon(1000, "IR Monitor", String.Format("Subjekt {0} nebyl uložen protože neexistuje v ARES.", ic), ToolTipIcon.Warning);
 							}
 						}

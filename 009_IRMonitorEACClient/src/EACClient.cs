@@ -24,8 +24,8 @@ namespace IRMonitor.EAC.Client
 
 		public EACClient(EACSettings settings)
 		{
-			// Casovac kontroleru vola obsluhy pres handle tohoto (neviditelneho) okna.
-			synchronizingForm.CreateControl();
+			// Casovac kontroleru vola obsluhy pres handle tohoto (neviditelneho) okna, tedy ve vlakne UI.
+			IntPtr handle = synchronizingForm.Handle;
 			notifyIcon.Icon = SystemIcons.Application;
 			notifyIcon.Text = "IR Monitor - kontrola subjektů v ekonomickém systému";
 			notifyIcon.ContextMenu = new ContextMenu(new[] { new MenuItem("Ukončit", delegate { ExitThread(); }) });

@@ -43,7 +43,7 @@ namespace IRMonitor.Tests.EAC
         [Fact]
         public void Controller_FollowsTheIcFieldOfPohoda()
         {
-            host.CreateControl();
+            IntPtr handle = host.Handle;
             controller = new ExternalApplicationController(host, new IRMonitor.EAC.Pohoda.Pohoda());
             controller.ApplicationStarted += delegate { events.Add("ApplicationStarted"); };
             controller.ApplicationClosed += delegate { events.Add("ApplicationClosed"); };
