@@ -14,11 +14,11 @@ namespace IRMonitor.EAC.Client
 		public VysledekForm(List<SubjectCheckerSbjResultItem> result)
 		{
 			Text = "IR Monitor - insolvenční řízení subjektu";
-			Size = new Size(760, 220);
+			Size = new Size(880, 220);
 			StartPosition = FormStartPosition.CenterScreen;
 			ListView list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
 			foreach (string column in new[] { "Subjekt", "IČ", "Adresa", "Spisová značka", "Stav řízení", "Osoba původce", "Poslední změna" })
-				list.Columns.Add(column, column == "Adresa" || column == "Subjekt" ? 150 : 90);
+				list.Columns.Add(column, column == "Adresa" || column == "Subjekt" || column == "Spisová značka" ? 150 : 100);
 			foreach (SubjectCheckerSbjResultItem subjekt in result)
 			{
 				foreach (SubjectCheckerResultItem rizeni in subjekt.Items)

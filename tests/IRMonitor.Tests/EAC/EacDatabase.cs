@@ -1,27 +1,27 @@
 using System;
+using System.IO;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
-using IRMonitor.Tests.Module;
 
 namespace IRMonitor.Tests.EAC
 {
     /// <summary>
-    /// The program's database set up by the application, opened as the EAC program opens it: the default data layer.
+    /// A fresh database opened as the EAC program opens the program's database: the default data layer.
     /// </summary>
     internal sealed class EacDatabase : IDisposable
     {
-        public readonly TestApplication App = new TestApplication();
+        private readonly string file = Path.Combine(Path.GetTempPath(), "irm-eac-" + Guid.NewGuid().ToString("N") + ".db");
 
         public EacDatabase()
         {
-            XpoDefault.DataLayer = XpoDefault.GetDataLayer(App.Application.ConnectionString, AutoCreateOption.DatabaseAndSchema);
+            XpoDefault.DataLayer = XpoDefault.GetDataLayer("XpoProvider=SQLite;Data Source=" + file, AutoCreateOption.DatabaseAndSchema);
         }
 
         public void Dispose()
         {
             XpoDefault.DataLayer.Dispose();
             XpoDefault.DataLayer = null;
-            App.Dispose();
+            File.Delete(file);
         }
     }
 }

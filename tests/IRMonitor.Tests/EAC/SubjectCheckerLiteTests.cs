@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using DevExpress.ExpressApp;
+using DevExpress.Xpo;
 using IRMonitor.EAC;
 using IRMonitor.Module.BusinessObjects;
 using IRMonitor.SubjectCheck.BusinessObjects;
@@ -18,18 +18,18 @@ namespace IRMonitor.Tests.EAC
 
         public SubjectCheckerLiteTests()
         {
-            using (ObjectSpace os = db.App.CreateObjectSpace())
+            using (UnitOfWork os = new UnitOfWork())
             {
-                JournalStavRizeni upadek = os.CreateObject<JournalStavRizeni>();
+                JournalStavRizeni upadek = new JournalStavRizeni(os);
                 upadek.Nazev = "V úpadku";
-                JournalStavRizeni vyrizena = os.CreateObject<JournalStavRizeni>();
+                JournalStavRizeni vyrizena = new JournalStavRizeni(os);
                 vyrizena.Nazev = "Vyřízená věc";
-                os.CreateObject<SubjectCheckModuleSettings>().StavyRizeni.Add(upadek);
-                JournalOsobaPuvodce soud = os.CreateObject<JournalOsobaPuvodce>();
+                new SubjectCheckModuleSettings(os).StavyRizeni.Add(upadek);
+                JournalOsobaPuvodce soud = new JournalOsobaPuvodce(os);
                 soud.Nazev = "Krajský soud v Brně";
 
                 JournalSubjekt dluznik = Subjekt(os, false);
-                JournalSubjektAdresa adresa = os.CreateObject<JournalSubjektAdresa>();
+                JournalSubjektAdresa adresa = new JournalSubjektAdresa(os);
                 adresa.Ulice = "Cejl";
                 adresa.Mesto = "Brno";
                 dluznik.Adresy.Add(adresa);
@@ -40,18 +40,18 @@ namespace IRMonitor.Tests.EAC
             }
         }
 
-        private static JournalSubjekt Subjekt(ObjectSpace os, bool veritel)
+        private static JournalSubjekt Subjekt(UnitOfWork os, bool veritel)
         {
-            JournalSubjekt subjekt = os.CreateObject<JournalSubjekt>();
+            JournalSubjekt subjekt = new JournalSubjekt(os);
             subjekt.Ic = "27182818";
             subjekt.NazevOsoby = "Stavby Morava s.r.o.";
             subjekt.Veritel = veritel;
             return subjekt;
         }
 
-        private static JournalRizeni Rizeni(ObjectSpace os, string znacka, JournalStavRizeni stav, JournalOsobaPuvodce soud)
+        private static JournalRizeni Rizeni(UnitOfWork os, string znacka, JournalStavRizeni stav, JournalOsobaPuvodce soud)
         {
-            JournalRizeni rizeni = os.CreateObject<JournalRizeni>();
+            JournalRizeni rizeni = new JournalRizeni(os);
             rizeni.SpisovaZnacka = znacka;
             rizeni.StavRizeni = stav;
             rizeni.OsobaPuvodce = soud;
