@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace IRMonitor.Tests.Clients
 {
@@ -13,11 +15,18 @@ namespace IRMonitor.Tests.Clients
     public sealed class StandInServices : IDisposable
     {
         private readonly Process process;
+        private readonly SynchronizationContext context = SynchronizationContext.Current;
 
         public int Port { get; private set; }
 
         public StandInServices(string dataFolder)
         {
+            // Okna testu nesmi na jeho vlakno instalovat kontext WinForms: Mono posila zpravy kontextu vlaknu, ktere
+            // vytvorilo prvni ovladac procesu, a to v testech zpravy nezpracovava; pokracovani volani sluzeb
+            // (HttpWebRequest) a dokonceni BackgroundWorkeru by pak nedosla.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(null);
+
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -30,7 +39,9 @@ namespace IRMonitor.Tests.Clients
             process = Process.Start(psi);
             // prvni radek vypise az po spusteni naslouchani
             process.StandardOutput.ReadLine();
-            process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            // dalsi vystup cte vlastni vlakno (blokujici cteni by jinak drzelo vlakno z poolu)
+            Stream output = process.StandardOutput.BaseStream;
+            new Thread(() => output.CopyTo(Stream.Null)) { IsBackground = true }.Start();
         }
 
         public void Dispose()
@@ -42,6 +53,8 @@ namespace IRMonitor.Tests.Clients
             process.WaitForExit();
             process.Dispose();
             Port = 0;
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+            SynchronizationContext.SetSynchronizationContext(context);
         }
     }
 }
