@@ -3,7 +3,7 @@ using DevExpress.ExpressApp;
 namespace IRMonitor.JournalSync.Controllers
 {
     /// <summary>
-    /// S hlavním oknem aplikace spustí automatickou aktualizaci dat.
+    /// Automatická aktualizace dat běží, dokud je otevřené hlavní okno aplikace.
     /// </summary>
     public class JournalSyncWindowController : WindowController
     {
@@ -16,6 +16,12 @@ namespace IRMonitor.JournalSync.Controllers
         {
             base.OnActivated();
             WSJournalSynchronizer.Instance.StartAutoSync();
+        }
+
+        protected override void OnDeactivated()
+        {
+            WSJournalSynchronizer.Instance.StopAutoSync();
+            base.OnDeactivated();
         }
     }
 }

@@ -37,7 +37,6 @@ namespace DevExpress.ExpressApp
 
         public event EventHandler ViewChanged;
         public event EventHandler TemplateChanged;
-        public event EventHandler Disposing;
 
         public void RegisterController(Controller controller)
         {
@@ -79,6 +78,7 @@ namespace DevExpress.ExpressApp
                 old.ControlsCreated -= View_ControlsCreated;
                 old.SelectionChanged -= View_StateChanged;
                 old.CurrentObjectChanged -= View_StateChanged;
+                if (old.ObjectSpace != null) old.ObjectSpace.ObjectChanged -= ObjectSpace_ObjectChanged;
                 old.Close();
             }
             view = newView;
@@ -88,6 +88,7 @@ namespace DevExpress.ExpressApp
                 view.ControlsCreated += View_ControlsCreated;
                 view.SelectionChanged += View_StateChanged;
                 view.CurrentObjectChanged += View_StateChanged;
+                if (view.ObjectSpace != null) view.ObjectSpace.ObjectChanged += ObjectSpace_ObjectChanged;
             }
             foreach (Controller controller in controllers)
             {
@@ -110,7 +111,8 @@ namespace DevExpress.ExpressApp
                 controller.UpdateActionStates();
         }
 
-        public void UpdateActionState() { View_StateChanged(this, EventArgs.Empty); }
+        /// <summary>A changed object may now fit or miss the actions' target criteria.</summary>
+        private void ObjectSpace_ObjectChanged(object sender, ObjectChangedEventArgs e) { View_StateChanged(sender, e); }
 
         public void SetTemplate(object newTemplate)
         {
@@ -122,7 +124,6 @@ namespace DevExpress.ExpressApp
         {
             if (IsDisposed) return;
             IsDisposed = true;
-            if (Disposing != null) Disposing(this, EventArgs.Empty);
             SetView(null);
             foreach (Controller controller in controllers)
             {

@@ -39,9 +39,8 @@ namespace IRMonitor.Tests.Clients
             process = Process.Start(psi);
             // prvni radek vypise az po spusteni naslouchani
             process.StandardOutput.ReadLine();
-            // dalsi vystup cte vlastni vlakno (blokujici cteni by jinak drzelo vlakno z poolu)
-            Stream output = process.StandardOutput.BaseStream;
-            new Thread(() => output.CopyTo(Stream.Null)) { IsBackground = true }.Start();
+            // vlastni vlakno: cteni roury by jinak blokovalo vlakno fondu, ktere potrebuje WCF
+            new Thread(() => process.StandardOutput.BaseStream.CopyTo(Stream.Null)) { IsBackground = true }.Start();
         }
 
         public void Dispose()
