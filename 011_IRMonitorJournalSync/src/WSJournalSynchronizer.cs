@@ -385,6 +385,13 @@ namespace IRMonitor.JournalSync {
             }
         }
 
+        public void StopAutoSync() {
+            if (timer != null) {
+                timer.Dispose();
+                timer = null;
+            }
+        }
+
         /// <summary>
         /// Při zapnuté automatické aktualizaci, uplynulo-li od poslední aktualizace Minuty minut, stáhne nové události
         /// sledovaných řízení, zapíše ji do historie a ukáže její průběh a výsledek podle nastavení.

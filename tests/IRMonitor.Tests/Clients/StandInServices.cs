@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace IRMonitor.Tests.Clients
 {
@@ -14,11 +15,17 @@ namespace IRMonitor.Tests.Clients
     public sealed class StandInServices : IDisposable
     {
         private readonly Process process;
+        private readonly SynchronizationContext context = SynchronizationContext.Current;
 
         public int Port { get; private set; }
 
         public StandInServices(string dataFolder)
         {
+            // Okna testu nesmi na jeho vlakno instalovat kontext WinForms: Mono posila zpravy kontextu vlaknu, ktere
+            // vytvorilo prvni ovladac procesu, a to v testech zpravy nezpracovava; pokracovani volani sluzeb
+            // (HttpWebRequest) a dokonceni BackgroundWorkeru by pak nedosla.
+            SynchronizationContext.SetSynchronizationContext(null);
+
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -44,6 +51,7 @@ namespace IRMonitor.Tests.Clients
             process.WaitForExit();
             process.Dispose();
             Port = 0;
+            SynchronizationContext.SetSynchronizationContext(context);
         }
     }
 }
