@@ -86,6 +86,18 @@ namespace IRMonitor.SubjectCheck
             timer.Start();
         }
 
+        /// <summary>
+        /// Zastaví automatickou kontrolu (zavřením hlavního okna).
+        /// </summary>
+        public void StopAutomaticCheck()
+        {
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
+        }
+
         private void timer_Tick(object sender, EventArgs e)
         {
             timer.Interval = 60000;

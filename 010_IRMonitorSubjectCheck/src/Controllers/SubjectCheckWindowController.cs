@@ -17,5 +17,11 @@ namespace IRMonitor.SubjectCheck.Controllers
             base.OnActivated();
             SubjectChecker.Instance.StartAutomaticCheck();
         }
+
+        protected override void OnDeactivated()
+        {
+            SubjectChecker.Instance.StopAutomaticCheck();
+            base.OnDeactivated();
+        }
     }
 }
