@@ -13,8 +13,8 @@ namespace IRMonitor.Tests.Clients
 
         public ClientLicenseHelperTests()
         {
-            // vlastni soubor lic.<kod>, at testy nesahaji na lic.LS
-            ProductInfo.ProductCode = "IRMTest";
+            // vlastni soubor lic.<kod> kazdeho behu testu, at testy nesahaji na lic.LS ani na soubor jineho behu
+            ProductInfo.ProductCode = "IRMTest" + System.Diagnostics.Process.GetCurrentProcess().Id;
             File.Delete(LicenceFile);
             ClientLicenseHelper.Reload();
         }
