@@ -5,7 +5,6 @@ using DevExpress.ExpressApp;
 using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using TorvoVan.LS.Client.Helpers;
-using TorvoVan.IRM.SyncService.DataContracts.DTO;
 using IRMonitor.DataDump.Client;
 using IRMonitor.Module.Win.CustomForms;
 

@@ -11,8 +11,9 @@ namespace IRMonitor.Win
 	static class Program
 	{
 		/// <summary>
-		/// Setup (úvodní okno, databáze), ověření licence, kontrola nové verze a hlavní okno. Bez platné
-		/// licence a s nepodporovanou nebo právě staženou verzí program končí.
+		/// Setup (úvodní okno, databáze), akce po startu, ověření licence, kontrola nové verze, nabídka importu
+		/// z původní aplikace ISIR a hlavní okno. Bez platné licence a s nepodporovanou nebo právě staženou verzí
+		/// program končí (import se nenabídne).
 		/// </summary>
 		[STAThread]
 		static void Main()
@@ -35,6 +36,7 @@ namespace IRMonitor.Win
 			try
 			{
 				winApplication.Setup();
+				StartupActions();
 
 				if (!IRMLicenceHelper.HandleLicence())
 					return;
@@ -49,12 +51,26 @@ namespace IRMonitor.Win
 						return;
 				}
 
+				IRMStartupActions.ImportZeStareVerze();
 				winApplication.Start();
 			}
 			catch (Exception e)
 			{
 				winApplication.HandleException(e);
 			}
+		}
+
+		/// <summary>
+		/// Po Setup, před licencí: značky činností z minulého běhu pryč (dřív, než se spustí kontrola subjektů nebo
+		/// aktualizace dat), skripty a dumpy z datové složky (před CheckSettings, které z nich plní nastavení kontroly
+		/// a razítka synchronizace), nová nastavení (ta pak licence omezí) a proxy pro kontrolu nové verze.
+		/// </summary>
+		internal static void StartupActions()
+		{
+			IRMStartupActions.ClearSubjectCheckerModuleActivity();
+			IRMStartupActions.DatabaseUpdate();
+			IRMStartupActions.CheckSettings();
+			IRMStartupActions.SyncSettings();
 		}
 
 		/// <summary>

@@ -124,7 +124,7 @@ namespace IRMonitor.Module.Win.CustomForms
                                 {
                                     objSubjekt.Ic = ds.Subject[i].IC;
                                     if (!ds.Subject[i].IsNazevNull()) objSubjekt.NazevPrijmeni = ds.Subject[i].Nazev;
-                                    objSubjekt.DruhOsoby = DruhOsobySubjektEnum.PříspěvkováOrganizace;
+                                    objSubjekt.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
                                 }
 
                                 if (!ds.Subject[i].IsMestoNull()) objSubjektAdresa.Mesto = ds.Subject[i].Mesto;

@@ -18,6 +18,7 @@ namespace DevExpress.ExpressApp
 
     public partial interface IObjectSpace
     {
+        IList GetObjects(Type type);
         IList GetObjects(Type type, CriteriaOperator criteria);
         object GetObject(object obj);
         object CreateObject(Type type);
@@ -77,6 +78,11 @@ namespace DevExpress.ExpressApp
         public IList ModifiedObjects { get { return Session.GetModifiedObjects(); } }
         public bool IsNewObject(object obj) { return Session.IsNewObject(obj); }
         public bool IsDeletedObject(object obj) { return obj is XPBaseObject && ((XPBaseObject)obj).IsDeleted; }
+
+        public IList GetObjects(Type type)
+        {
+            return GetObjects(type, null);
+        }
 
         public IList GetObjects(Type type, CriteriaOperator criteria)
         {
