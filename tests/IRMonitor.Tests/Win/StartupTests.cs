@@ -55,6 +55,7 @@ namespace IRMonitor.Tests.Win
             // SyncSettings zapise nastaveni klienta aktualizaci; po testu se vrati, jak bylo
             string usSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorvoVan.US.Client", "settings.dat");
             byte[] usSettingsBefore = File.Exists(usSettings) ? File.ReadAllBytes(usSettings) : null;
+            if (!Directory.Exists(Path.GetDirectoryName(usSettings))) created.Add(Path.GetDirectoryName(usSettings));
             try
             {
                 Program.StartupActions();
