@@ -40,8 +40,8 @@ namespace IRMonitor.Tests.EAC
         }
 
         /// <summary>
-        /// Gives the bridge the IČs (then those of then, once the first balloon has come) and waits for the given number of
-        /// balloons; then the subjects in the database.
+        /// Gives the bridge the IČs in ics, after the first balloon those in then, and waits for the given number of balloons;
+        /// gives the subjects in the database afterwards.
         /// </summary>
         private List<Subjekt> AddIC(bool ares, bool addIfNotInAres, int balloons, string[] ics, params string[] then)
         {
