@@ -46,13 +46,15 @@ namespace IRMonitor.Module.Win.Controllers
 					CriteriaOperator op;
 
 					// A match is looked up by Rc when it is set, otherwise by Ic; a subject
-					// already present is neither created nor counted.
+					// already present is neither created nor counted. Without either there is no match.
 					if (StringHelper.ValueOrEmptyString(js.Rc) != String.Empty)
 						op = CriteriaOperator.Parse("Rc = ?", js.Rc);
-					else
+					else if (StringHelper.ValueOrEmptyString(js.Ic) != String.Empty)
 						op = CriteriaOperator.Parse("Ic = ?", js.Ic);
+					else
+						op = null;
 
-					Subjekt s = os.FindObject<Subjekt>(op);
+					Subjekt s = ReferenceEquals(op, null) ? null : os.FindObject<Subjekt>(op);
 					if (s == null)
 					{
 						// The counter grows before the check, so with 98 stored and a limit of

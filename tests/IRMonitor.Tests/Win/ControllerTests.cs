@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.SystemModule;
+using DevExpress.ExpressApp.Win.Templates;
+using IRMonitor.Module.BusinessObjects;
+using IRMonitor.Tests.Clients;
+using IRMonitor.Tests.Host;
+using IRMonitor.Tests.JournalSync;
+using TorvoVan.LS.Client.Datasets;
+using TorvoVan.LS.Client.Helpers;
+using Xunit;
+using ListView = DevExpress.ExpressApp.ListView;
+using Timer = System.Windows.Forms.Timer;
+
+namespace IRMonitor.Tests.Win
+{
+    /// <summary>
+    /// Akce kontroleru modulu IRMonitor.Module.Win v bezicim programu (za kontrolou licence); hlaseni se zaznamenaji
+    /// a zavrou, potvrzeni se odpovi Ano.
+    /// </summary>
+    public class ControllerTests : IDisposable
+    {
+        private readonly ClientLicenseHelperTests licence = new ClientLicenseHelperTests();
+        private readonly List<string> messages = new List<string>();
+
+        public ControllerTests()
+        {
+            ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
+        }
+
+        public void Dispose()
+        {
+            licence.Dispose();
+        }
+
+        /// <summary>Spusti akci s danym Id z kontroleru okna jako klik uzivatele; hlaseni mezitim vyridi casovac.</summary>
+        private void Execute(Frame frame, string id)
+        {
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm").ToList())
+                    {
+                        messages.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+                ActionToolbar.Execute(frame.Controllers.SelectMany(c => c.Actions).Single(a => a.Id == id), null);
+            }
+        }
+
+        /// <summary>Otevre detail objektu ze seznamu v okne.</summary>
+        private static Window Open(Frame frame, object obj)
+        {
+            frame.View.CurrentObject = frame.View.ObjectSpace.GetObject(obj);
+            ActionToolbar.Execute(frame.GetController<ListViewProcessCurrentObjectController>().ProcessCurrentObjectAction, null);
+            return HostApplication.LastViewWindow();
+        }
+
+        /// <summary>Otevre seznam z navigace v hlavnim okne.</summary>
+        private static Window Navigate(Window main, string id)
+        {
+            ShowNavigationItemController navigation = main.GetController<ShowNavigationItemController>();
+            ActionToolbar.Execute(navigation.ShowNavigationItemAction, navigation.ShowNavigationItemAction.Items.FindItemByID(id));
+            return main;
+        }
+
+        /// <summary>Vnoreny seznam kolekce v detailu; oznaci v nem objekty, ktere vyhovuji podmince.</summary>
+        private static Frame Nested<T>(Window detail, string property, Func<T, bool> select)
+        {
+            Frame frame = ((DevExpress.ExpressApp.Win.Editors.ListPropertyEditor)((DetailView)detail.View).FindItem(property)).Frame;
+            DataGridView grid = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)((ListView)frame.View).Editor).Grid;
+            foreach (DataGridViewRow row in grid.Rows)
+                row.Selected = select((T)row.Tag);
+            return frame;
+        }
+
+        [Fact]
+        public void Ares_WithoutIcAsksForIt_WithIcFillsTheSubjectFromAres()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (StandInServices services = new StandInServices(JournalSyncTests.SampleData))
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", services.Port);
+                try
+                {
+                    Subjekt subjekt = null;
+                    ProgramApplication.Run(app =>
+                    {
+                        Window detail = Open(app.MainWindow, subjekt);
+                        Execute(detail, "saARES");
+                        Assert.Equal(new[] { "Zadejte IČ: Zadejte IČ subjektu." }, messages);
+
+                        Subjekt s = (Subjekt)detail.View.CurrentObject;
+                        s.Ic = "27182818";
+                        Execute(detail, "saARES");
+                        Assert.Equal("Údaje zaktualizovány: Údaje subjektu byly úspěšně zaktualizovány.", messages[1]);
+                        Assert.Equal("Stavby Morava s.r.o.", s.NazevPrijmeni);
+                        Assert.Equal("CZ27182818", s.Dic);
+                        Assert.Equal("Cejl 12/4, Brno, 60200", s.SubjektAdresa.Ulice + ", " + s.SubjektAdresa.Mesto + ", " + s.SubjektAdresa.Psc);
+                        Assert.Empty(app.Errors);
+                        detail.View.ObjectSpace.Rollback();
+                    }, app =>
+                    {
+                        using (IObjectSpace os = app.CreateObjectSpace())
+                        {
+                            subjekt = os.CreateObject<Subjekt>();
+                            subjekt.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
+                            subjekt.NazevPrijmeni = "Stavby";
+                            os.CommitChanges();
+                        }
+                    });
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+            }
+        }
+
+        [Fact]
+        public void AddSubject_AddsTheNewOnesWithAddressUpToTheLicenceLimit()
+        {
+            ChangeLicence("MAX_ITEMS_COUNT", "4");
+            JournalRizeni rizeni = null;
+            ProgramApplication.Run(app =>
+            {
+                Window detail = Open(Navigate(app.MainWindow, "JournalRizeni_ListView"), rizeni);
+                Execute(Nested<JournalSubjekt>(detail, "Subjekty", js => js.NazevOsoby != "Dvořák"), "saAddSubject");
+                Execute(Nested<JournalSubjekt>(detail, "Subjekty", js => js.NazevOsoby == "Dvořák"), "saAddSubject");
+
+                Assert.Equal(new[] { "Subjekty přidány: Vybrané subjekty byly přidány.\r\n\r\nPočet nově přidaných: 3", "Subjekty přidány: Některé nebo všechny vybrané subjekty nebylo možné přidat mezi sledované subjekty, protože vaše licence umožňuje vložit maximálně 4 subjektů. Tento limit byl naplněn." }, messages);
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Assert.Equal(new[] { "Bez RČ a IČ", "Novák", "Stavby Morava s.r.o.", "Svoboda" }, os.GetObjects<Subjekt>().Select(s => s.NazevPrijmeni).OrderBy(n => n));
+                    Subjekt firma = os.FindObject<Subjekt>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Ic = '27182818'"));
+                    Assert.Equal(DruhOsobySubjektEnum.PravnickaOsoba, firma.DruhOsoby);
+                    Assert.Equal("Cejl 12, Brno", firma.SubjektAdresa.Ulice + " " + firma.SubjektAdresa.CisloPopisne + ", " + firma.SubjektAdresa.Mesto);
+                }
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Subjekt novak = os.CreateObject<Subjekt>();
+                    novak.NazevPrijmeni = "Novák";
+                    novak.Rc = "7001011234";
+                    novak.Ic = string.Empty;
+                    rizeni = os.CreateObject<JournalRizeni>();
+                    rizeni.SpisovaZnacka = "INS 1/2013";
+                    foreach (string[] osoba in new[] { new[] { "Novák", "7001011234", null }, new[] { "Stavby Morava s.r.o.", null, "27182818" },
+                        new[] { "Bez RČ a IČ", null, null }, new[] { "Svoboda", "7504121234", null }, new[] { "Dvořák", "8001011234", null } })
+                    {
+                        JournalSubjekt js = os.CreateObject<JournalSubjekt>();
+                        js.NazevOsoby = osoba[0];
+                        js.Rc = osoba[1];
+                        js.Ic = osoba[2];
+                        js.DruhOsoby = osoba[2] != null ? DruhOsobyEnum.PravnickaOsoba : DruhOsobyEnum.FyzickaOsoba;
+                        rizeni.Subjekty.Add(js);
+                    }
+                    JournalSubjektAdresa adresa = os.CreateObject<JournalSubjektAdresa>();
+                    adresa.Ulice = "Cejl";
+                    adresa.CisloPopisne = "12";
+                    adresa.Mesto = "Brno";
+                    rizeni.Subjekty.Single(js => js.Ic == "27182818").Adresy.Add(adresa);
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        /// <summary>Zmeni nebo prida parametr edice PRO ulozene licence.</summary>
+        private static void ChangeLicence(string parameter, string value)
+        {
+            LicensesDS ds = ClientLicenseHelper.Licenses;
+            LicensesDS.ProduktEdiceRow pro = ds.ProduktEdice.Cast<LicensesDS.ProduktEdiceRow>().Single(e => e.Kod == "PRO");
+            LicensesDS.ProduktEdiceHodnotaParametruRow row = pro.GetProduktEdiceHodnotaParametruRows().SingleOrDefault(r => r.ProduktParametrRow.Kod == parameter);
+            if (row != null)
+                row["Hodnota"] = value;
+            else
+                ds.ProduktEdiceHodnotaParametru.AddProduktEdiceHodnotaParametruRow(Guid.NewGuid(), pro, ds.ProduktParametr.AddProduktParametrRow(Guid.NewGuid(), parameter, parameter, (LicensesDS.ProduktRow)ds.Produkt.Rows[0]), value);
+            ClientLicenseHelper.Save();
+            ClientLicenseHelper.Reload();
+        }
+    }
+}
