@@ -33,6 +33,7 @@ namespace IRMonitor.Module.Win.Controllers
                 objekt.SubjektZaznam.Subjekt.UpdateZaznamType();
                 objekt.SubjektZaznam.Subjekt.Save();
             }
+            ObjectSpace.CommitChanges();
             UpdateActionVisibility();
         }
 
@@ -51,6 +52,7 @@ namespace IRMonitor.Module.Win.Controllers
                 objekt.SubjektZaznam.Subjekt.Save();
                 UpdateActionVisibility();
             }
+            ObjectSpace.CommitChanges();
         }
 
         private void saOdstranitVse_Execute(object sender, SimpleActionExecuteEventArgs e)
@@ -140,7 +142,7 @@ namespace IRMonitor.Module.Win.Controllers
             this.saOznacitJakoPrectene.TargetObjectsCriteriaMode = DevExpress.ExpressApp.Actions.TargetObjectsCriteriaMode.TrueForAll;
             this.saOznacitJakoPrectene.TargetObjectType = typeof(IRMonitor.Module.BusinessObjects.SubjektZaznamUdalost);
             this.saOznacitJakoPrectene.TargetViewId = "";
-            this.saOznacitJakoPrectene.ToolTip = "Odstranit události. Při novém ověření subjektů budou staženy ze serveru.";
+            this.saOznacitJakoPrectene.ToolTip = "Označit vybrané záznamy jako přečtené";
             this.saOznacitJakoPrectene.TypeOfView = null;
             this.saOznacitJakoPrectene.Execute += new DevExpress.ExpressApp.Actions.SimpleActionExecuteEventHandler(this.saOznacitJakoPrectene_Execute);
             //

@@ -175,6 +175,82 @@ namespace IRMonitor.Tests.Win
             });
         }
 
+        /// <summary>Sledovany subjekt (zkontrolovany) se zaznamem rizeni a jeho neprectenymi udalostmi.</summary>
+        private static Subjekt Zaznam(IObjectSpace os, params string[] oddily)
+        {
+            Subjekt subjekt = os.CreateObject<Subjekt>();
+            subjekt.NazevPrijmeni = "Novák";
+            subjekt.DatumPosledniKontroly = DateTime.Now;
+            SubjektZaznam zaznam = os.CreateObject<SubjektZaznam>();
+            zaznam.JournalRizeni = os.CreateObject<JournalRizeni>();
+            subjekt.Zaznamy.Add(zaznam);
+            foreach (string oddil in oddily)
+            {
+                SubjektZaznamUdalost udalost = os.CreateObject<SubjektZaznamUdalost>();
+                udalost.JournalRizeniUdalost = os.CreateObject<JournalRizeniUdalost>();
+                udalost.JournalRizeniUdalost.JournalRizeni = zaznam.JournalRizeni;
+                udalost.JournalRizeniUdalost.Oddil = oddil;
+                zaznam.UdalostiZaznamu.Add(udalost);
+            }
+            os.CommitChanges();
+            return subjekt;
+        }
+
+        [Fact]
+        public void MarkRead_MarksTheSelectedEventsAndTheSubject_MarkUnreadTurnsItBack()
+        {
+            ProgramApplication.Run(app =>
+            {
+                Window main = Navigate(app.MainWindow, "SubjektZaznamUdalost_ListView");
+                ListView list = (ListView)main.View;
+                DataGridView grid = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)list.Editor).Grid;
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Selected = true;
+                Execute(main, "saOznacitJakoPrectene");
+
+                Subjekt subjekt = list.CollectionSource.List.Cast<SubjektZaznamUdalost>().First().SubjektZaznam.Subjekt;
+                Assert.True(list.CollectionSource.List.Cast<SubjektZaznamUdalost>().All(u => u.Precteno));
+                Assert.Equal(SubjektZaznamTypeEnum.MaZaznam, subjekt.SubjektZaznamType);
+                Assert.False(main.GetController<IRMonitor.Module.Win.Controllers.SubjektZaznamUdalostListViewController>().Actions["saOznacitJakoPrectene"].Active.ResultValue);
+
+                grid.Rows[1].Selected = false;
+                Execute(main, "saOznacitJakoNeprectene");
+                Assert.Equal(SubjektZaznamTypeEnum.MaZaznamNovaUdalost, subjekt.SubjektZaznamType);
+                Assert.Equal(1, list.CollectionSource.List.Cast<SubjektZaznamUdalost>().Count(u => u.Precteno));
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Assert.Equal(1, os.GetObjects<SubjektZaznamUdalost>().Count(u => u.Precteno));
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Zaznam(os, "A-1", "A-2");
+            });
+        }
+
+        [Fact]
+        public void DeleteEvents_AfterConfirmationDeletesEveryEventAndRefreshesTheList()
+        {
+            ProgramApplication.Run(app =>
+            {
+                Window main = Navigate(app.MainWindow, "SubjektZaznamUdalost_ListView");
+                Assert.Equal(2, ((ListView)main.View).CollectionSource.List.Count);
+                Execute(main, "saOdstranitVseUd");
+
+                Assert.Equal(new[] { "Odstranit události: Opravdu chcete odstranit všchny události insolvenčních řízení? Události budou při novém ověření subjektů opět staženy ze serveru." }, messages);
+                Assert.Empty(((ListView)main.View).CollectionSource.List);
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Assert.Empty(os.GetObjects<JournalRizeniUdalost>());
+                    Assert.Single(os.GetObjects<SubjektZaznam>());
+                }
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Zaznam(os, "A-1", "A-2");
+            });
+        }
+
         /// <summary>Zmeni nebo prida parametr edice PRO ulozene licence.</summary>
         private static void ChangeLicence(string parameter, string value)
         {
