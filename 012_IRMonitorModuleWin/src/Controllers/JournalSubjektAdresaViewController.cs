@@ -57,7 +57,10 @@ namespace IRMonitor.Module.Win.Controllers
 				if (!StringHelper.IsNullOrEmpty(sa.Mesto)) dataContainer.Add(sa.Mesto);
 				// Spaces are removed from the postcode.
 				if (!StringHelper.IsNullOrEmpty(sa.Psc)) dataContainer.Add(sa.Psc.Replace(" ", string.Empty));
-				Process.Start(SubjektAdresaViewController.GetQuery(String.Join(", ", dataContainer.ToArray())));
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+					Process.Start("xdg-open", "\"" + SubjektAdresaViewController.GetQuery(String.Join(", ", dataContainer.ToArray())) + "\"");
+				else
+					Process.Start(SubjektAdresaViewController.GetQuery(String.Join(", ", dataContainer.ToArray())));
 			}
 		}
 

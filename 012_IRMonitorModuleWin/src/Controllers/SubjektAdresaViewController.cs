@@ -55,8 +55,11 @@ namespace IRMonitor.Module.Win.Controllers
                     StringsForQuery.Add(sa.Psc.Replace(" ",string.Empty));
                 }
                 
-                // The parts are joined with ", " and the URL is opened in the default browser.
-                Process.Start(GetQuery(String.Join(", ",StringsForQuery.ToArray())));
+                // The parts are joined with ", " and the URL is opened in the default browser (on Unix through xdg-open).
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + GetQuery(String.Join(", ",StringsForQuery.ToArray())) + "\"");
+                else
+                    Process.Start(GetQuery(String.Join(", ",StringsForQuery.ToArray())));
             }
        }
 

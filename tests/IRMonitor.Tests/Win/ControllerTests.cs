@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -249,6 +250,62 @@ namespace IRMonitor.Tests.Win
                 using (IObjectSpace os = app.CreateObjectSpace())
                     Zaznam(os, "A-1", "A-2");
             });
+        }
+
+        [Fact]
+        public void ShowOnMap_OpensTheAddressOfTheSubjectAndOfTheJournalSubjectInTheBrowser()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wintests-map-" + Guid.NewGuid().ToString("N"));
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> \"" + Path.Combine(folder, "otevreno") + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, "xdg-open") + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                Subjekt subjekt = null;
+                JournalRizeni rizeni = null;
+                ProgramApplication.Run(app =>
+                {
+                    Window detail = Open(app.MainWindow, subjekt);
+                    Execute(((DevExpress.ExpressApp.Win.Editors.DetailPropertyEditor)((DetailView)detail.View).FindItem("SubjektAdresa")).Frame, "saUkazatNaMape");
+                    Window journalDetail = Open(Navigate(app.MainWindow, "JournalRizeni_ListView"), rizeni);
+                    Window journalSubjekt = Open(Nested<JournalSubjekt>(journalDetail, "Subjekty", js => true), rizeni.Subjekty[0]);
+                    Execute(Nested<JournalSubjektAdresa>(journalSubjekt, "Adresy", a => true), "saJSAPopupUkazatNaMape");
+
+                    string otevreno = Path.Combine(folder, "otevreno");
+                    Assert.True(ProgramApplication.WaitFor(() => File.Exists(otevreno) && File.ReadAllLines(otevreno).Length == 2));
+                    Assert.Equal(new[] { "http://maps.google.cz?q=Na+Po%c5%99%c3%ad%c4%8d%c3%ad+8%2c+Praha%2c+11000&t=k&z=18",
+                        "http://maps.google.cz?q=Cejl+12%2c+Brno&t=k&z=18" }, File.ReadAllLines(otevreno));
+                    Assert.Empty(app.Errors);
+                }, app =>
+                {
+                    using (IObjectSpace os = app.CreateObjectSpace())
+                    {
+                        subjekt = os.CreateObject<Subjekt>();
+                        subjekt.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
+                        subjekt.SubjektAdresa = os.CreateObject<SubjektAdresa>();
+                        subjekt.SubjektAdresa.Ulice = "Na Poříčí";
+                        subjekt.SubjektAdresa.CisloPopisne = "8";
+                        subjekt.SubjektAdresa.Mesto = "Praha";
+                        subjekt.SubjektAdresa.Psc = "110 00";
+                        rizeni = os.CreateObject<JournalRizeni>();
+                        JournalSubjekt js = os.CreateObject<JournalSubjekt>();
+                        rizeni.Subjekty.Add(js);
+                        JournalSubjektAdresa adresa = os.CreateObject<JournalSubjektAdresa>();
+                        adresa.Ulice = "Cejl";
+                        adresa.CisloPopisne = "12";
+                        adresa.Mesto = "Brno";
+                        js.Adresy.Add(adresa);
+                        os.CommitChanges();
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(folder, true);
+            }
         }
 
         /// <summary>Zmeni nebo prida parametr edice PRO ulozene licence.</summary>

@@ -228,8 +228,12 @@ namespace DevExpress.ExpressApp.Win.Editors
     public class DetailPropertyEditor : PropertyEditor
     {
         private DetailView detailView;
+        private NestedFrame frame;
 
         public DetailPropertyEditor(Type objectType, IModelMemberViewItem model) : base(objectType, model) { }
+
+        /// <summary>The nested frame (with its own controllers and actions) that shows the aggregated object.</summary>
+        public NestedFrame Frame { get { return frame; } }
 
         protected override object CreateControlCore()
         {
@@ -250,15 +254,19 @@ namespace DevExpress.ExpressApp.Win.Editors
             }
             Panel panel = (Panel)Control;
             if (detailView != null && detailView.CurrentObject == value) return;
-            if (detailView != null) detailView.Close();
+            if (frame != null) frame.Dispose();
+            frame = null;
             detailView = null;
             if (value == null || View == null) return;
             detailView = View.Application.CreateDetailView(View.ObjectSpace, View.Application.FindDetailViewId(MemberType), false, value);
             detailView.AllowEdit.SetItemValue("Master", AllowEdit.ResultValue);
-            Control control = (Control)detailView.CreateControls();
-            control.Dock = DockStyle.Fill;
-            panel.Controls.Add(control);
-            panel.Height = 28 * detailView.Items.Count + 8;
+            frame = View.Application.CreateNestedFrame(this, TemplateContext.NestedFrame);
+            NestedFrameTemplate template = new NestedFrameTemplate(frame);
+            frame.SetTemplate(template);
+            frame.SetView(detailView);
+            template.Dock = DockStyle.Fill;
+            panel.Controls.Add(template);
+            panel.Height = 28 * detailView.Items.Count + 8 + 28;
         }
 
         protected override void WriteValueCore() { }
@@ -270,7 +278,8 @@ namespace DevExpress.ExpressApp.Win.Editors
 
         protected override void Dispose(bool disposing)
         {
-            if (detailView != null) detailView.Close();
+            if (frame != null) frame.Dispose();
+            frame = null;
             detailView = null;
             base.Dispose(disposing);
         }
