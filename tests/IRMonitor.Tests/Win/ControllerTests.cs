@@ -308,6 +308,38 @@ namespace IRMonitor.Tests.Win
             }
         }
 
+        [Fact]
+        public void WithoutOuInLicence_UnitsCannotBeEditedOrAdded()
+        {
+            ProgramApplication.Run(app =>
+            {
+                Window main = app.MainWindow;
+                main.SetView(app.CreateListView(app.CreateObjectSpace(), typeof(OrganizacniJednotka), true));
+                Assert.False(main.View.AllowEdit.ResultValue);
+                Assert.False(main.View.AllowNew.ResultValue);
+                Assert.Empty(app.Errors);
+            });
+        }
+
+        [Fact]
+        public void UnreadEvents_AreColouredExceptTheSelectedRow()
+        {
+            ProgramApplication.Run(app =>
+            {
+                ListView list = (ListView)Navigate(app.MainWindow, "SubjektZaznamUdalost_ListView").View;
+                DataGridView grid = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)list.Editor).Grid;
+                grid.Rows[1].Selected = true;
+                grid.Rows[0].Selected = false;
+
+                Assert.Equal(new[] { System.Drawing.Color.FromArgb(0xFF, 0xDC, 0xDC), System.Drawing.Color.Empty },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Zaznam(os, "A-1", "A-2");
+            });
+        }
+
         /// <summary>Zmeni nebo prida parametr edice PRO ulozene licence.</summary>
         private static void ChangeLicence(string parameter, string value)
         {
