@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.ExpressApp;
-using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.SystemModule;
 using DevExpress.ExpressApp.Win.Templates;
 using IRMonitor.Module.BusinessObjects;
@@ -85,7 +84,7 @@ namespace IRMonitor.Tests.Win
         }
 
         [Fact]
-        public void Ares_WithoutIcAsksForIt_WithIcFillsTheSubjectFromAres()
+        public void Ares_WithoutIcAsksForIt_FillsTheSubjectFromAres_OrSaysItIsNotThere()
         {
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             using (StandInServices services = new StandInServices(JournalSyncTests.SampleData))
@@ -107,6 +106,11 @@ namespace IRMonitor.Tests.Win
                         Assert.Equal("Stavby Morava s.r.o.", s.NazevPrijmeni);
                         Assert.Equal("CZ27182818", s.Dic);
                         Assert.Equal("Cejl 12/4, Brno, 60200", s.SubjektAdresa.Ulice + ", " + s.SubjektAdresa.Mesto + ", " + s.SubjektAdresa.Psc);
+
+                        s.Ic = "99999999";
+                        Execute(detail, "saARES");
+                        Assert.Equal("Subjekt neexistuje: Subjekt s tímto IČ v databázi ARES neexistuje.", messages[2]);
+                        Assert.Equal("Stavby Morava s.r.o.", s.NazevPrijmeni);
                         Assert.Empty(app.Errors);
                         detail.View.ObjectSpace.Rollback();
                     }, app =>
