@@ -22,7 +22,7 @@ using ListView = DevExpress.ExpressApp.ListView;
 namespace IRMonitor.Tests.Win
 {
     /// <summary>
-    /// Modul IRMonitor.Module.Win v beziciim programu: navigace podle licence, moje filtry, udalosti rizeni ze serveru,
+    /// Modul IRMonitor.Module.Win v bezicim programu: navigace podle licence, moje filtry, udalosti rizeni ze serveru,
     /// vlajka skore a informacni poznamky nastaveni, vse pres akce a udalosti kontroleru.
     /// </summary>
     public class WinModuleTests : IDisposable
