@@ -95,7 +95,7 @@ namespace IRMonitor.Tests.Win
                     Subjekt subjekt = null;
                     ProgramApplication.Run(app =>
                     {
-                        Window detail = Open(app.MainWindow, subjekt);
+                        Window detail = Open(Navigate(app.MainWindow, "Subjekt_ListView"), subjekt);
                         Execute(detail, "saARES");
                         Assert.Equal(new[] { "Zadejte IČ: Zadejte IČ subjektu." }, messages);
 
@@ -271,7 +271,7 @@ namespace IRMonitor.Tests.Win
                 JournalRizeni rizeni = null;
                 ProgramApplication.Run(app =>
                 {
-                    Window detail = Open(app.MainWindow, subjekt);
+                    Window detail = Open(Navigate(app.MainWindow, "Subjekt_ListView"), subjekt);
                     Execute(((DevExpress.ExpressApp.Win.Editors.DetailPropertyEditor)((DetailView)detail.View).FindItem("SubjektAdresa")).Frame, "saUkazatNaMape");
                     Window journalDetail = Open(Navigate(app.MainWindow, "JournalRizeni_ListView"), rizeni);
                     Window journalSubjekt = Open(Nested<JournalSubjekt>(journalDetail, "Subjekty", js => true), rizeni.Subjekty[0]);
