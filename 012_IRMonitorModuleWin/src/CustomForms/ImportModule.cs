@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
-using DevExpress.Persistent.Base.Tracing;
+using static DevExpress.Persistent.Base.Tracing;
 using IRMonitor.ApplicationCore;
 using IRMonitor.Module.BusinessObjects;
 using DevExpress.XtraEditors;
@@ -121,7 +121,7 @@ namespace IRMonitor.Module.Win.CustomForms
         {
             if (imps.ProviderID == 0)
             {
-                switch (imps.DataSourceType)
+                switch ((DataSourceTypeEnum)imps.DataSourceType)
                 {
                     case DataSourceTypeEnum.Table:
                         return string.Format("SELECT * FROM {0}", imps.TableName);
@@ -396,11 +396,11 @@ namespace IRMonitor.Module.Win.CustomForms
                                 // even when an existing record has one.
                                 if (ic != string.Empty)
                                 {
-                                    subjekt.DruhOsoby = DruhOsobySubjektEnum.poPravnickAOsobaPodnikajici;
+                                    subjekt.DruhOsoby = DruhOsobySubjektEnum.PravnickaOsoba;
                                 }
                                 else
                                 {
-                                    subjekt.DruhOsoby = DruhOsobySubjektEnum.poFyzickaOsoba;
+                                    subjekt.DruhOsoby = DruhOsobySubjektEnum.FyzickaOsoba;
                                 }
                                 subjekt.Dic = GetDataRowValue(dr, imps.DicIndex, subjekt.Dic, 50);
                                 subjekt.Jmeno = GetDataRowValue(dr, imps.JmenoIndex, subjekt.Jmeno, 255);

@@ -385,7 +385,14 @@ namespace DevExpress.Xpo
 
         public int ExecuteNonQuery(string sql) { return Store.ExecuteNonQuery(sql); }
 
-        public SelectedData ExecuteQuery(string sql) { return Store.ExecuteQuery(sql); }
+        public SelectedData ExecuteQuery(string sql) { return DataLayer is ProviderDataLayer ? ((ProviderDataLayer)DataLayer).ExecuteQuery(sql) : Store.ExecuteQuery(sql); }
+
+        /// <summary>Opens the connection of the data layer (a SQLite file is open from the start).</summary>
+        public void Connect()
+        {
+            if (DataLayer is ProviderDataLayer)
+                ((ProviderDataLayer)DataLayer).Connect();
+        }
         #endregion
 
         public virtual void Dispose() { }

@@ -49,7 +49,7 @@ namespace DevExpress.Xpo
 
         public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption autoCreateOption)
         {
-            return new SimpleDataLayer(new SqliteDataStore(SqliteDataStore.GetFileName(connectionString), autoCreateOption));
+            return (IDataLayer)ProviderDataLayer.Create(connectionString) ?? new SimpleDataLayer(new SqliteDataStore(SqliteDataStore.GetFileName(connectionString), autoCreateOption));
         }
 
         public static Guid NewGuid()
