@@ -82,11 +82,10 @@ namespace IRMonitor.Module.Win.CustomForms
             {
                 result = Convert.ToString(dr[index - 1], CultureInfo.InvariantCulture);
             }
-            // Values longer than maxLength are shortened by Substring(0, maxLength - 1). With
-            // maxLength 50, a 60-character value comes back as 49 characters.
+            // Values longer than maxLength are shortened to maxLength characters.
             if (result.Length > maxLength)
             {
-                return result.Substring(0, maxLength - 1);
+                return result.Substring(0, maxLength);
             }
             return result;
         }
@@ -108,7 +107,7 @@ namespace IRMonitor.Module.Win.CustomForms
             }
             if (result.Length > maxLength)
             {
-                return result.Substring(0, maxLength - 1);
+                return result.Substring(0, maxLength);
             }
             return result;
         }
@@ -232,7 +231,7 @@ namespace IRMonitor.Module.Win.CustomForms
                 {
                     if (settingsMissing)
                     {
-                        ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty);
+                        ImportModuleSettingsForm.ShowImportModuleSettingsDialog(oid);
                         DialogResult = DialogResult.Cancel;
                     }
                     else if (b.Error != null)
@@ -345,25 +344,26 @@ namespace IRMonitor.Module.Win.CustomForms
                                 subjektIdx++;
                                 UpdateProgressBarValue(subjektIdx);
                                 var ext = GetDataRowValue(dr, imps.IdIndex);
-                                var ic = GetDataRowValue(dr, imps.IcIndex);
-                                var rc = GetDataRowValue(dr, imps.RcIndex);
+                                var ic = GetDataRowValue(dr, imps.IcIndex).Replace(" ", "").Replace("\u00A0", "");
+                                var rc = GetDataRowValue(dr, imps.RcIndex).Replace(" ", "").Replace("\u00A0", "").Replace("/", "");
                                 // Only the first enabled criterion is tried, in the order IC, RC,
-                                // external ID. The IC match also accepts the value without leading
-                                // zeros; for example, 00012345 also matches 12345.
+                                // external ID; a blank key passes on to the next one. IC and RC lose spaces (and
+                                // RC its slash) as the stored values do, and the IC match also accepts
+                                // the value without leading zeros; for example, 00012345 also matches 12345.
                                 if (ims.OverovatDuplicitu)
                                 {
-                                    if (ims.OverovatDuplicituIC)
+                                    if (ims.OverovatDuplicituIC && ic != string.Empty)
                                     {
                                         subjekt =
                                             objectSpace.FindObject<Subjekt>(
                                                 new GroupOperator(GroupOperatorType.Or, new BinaryOperator("Ic", ic),
                                                                   new BinaryOperator("Ic", ic.TrimStart('0'))));
                                     }
-                                    else if (ims.OverovatDuplicituRC && subjekt == null)
+                                    else if (ims.OverovatDuplicituRC && subjekt == null && rc != string.Empty)
                                     {
                                         subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("Rc", rc));
                                     }
-                                    else if (ims.OverovatDuplicituID && subjekt == null)
+                                    else if (ims.OverovatDuplicituID && subjekt == null && ext != string.Empty)
                                     {
                                         subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("ExternalSystemID", ext));
                                     }

@@ -27,7 +27,8 @@ namespace IRMonitor.Module.Win.CustomForms
         private void wizardControl1_SelectedPageChanging(object sender, WizardPageChangingEventArgs e)
         {
             // Source 6 is the text file: it skips the SQL query page and goes straight to the
-            // preview. The preview is loaded here because no query page validation runs. Other
+            // preview. The preview is loaded here because no query page validation runs; if it
+            // fails, the wizard stays on the settings page. Other
             // non-zero sources go through the query page. Source 0 picks its table, view or query
             // on wpSQLProviderSettings and then skips the query page.
             if (e.Direction == Direction.Forward)
@@ -35,7 +36,7 @@ namespace IRMonitor.Module.Win.CustomForms
                 if (e.PrevPage == wpProviderSettings && rgDataSource.SelectedIndex == 6)
                 {
                     e.Page = wpDataPreview;
-                    LoadDataPreviewEx();
+                    e.Cancel = !LoadDataPreviewEx();
                 }
                 else if (e.PrevPage == wpProviderSettings && rgDataSource.SelectedIndex > 0)
                     e.Page = wpSQLQuery;

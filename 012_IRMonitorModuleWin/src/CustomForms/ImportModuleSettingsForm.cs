@@ -525,6 +525,7 @@ namespace IRMonitor.Module.Win.CustomForms
                     if (ex != null)
                     {
                         XtraMessageBox.Show("Načtení dat se nezdařilo. Prosím ověřte zadané údaje.\r\n\r\nChyba: " + ex.Message, "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        e.Valid = false;
                         return;
                     }
                     // The selection is taken from Tag only when nothing was selected before the
