@@ -117,16 +117,15 @@ namespace DevExpress.ExpressApp.Actions
                 View view = SelectionContext;
                 bool hasTargets = TargetObjectType != null || TargetViewType != ViewType.Any || !string.IsNullOrEmpty(TargetViewId)
                     || TargetViewNesting != Nesting.Any || TypeOfView != null;
-                if (view == null)
-                    Active.SetItemValue("View targets", !hasTargets);
-                else
-                    Active.SetItemValue("View targets", ViewController.FitsView(view, TargetViewType, TypeOfView, TargetViewId, TargetViewNesting, TargetObjectType));
+                bool fits = view == null ? !hasTargets : ViewController.FitsView(view, TargetViewType, TypeOfView, TargetViewId, TargetViewNesting, TargetObjectType);
+                Active.SetItemValue("View targets", fits);
                 IList selected = SelectedObjects;
                 bool selectionOk = true;
                 if (SelectionDependencyType == SelectionDependencyType.RequireSingleObject) selectionOk = selected.Count == 1;
                 else if (SelectionDependencyType == SelectionDependencyType.RequireMultipleObjects) selectionOk = selected.Count > 0;
                 Enabled.SetItemValue("Selection", selectionOk);
-                Enabled.SetItemValue("Criteria", FitsCriteria(selected));
+                // The criteria are the target objects' own; they are evaluated only where the action targets the view.
+                Enabled.SetItemValue("Criteria", !fits || FitsCriteria(selected));
             }
             finally
             {

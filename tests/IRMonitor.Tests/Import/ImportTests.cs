@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.SystemModule;
+using DevExpress.ExpressApp.Win.Templates;
+using DevExpress.XtraEditors;
+using DevExpress.XtraWizard;
+using IRMonitor.Module.BusinessObjects;
+using IRMonitor.Module.Win.CustomForms;
+using IRMonitor.Tests.Clients;
+using IRMonitor.Tests.Win;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace IRMonitor.Tests.Import
+{
+    /// <summary>
+    /// Import subjektu v bezicim programu (za kontrolou licence): pruvodce nastavenim importu, expresni import,
+    /// import ze souboru a akce seznamu subjektu. Modalni okna obsluhuje casovac: hlaseni zaznamena a zavre,
+    /// na kazde nove okno s pripravenym skriptem ten skript jednou spusti.
+    /// </summary>
+    public class ImportTests : IDisposable
+    {
+        private readonly ClientLicenseHelperTests licence = new ClientLicenseHelperTests();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> messages = new List<string>();
+        private readonly Dictionary<Type, Action<Form>> scripts = new Dictionary<Type, Action<Form>>();
+        private Exception failure;
+
+        public ImportTests()
+        {
+            ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            licence.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private void When<T>(Action<T> script) where T : Form
+        {
+            scripts[typeof(T)] = f => script((T)f);
+        }
+
+        /// <summary>Spusti akci (nebo jiny kod, ktery otevira modalni okna) s obsluhou oken.</summary>
+        private void Drive(Action action)
+        {
+            HashSet<Form> handled = new HashSet<Form>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        if (open.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+                        {
+                            string text = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+                            messages.Add(text);
+                            if (text.StartsWith("Opravdu")) open.DialogResult = DialogResult.Yes;
+                            else open.Close();
+                        }
+                        else if (scripts.ContainsKey(open.GetType()) && handled.Add(open))
+                        {
+                            Action<Form> script = scripts[open.GetType()];
+                            open.BeginInvoke((Action)(() =>
+                            {
+                                try { script(open); }
+                                catch (Exception e) { failure = failure ?? e; open.Close(); }
+                            }));
+                        }
+                };
+                timer.Start();
+                action();
+            }
+            if (failure != null) throw new Exception("Skript okna selhal", failure);
+        }
+
+        private static T F<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Tlacitko Dalsi (na posledni strance Dokoncit) pruvodce; vrati stranku, na ktere pruvodce zustal.</summary>
+        private static string Next(ImportModuleSettingsForm form)
+        {
+            WizardControl wizard = F<WizardControl>(form, "wizardControl1");
+            wizard.Controls.OfType<Button>().ElementAt(1).PerformClick();
+            return form.IsDisposed || !form.Visible ? null : wizard.SelectedPage.Name;
+        }
+
+        private static void Execute(Frame frame, Func<Frame, DevExpress.ExpressApp.Actions.ActionBase> action)
+        {
+            ActionToolbar.Execute(action(frame), null);
+        }
+
+        /// <summary>Stranky prirazeni sloupcu, nastaveni importu a nazvu: IC = sloupec 1, nazev = 2, mesto = 3.</summary>
+        private static void MapAndFinish(ImportModuleSettingsForm f, string nazev, int duplicitaAkce)
+        {
+            Assert.Equal("wpColumnMapping", Next(f));
+            F<ComboBoxEdit>(f, "cbIC").SelectedIndex = 1;
+            F<ComboBoxEdit>(f, "cbNazev").SelectedIndex = 2;
+            F<ComboBoxEdit>(f, "cbMesto").SelectedIndex = 3;
+            Assert.Equal("wpImportSettings", Next(f));
+            F<CheckEdit>(f, "ceCheckDuplicity").Checked = true;
+            F<CheckEdit>(f, "ceByIC").Checked = true;
+            F<ComboBoxEdit>(f, "cbSkipType").SelectedIndex = duplicitaAkce;
+            Assert.Equal("wpName", Next(f));
+            F<TextEdit>(f, "teNazev").Text = nazev;
+            Assert.Equal("completionWizardPage1", Next(f));
+            Assert.Null(Next(f));
+        }
+
+        [Fact]
+        public void Wizard_TextFile_FromTheSettingsList_AsksForTheFileOnceAndSavesTheSettings()
+        {
+            string soubor = Path.Combine(folder, "firmy.csv");
+            File.WriteAllText(soubor, "IČ;Název;Město\n\"00 123 456\";Alfa s.r.o.;Praha\n27182818;Beta a.s.;Brno\n", Encoding.UTF8);
+            When<ImportModuleSettingsForm>(f =>
+            {
+                Assert.Equal("wpProvider", Next(f));
+                F<RadioGroup>(f, "rgDataSource").SelectedIndex = 6;
+                Assert.Equal("wpProviderSettings", Next(f));
+                Assert.Equal("wpProviderSettings", Next(f));
+                F<TextEdit>(f, "teExcelNazevSouboru").Text = soubor;
+                F<CheckEdit>(f, "ceExcelPrvniRadek").Checked = true;
+                F<ComboBoxEdit>(f, "ceExcelKodovani").SelectedIndex = 1;
+                Assert.Equal("wpDataPreview", Next(f));
+                Assert.Equal(2, ((System.Data.DataTable)F<DevExpress.XtraGrid.GridControl>(f, "gcData").DataSource).Rows.Count);
+                MapAndFinish(f, "Firmy", 0);
+            });
+            ProgramApplication.Run(app =>
+            {
+                Window main = app.MainWindow;
+                ShowNavigationItemController navigation = main.GetController<ShowNavigationItemController>();
+                ActionToolbar.Execute(navigation.ShowNavigationItemAction, navigation.ShowNavigationItemAction.Items.FindItemByID("ImportModuleSettings_ListView"));
+                Drive(() => Execute(main, m => m.GetController<NewObjectViewController>().NewObjectAction));
+
+                Assert.Equal(new[] { "Zadejte název existujícího souboru." }, messages);
+                ImportModuleSettings saved = ((DevExpress.ExpressApp.ListView)main.View).CollectionSource.List.Cast<ImportModuleSettings>().Single();
+                Assert.Equal("Firmy", saved.Nazev);
+                Assert.True(saved.KonfiguraceDokoncena && saved.OverovatDuplicitu && saved.OverovatDuplicituIC);
+                Assert.Equal(6, saved.AktivniProvider);
+                ImportModuleProviderSettings ips = saved.ProviderSettings.Single();
+                Assert.Equal(new object[] { 6, soubor, true, ";", "utf-8", 1, 2, 3, 0 },
+                    new object[] { ips.ProviderID, ips.XlsSoubor, ips.XlsPrvniRadek, ips.XlsSeparator, ips.XlsEncoding, ips.IcIndex, ips.NazevIndex, ips.MestoIndex, ips.IdIndex });
+                Assert.Empty(app.Errors);
+            });
+        }
+    }
+}
