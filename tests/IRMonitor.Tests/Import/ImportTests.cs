@@ -152,5 +152,72 @@ namespace IRMonitor.Tests.Import
                 Assert.Empty(app.Errors);
             });
         }
+
+        /// <summary>Zdroj MariaDB pro testy (.ci/run jej zaklada): databaze irmonitor_import, uzivatel irmonitor.</summary>
+        internal static string MariaDb(string sql)
+        {
+            using (var dl = DevExpress.Xpo.XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MySqlConnectionProvider.GetConnectionString("127.0.0.1", "irmonitor", "irmonitor", "irmonitor_import"), DevExpress.Xpo.DB.AutoCreateOption.None))
+            using (var session = new DevExpress.Xpo.Session(dl))
+                foreach (string statement in sql.Split(';'))
+                    session.ExecuteQuery(statement);
+            return "irmonitor_import";
+        }
+
+        /// <summary>Pruvodce od volby zdroje pro databazovy zdroj: vyplni pripojeni, SQL dotaz a prirazeni sloupcu.</summary>
+        private static void DbWizard(ImportModuleSettingsForm f, int zdroj, Action fill, string sql, string nazev)
+        {
+            F<RadioGroup>(f, "rgDataSource").SelectedIndex = zdroj;
+            Assert.Equal("wpProviderSettings", Next(f));
+            fill();
+            Assert.Equal("wpSQLQuery", Next(f));
+            F<MemoEdit>(f, "meSQLQuery").Text = sql;
+            Assert.Equal("wpDataPreview", Next(f));
+            MapAndFinish(f, nazev, 0);
+        }
+
+        [Fact]
+        public void Wizard_SQLiteFileAndMariaDbTable_AreReadThroughTheirProviders_AndImported()
+        {
+            string sqlite = Path.Combine(folder, "zdroj.db");
+            using (var dl = DevExpress.Xpo.XpoDefault.GetDataLayer("XpoProvider=SQLite;Data Source=" + sqlite, DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema))
+            using (var session = new DevExpress.Xpo.Session(dl))
+                session.ExecuteNonQuery("CREATE TABLE firmy (ic TEXT, nazev TEXT, mesto TEXT); INSERT INTO firmy SELECT '1111' || '1111', 'Gama s.r.o.', 'Ostrava'");
+            string db = MariaDb("DROP TABLE IF EXISTS firmy; CREATE TABLE firmy (ic VARCHAR(20), nazev VARCHAR(100), mesto VARCHAR(100)); INSERT INTO firmy VALUES ('22222222', 'Delta a.s.', 'Plzeň')");
+            ProgramApplication.Run(app =>
+            {
+                When<ImportModuleSettingsForm>(f => DbWizard(f, Next(f) == "wpProvider" ? 4 : -1, () => F<TextEdit>(f, "teSQLiteDbName").Text = sqlite, "SELECT ic, nazev, mesto FROM firmy", "SQLite"));
+                Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
+                When<ImportModuleSettingsForm>(f =>
+                {
+                    // MS SQL Server tu neni: pokus o pripojeni konci hlasenim pruvodce
+                    Assert.Equal("wpProvider", Next(f));
+                    F<RadioGroup>(f, "rgDataSource").SelectedIndex = 0;
+                    Assert.Equal("wpProviderSettings", Next(f));
+                    F<TextEdit>(f, "teMSSQLServerName").Text = "127.0.0.1";
+                    F<TextEdit>(f, "teMSSQLDbName").Text = db;
+                    Assert.Equal("wpProviderSettings", Next(f));
+                    F<WizardControl>(f, "wizardControl1").Controls.OfType<Button>().First().PerformClick();
+                    DbWizard(f, 3, () =>
+                    {
+                        F<TextEdit>(f, "teMySQLServerName").Text = "127.0.0.1";
+                        F<TextEdit>(f, "teMySQLDbName").Text = db;
+                        F<TextEdit>(f, "teMySQLUid").Text = "irmonitor";
+                        F<TextEdit>(f, "teMySQLPwd").Text = "irmonitor";
+                    }, "SELECT ic, nazev, mesto FROM firmy", "MariaDB");
+                });
+                Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
+
+                Assert.StartsWith("Připojení k databázi se nezdařilo.", Assert.Single(messages));
+                Assert.Contains("MSSqlServer", messages[0]);
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    foreach (ImportModuleSettings im in os.GetObjects<ImportModuleSettings>())
+                        Drive(() => Assert.True(ImportModule.ExecuteImport(im.Oid, true)));
+                    Assert.Equal(new[] { "11111111 Gama s.r.o. Ostrava", "22222222 Delta a.s. Plzeň" },
+                        os.GetObjects<Subjekt>().Select(x => x.Ic + " " + x.NazevPrijmeni + " " + x.SubjektAdresa.Mesto).OrderBy(x => x));
+                }
+                Assert.Empty(app.Errors);
+            });
+        }
     }
 }

@@ -6,7 +6,24 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class XtraForm : Form { }
+    public class XtraForm : Form
+    {
+        /// <summary>
+        /// A modal form that ends through its DialogResult closes with CloseReason.None, as in Windows Forms (Mono
+        /// reports UserClosing).
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (Modal && DialogResult != DialogResult.None && e.CloseReason == CloseReason.UserClosing)
+            {
+                FormClosingEventArgs args = new FormClosingEventArgs(CloseReason.None, e.Cancel);
+                base.OnFormClosing(args);
+                e.Cancel = args.Cancel;
+                return;
+            }
+            base.OnFormClosing(e);
+        }
+    }
 
     public class LabelControl : Label
     {
