@@ -219,5 +219,153 @@ namespace IRMonitor.Tests.Import
                 Assert.Empty(app.Errors);
             });
         }
+
+        /// <summary>Ulozene dokoncene nastaveni importu textoveho souboru (oddelovac ",", UTF-8).</summary>
+        private static Guid Nastaveni(IObjectSpace os, string nazev, string soubor, bool prvniRadek, int akce, params int[] sloupce)
+        {
+            ImportModuleSettings im = os.CreateObject<ImportModuleSettings>();
+            im.Nazev = nazev;
+            im.AktivniProvider = 6;
+            im.KonfiguraceDokoncena = true;
+            im.OverovatDuplicitu = im.OverovatDuplicituIC = im.OverovatDuplicituRC = true;
+            im.DuplicitaAkce = akce;
+            ImportModuleProviderSettings ips = os.CreateObject<ImportModuleProviderSettings>();
+            ips.ProviderID = 6;
+            ips.XlsSoubor = soubor;
+            ips.XlsPrvniRadek = prvniRadek;
+            ips.XlsSeparator = ",";
+            ips.XlsEncoding = "utf-8";
+            ips.IcIndex = sloupce[0];
+            ips.NazevIndex = sloupce[1];
+            ips.MestoIndex = sloupce[2];
+            if (sloupce.Length > 3) { ips.StatIndex = sloupce[3]; ips.RcIndex = sloupce[4]; }
+            im.ProviderSettings.Add(ips);
+            os.CommitChanges();
+            return im.Oid;
+        }
+
+        private static Subjekt Subjekt(IObjectSpace os, string ic, string rc, string nazev)
+        {
+            Subjekt subjekt = os.CreateObject<Subjekt>();
+            subjekt.Ic = ic;
+            subjekt.Rc = rc;
+            subjekt.NazevPrijmeni = nazev;
+            return subjekt;
+        }
+
+        private static string[] Subjekty(ProgramApplication app)
+        {
+            using (IObjectSpace os = app.CreateObjectSpace())
+                return os.GetObjects<Subjekt>().Select(x => x.Ic + " " + x.NazevPrijmeni + " " + (x.SubjektAdresa == null ? "" : x.SubjektAdresa.Mesto)).OrderBy(x => x).ToArray();
+        }
+
+        private static DevExpress.ExpressApp.Actions.ActionBase Akce(ProgramApplication app, string id)
+        {
+            return app.MainWindow.GetController<IRMonitor.Module.Win.Controllers.SubjektListViewController>().Actions[id];
+        }
+
+        [Fact]
+        public void ExpressImport_OfAChosenSetting_SkipsOrUpdatesTheSubjectsFoundByIC()
+        {
+            string soubor = Path.Combine(folder, "firmy.csv");
+            File.WriteAllText(soubor, "IČ,Název,Město\n00 123 456,Alfa s.r.o.,Praha\n27182818,Beta a.s.,Brno\n");
+            int volba = 1;
+            When<ImportModuleSettingsSelectionForm>(f =>
+            {
+                F<ListBoxControl>(f, "lbNastaveni").SelectedIndex = volba;
+                f.AcceptButton.PerformClick();
+            });
+            ProgramApplication.Run(app =>
+            {
+                Assert.Equal("Subjekt_ListView", app.MainWindow.View.Id);
+                Drive(() => ActionToolbar.Execute(Akce(app, "a3f64a41-abd3-4941-afec-154a7dcb2a7f"), null));
+                Assert.Equal(new[] { " Beta Ostrava", "123456 Alfa s.r.o. Praha", "27182818 Beta Ostrava" }, Subjekty(app));
+                volba = 0;
+                Drive(() => ActionToolbar.Execute(Akce(app, "a3f64a41-abd3-4941-afec-154a7dcb2a7f"), null));
+
+                Assert.Equal(new[] { " Beta Ostrava", "123456 Alfa s.r.o. Praha", "27182818 Beta a.s. Brno" }, Subjekty(app));
+                Assert.Equal(new[] { "Import subjektů byl úspěšně dokončen.\r\n\r\nPočet aktualizovaných subjektů: 0\r\nPočet nových subjektů: 1",
+                    "Import subjektů byl úspěšně dokončen.\r\n\r\nPočet aktualizovaných subjektů: 2\r\nPočet nových subjektů: 0" }, messages);
+                Assert.Equal(3, ((DevExpress.ExpressApp.ListView)app.MainWindow.View).CollectionSource.List.Count);
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Nastaveni(os, "Aktualizovat", soubor, true, 1, 1, 2, 3);
+                    Nastaveni(os, "Přeskočit", soubor, true, 0, 1, 2, 3);
+                    Subjekt(os, "27182818", null, "Beta").SubjektAdresa = os.CreateObject<SubjektAdresa>();
+                    Subjekt(os, null, null, "Beta").SubjektAdresa = os.CreateObject<SubjektAdresa>();
+                    foreach (Subjekt x in os.GetObjects<Subjekt>()) x.SubjektAdresa.Mesto = "Ostrava";
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        [Fact]
+        public void FileImport_SavesTheFileAsASettingDoneInTheWizard_AndImportsIt()
+        {
+            string soubor = Path.Combine(folder, "subjekty.csv");
+            File.WriteAllText(soubor, "IČ;Název;Město\n22222222;Delta a.s.;Plzeň\n", Encoding.GetEncoding(1250));
+            When<ImportForm>(f =>
+            {
+                F<TextEdit>(f, "teSoubor").Text = soubor;
+                f.Controls.OfType<SimpleButton>().Single(b => b.Text == "Importovat").PerformClick();
+            });
+            When<ImportModuleSettingsForm>(f =>
+            {
+                Assert.Equal("wpProvider", Next(f));
+                Assert.Equal("wpProviderSettings", Next(f));
+                Assert.Equal("wpDataPreview", Next(f));
+                MapAndFinish(f, "Subjekty", 1);
+            });
+            ProgramApplication.Run(app =>
+            {
+                Drive(() => ActionToolbar.Execute(Akce(app, "saImport"), null));
+
+                Assert.Equal(new[] { "22222222 Delta a.s. Plzeň" }, Subjekty(app));
+                Assert.Single(((DevExpress.ExpressApp.ListView)app.MainWindow.View).CollectionSource.List);
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Assert.Equal("Subjekty", os.GetObjects<ImportModuleSettings>().Single().Nazev);
+                Assert.Empty(app.Errors);
+            });
+        }
+
+        /// <summary>
+        /// Pravidla importu textoveho souboru: bez radku zahlavi, uvozovky a mezery kolem hodnot pryc, delsi radek pridava
+        /// sloupce, kratsi nechava bunky prazdne; IC s mezerami a RC s lomitkem najdou ulozeny subjekt, prazdny klic zadny,
+        /// pak se zkousi dalsi klic; dlouhy nazev se zkrati na 255 znaku.
+        /// </summary>
+        [Fact]
+        public void ImportRules_TextFileAndColumnMapping()
+        {
+            string soubor = Path.Combine(folder, "pravidla.csv");
+            string dlouhy = new string('x', 300);
+            File.WriteAllText(soubor, "\" \"00 123 456\" \", Alfa s.r.o. ,Praha\n,Novák,Kolín,CZ,800101/1234\n," + dlouhy + "\n");
+            Guid oid = Guid.Empty;
+            ProgramApplication.Run(app =>
+            {
+                Drive(() => Assert.True(ImportModule.ExecuteImport(oid, true)));
+
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Subjekt[] s = os.GetObjects<Subjekt>().OrderBy(x => x.NazevPrijmeni).ToArray();
+                    Assert.Equal(new[] { "123456 Alfa s.r.o. Praha   PravnickaOsoba", " Novák Kolín CZ 8001011234 FyzickaOsoba" },
+                        s.Take(2).Select(x => x.Ic + " " + x.NazevPrijmeni + " " + x.SubjektAdresa.Mesto + " " + x.SubjektAdresa.Zeme + " " + x.Rc + " " + x.DruhOsoby));
+                    Assert.Equal(dlouhy.Substring(0, 255), s[2].NazevPrijmeni);
+                    Assert.Equal("", s[2].SubjektAdresa.Mesto);
+                }
+                Assert.Empty(messages);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    oid = Nastaveni(os, "Pravidla", soubor, false, 1, 1, 2, 3, 4, 5);
+                    Subjekt(os, "123456", null, "Alfa");
+                    Subjekt(os, null, "8001011234", "Novak");
+                    os.CommitChanges();
+                }
+            });
+        }
     }
 }
