@@ -367,5 +367,116 @@ namespace IRMonitor.Tests.Import
                 }
             });
         }
+
+        /// <summary>Oznaci v seznamu subjektu (hlavni okno) radky subjektu, ktere vyhovuji podmince.</summary>
+        private static void Oznacit(ProgramApplication app, Func<Subjekt, bool> oznacit)
+        {
+            DevExpress.ExpressApp.ListView view = (DevExpress.ExpressApp.ListView)app.MainWindow.View;
+            DataGridView grid = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)view.Editor).Grid;
+            view.CurrentObject = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Tag).OfType<Subjekt>().First(oznacit);
+            foreach (DataGridViewRow row in grid.Rows)
+                row.Selected = oznacit((Subjekt)row.Tag);
+        }
+
+        [Fact]
+        public void CheckSubjects_FindsTheSubjectInTheJournal()
+        {
+            ProgramApplication.Run(app =>
+            {
+                ActionToolbar.Execute(Akce(app, "saCheckSubjects"), null);
+
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Assert.Equal(100, os.GetObjects<Subjekt>().Single().Zaznamy.Single().Score);
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    var settings = os.GetObjects<IRMonitor.SubjectCheck.BusinessObjects.SubjectCheckModuleSettings>().FirstOrDefault()
+                        ?? os.CreateObject<IRMonitor.SubjectCheck.BusinessObjects.SubjectCheckModuleSettings>();
+                    settings.ZkontrolovatSubjektyPoStartu = settings.AutomatickyKontrolovat = false;
+                    settings.NezobrazovatVysledek = true;
+                    settings.Score = 50;
+                    settings.KontrolaIcRc = true;
+                    settings.KontrolaIcRcScore = 100;
+                    JournalStavRizeni stav = os.CreateObject<JournalStavRizeni>();
+                    settings.StavyRizeni.Add(stav);
+                    JournalSubjekt js = os.CreateObject<JournalSubjekt>();
+                    js.Ic = "27182818";
+                    JournalRizeni rizeni = os.CreateObject<JournalRizeni>();
+                    rizeni.StavRizeni = stav;
+                    rizeni.Subjekty.Add(js);
+                    Subjekt(os, "27182818", null, "Beta");
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        [Fact]
+        public void DeleteAllSubjects_AfterConfirmation_EmptiesTheSubjectsTheirRecordsAndAddresses()
+        {
+            ProgramApplication.Run(app =>
+            {
+                Assert.Single(((DevExpress.ExpressApp.ListView)app.MainWindow.View).CollectionSource.List);
+                Drive(() => ActionToolbar.Execute(Akce(app, "saDeleteAllSubjects"), null));
+
+                Assert.Equal(new[] { "Opravdu chcete odstranit všechny subjekty v databázi?" }, messages);
+                using (IObjectSpace os = app.CreateObjectSpace())
+                    Assert.Equal(new[] { 0, 0, 0 }, new[] { os.GetObjects<Subjekt>().Count, os.GetObjects<SubjektZaznam>().Count, os.GetObjects<SubjektAdresa>().Count });
+                Assert.Empty(((DevExpress.ExpressApp.ListView)app.MainWindow.View).CollectionSource.List);
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Subjekt subjekt = Subjekt(os, "27182818", null, "Beta");
+                    subjekt.SubjektAdresa = os.CreateObject<SubjektAdresa>();
+                    subjekt.Zaznamy.Add(os.CreateObject<SubjektZaznam>());
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        [Fact]
+        public void AresForSelectedSubjects_UpdatesTheFoundOnes_AndListsTheMissing()
+        {
+            System.Net.IWebProxy defaultProxy = System.Net.WebRequest.DefaultWebProxy;
+            using (StandInServices services = new StandInServices(IRMonitor.Tests.JournalSync.JournalSyncTests.SampleData))
+            {
+                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", services.Port);
+                try
+                {
+                    ProgramApplication.Run(app =>
+                    {
+                        Oznacit(app, x => x.Ic != "12345678");
+                        Drive(() => ActionToolbar.Execute(Akce(app, "saARESForAllSubjects"), null));
+
+                        Assert.Equal(new[] { "- IČO: 99999999 v databázi ARES neexistuje." }, messages);
+                        Assert.Equal(new[] { " Petr Svoboda Praha Česká republika", "12345678 Gama  ", "99999999 Delta  " }, Aresy(app));
+                        Assert.Empty(app.Errors);
+                    }, app =>
+                    {
+                        using (IObjectSpace os = app.CreateObjectSpace())
+                        {
+                            Subjekt(os, "66778899", null, "Svoboda");
+                            Subjekt(os, "99999999", null, "Delta");
+                            Subjekt(os, "12345678", null, "Gama");
+                            os.CommitChanges();
+                        }
+                    });
+                }
+                finally
+                {
+                    System.Net.WebRequest.DefaultWebProxy = defaultProxy;
+                }
+            }
+        }
+
+        /// <summary>IC (u subjektu z ARES vynechane), nazev, mesto a zeme subjektu.</summary>
+        private static string[] Aresy(ProgramApplication app)
+        {
+            using (IObjectSpace os = app.CreateObjectSpace())
+                return os.GetObjects<Subjekt>().Select(x => (x.Ic == "66778899" ? "" : x.Ic) + " " + x.NazevPrijmeni + " " + (x.SubjektAdresa == null ? " " : x.SubjektAdresa.Mesto + " " + x.SubjektAdresa.Zeme)).OrderBy(x => x).ToArray();
+        }
     }
 }
