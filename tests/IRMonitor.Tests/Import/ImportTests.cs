@@ -149,6 +149,21 @@ namespace IRMonitor.Tests.Import
                 ImportModuleProviderSettings ips = saved.ProviderSettings.Single();
                 Assert.Equal(new object[] { 6, soubor, true, ";", "utf-8", 1, 2, 3, 0 },
                     new object[] { ips.ProviderID, ips.XlsSoubor, ips.XlsPrvniRadek, ips.XlsSeparator, ips.XlsEncoding, ips.IcIndex, ips.NazevIndex, ips.MestoIndex, ips.IdIndex });
+
+                // otevreni ulozeneho nastaveni ze seznamu: pruvodce je nacte (LoadData) a Storno nic nezmeni
+                When<ImportModuleSettingsForm>(f =>
+                {
+                    Assert.Equal(6, F<RadioGroup>(f, "rgDataSource").SelectedIndex);
+                    Assert.Equal("wpProvider", Next(f));
+                    Assert.Equal("wpProviderSettings", Next(f));
+                    Assert.Equal("wpDataPreview", Next(f));
+                    Assert.Equal("wpColumnMapping", Next(f));
+                    Assert.Equal(new[] { 1, 2, 3, 0 }, new[] { "cbIC", "cbNazev", "cbMesto", "cbID" }.Select(c => F<ComboBoxEdit>(f, c).SelectedIndex));
+                    F<WizardControl>(f, "wizardControl1").Controls.OfType<Button>().Last().PerformClick();
+                });
+                ((DevExpress.ExpressApp.ListView)main.View).CurrentObject = saved;
+                Drive(() => Execute(main, m => m.GetController<ListViewProcessCurrentObjectController>().ProcessCurrentObjectAction));
+                Assert.Equal("Firmy", ((DevExpress.ExpressApp.ListView)main.View).CollectionSource.List.Cast<ImportModuleSettings>().Single().Nazev);
                 Assert.Empty(app.Errors);
             });
         }
