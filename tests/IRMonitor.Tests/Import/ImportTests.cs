@@ -190,16 +190,39 @@ namespace IRMonitor.Tests.Import
             MapAndFinish(f, nazev, 0);
         }
 
+        /// <summary>Zdroj Firebird pro testy (server na 127.0.0.1, SYSDBA s heslem, ktere .ci/run nastavuje): nova databaze.</summary>
+        internal static string Firebird(params string[] sql)
+        {
+            const string fdb = "/var/lib/firebird/3.0/data/irmonitor_import.fdb";
+            FirebirdSql.Data.FirebirdClient.FbConnection.CreateDatabase("DataSource=127.0.0.1;Database=" + fdb + ";User=SYSDBA;Password=masterkey;Charset=UTF8", overwrite: true);
+            FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
+            using (var dl = DevExpress.Xpo.XpoDefault.GetDataLayer(DevExpress.Xpo.DB.FirebirdConnectionProvider.GetConnectionString("127.0.0.1", "SYSDBA", "masterkey", fdb, "UTF8"), DevExpress.Xpo.DB.AutoCreateOption.None))
+            using (var session = new DevExpress.Xpo.Session(dl))
+                foreach (string statement in sql)
+                    session.ExecuteQuery(statement);
+            return fdb;
+        }
+
         [Fact]
-        public void Wizard_SQLiteFileAndMariaDbTable_AreReadThroughTheirProviders_AndImported()
+        public void Wizard_SQLiteFileMariaDbAndFirebirdTables_AreReadThroughTheirProviders_AndImported()
         {
             string sqlite = Path.Combine(folder, "zdroj.db");
             using (var dl = DevExpress.Xpo.XpoDefault.GetDataLayer("XpoProvider=SQLite;Data Source=" + sqlite, DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema))
             using (var session = new DevExpress.Xpo.Session(dl))
                 session.ExecuteNonQuery("CREATE TABLE firmy (ic TEXT, nazev TEXT, mesto TEXT); INSERT INTO firmy SELECT '1111' || '1111', 'Gama s.r.o.', 'Ostrava'");
             string db = MariaDb("DROP TABLE IF EXISTS firmy; CREATE TABLE firmy (ic VARCHAR(20), nazev VARCHAR(100), mesto VARCHAR(100)); INSERT INTO firmy VALUES ('22222222', 'Delta a.s.', 'Plzeň')");
+            string fdb = Firebird("CREATE TABLE firmy (ic VARCHAR(20), nazev VARCHAR(100), mesto VARCHAR(100))", "INSERT INTO firmy VALUES ('33333333', 'Epsilon s.r.o.', 'Zlín')");
             ProgramApplication.Run(app =>
             {
+                When<ImportModuleSettingsForm>(f => DbWizard(f, Next(f) == "wpProvider" ? 2 : -1, () =>
+                {
+                    F<TextEdit>(f, "teFirebirdServerName").Text = "127.0.0.1";
+                    F<TextEdit>(f, "teFirebirdDbName").Text = fdb;
+                    F<TextEdit>(f, "teFirebirdUid").Text = "SYSDBA";
+                    F<TextEdit>(f, "teFirebirdPwd").Text = "masterkey";
+                    F<TextEdit>(f, "teFirebirdCharset").Text = "UTF8";
+                }, "SELECT ic, nazev, mesto FROM firmy", "Firebird"));
+                Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
                 When<ImportModuleSettingsForm>(f => DbWizard(f, Next(f) == "wpProvider" ? 4 : -1, () => F<TextEdit>(f, "teSQLiteDbName").Text = sqlite, "SELECT ic, nazev, mesto FROM firmy", "SQLite"));
                 Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
                 When<ImportModuleSettingsForm>(f =>
@@ -228,7 +251,7 @@ namespace IRMonitor.Tests.Import
                 {
                     foreach (ImportModuleSettings im in os.GetObjects<ImportModuleSettings>())
                         Drive(() => Assert.True(ImportModule.ExecuteImport(im.Oid, true)));
-                    Assert.Equal(new[] { "11111111 Gama s.r.o. Ostrava", "22222222 Delta a.s. Plzeň" },
+                    Assert.Equal(new[] { "11111111 Gama s.r.o. Ostrava", "22222222 Delta a.s. Plzeň", "33333333 Epsilon s.r.o. Zlín" },
                         os.GetObjects<Subjekt>().Select(x => x.Ic + " " + x.NazevPrijmeni + " " + x.SubjektAdresa.Mesto).OrderBy(x => x));
                 }
                 Assert.Empty(app.Errors);

@@ -1,7 +1,8 @@
 // Stand-in for XPO's connection providers (DevExpress.Xpo.DB.*ConnectionProvider): they build XPO connection
 // strings ("XpoProvider=...;..."), and XpoDefault.GetDataLayer hands a string that names another provider than
-// SQLite on to that provider's real ADO.NET connection (ProviderDataLayer): MySQL/MariaDB through MySqlConnector.
-// The providers this machine cannot reach (MS SQL Server, MS Access, Firebird, Oracle) fail on connecting.
+// SQLite on to that provider's real ADO.NET connection (ProviderDataLayer): MySQL/MariaDB through MySqlConnector,
+// Firebird through FirebirdSql.Data.FirebirdClient. The providers this machine cannot reach (MS SQL Server, MS Access,
+// Oracle) fail on connecting.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -91,6 +92,8 @@ namespace DevExpress.Xpo.DB
             builder.Remove("XpoProvider");
             if (string.Equals(provider.ToString(), MySqlConnectionProvider.XpoProviderTypeString, StringComparison.OrdinalIgnoreCase))
                 return new ProviderDataLayer(new MySqlConnector.MySqlConnection(builder.ConnectionString));
+            if (string.Equals(provider.ToString(), FirebirdConnectionProvider.XpoProviderTypeString, StringComparison.OrdinalIgnoreCase))
+                return new ProviderDataLayer(new FirebirdSql.Data.FirebirdClient.FbConnection(builder.ConnectionString));
             throw new NotSupportedException(string.Format("Poskytovatel dat {0} není na tomto počítači k dispozici.", provider));
         }
 
