@@ -341,6 +341,34 @@ namespace IRMonitor.Tests.Import
         }
 
         [Fact]
+        public void ExpressImport_OfAnIncompleteSetting_OpensThatSettingInTheWizard()
+        {
+            string nazev = null;
+            When<ImportModuleSettingsSelectionForm>(f => f.AcceptButton.PerformClick());
+            When<ImportModuleSettingsForm>(f =>
+            {
+                nazev = F<TextEdit>(f, "teNazev").Text;
+                f.Close();
+            });
+            ProgramApplication.Run(app =>
+            {
+                Drive(() => ActionToolbar.Execute(Akce(app, "a3f64a41-abd3-4941-afec-154a7dcb2a7f"), null));
+
+                Assert.Equal("Rozpracovaný", nazev);
+                Assert.Empty(messages);
+                Assert.Empty(Subjekty(app));
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    ImportModuleSettings im = os.GetObjectByKey<ImportModuleSettings>(Nastaveni(os, "Rozpracovaný", "/neni.csv", true, 0, 1, 2, 3));
+                    im.KonfiguraceDokoncena = false;
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        [Fact]
         public void FileImport_SavesTheFileAsASettingDoneInTheWizard_AndImportsIt()
         {
             string soubor = Path.Combine(folder, "subjekty.csv");
