@@ -178,14 +178,16 @@ namespace IRMonitor.Tests.Import
             return "irmonitor_import";
         }
 
-        /// <summary>Pruvodce od volby zdroje pro databazovy zdroj: vyplni pripojeni, SQL dotaz a prirazeni sloupcu.</summary>
-        private static void DbWizard(ImportModuleSettingsForm f, int zdroj, Action fill, string sql, string nazev)
+        /// <summary>Pruvodce (od uvodu nebo od volby zdroje) pro databazovy zdroj: vyplni pripojeni, SQL dotaz a prirazeni sloupcu.</summary>
+        private static void DbWizard(ImportModuleSettingsForm f, int zdroj, Action fill, string nazev)
         {
+            if (F<WizardControl>(f, "wizardControl1").SelectedPage.Name == "welcomeWizardPage1")
+                Assert.Equal("wpProvider", Next(f));
             F<RadioGroup>(f, "rgDataSource").SelectedIndex = zdroj;
             Assert.Equal("wpProviderSettings", Next(f));
             fill();
             Assert.Equal("wpSQLQuery", Next(f));
-            F<MemoEdit>(f, "meSQLQuery").Text = sql;
+            F<MemoEdit>(f, "meSQLQuery").Text = "SELECT ic, nazev, mesto FROM firmy";
             Assert.Equal("wpDataPreview", Next(f));
             MapAndFinish(f, nazev, 0);
         }
@@ -214,16 +216,16 @@ namespace IRMonitor.Tests.Import
             string fdb = Firebird("CREATE TABLE firmy (ic VARCHAR(20), nazev VARCHAR(100), mesto VARCHAR(100))", "INSERT INTO firmy VALUES ('33333333', 'Epsilon s.r.o.', 'Zlín')");
             ProgramApplication.Run(app =>
             {
-                When<ImportModuleSettingsForm>(f => DbWizard(f, Next(f) == "wpProvider" ? 2 : -1, () =>
+                When<ImportModuleSettingsForm>(f => DbWizard(f, 2, () =>
                 {
                     F<TextEdit>(f, "teFirebirdServerName").Text = "127.0.0.1";
                     F<TextEdit>(f, "teFirebirdDbName").Text = fdb;
                     F<TextEdit>(f, "teFirebirdUid").Text = "SYSDBA";
                     F<TextEdit>(f, "teFirebirdPwd").Text = "masterkey";
                     F<TextEdit>(f, "teFirebirdCharset").Text = "UTF8";
-                }, "SELECT ic, nazev, mesto FROM firmy", "Firebird"));
+                }, "Firebird"));
                 Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
-                When<ImportModuleSettingsForm>(f => DbWizard(f, Next(f) == "wpProvider" ? 4 : -1, () => F<TextEdit>(f, "teSQLiteDbName").Text = sqlite, "SELECT ic, nazev, mesto FROM firmy", "SQLite"));
+                When<ImportModuleSettingsForm>(f => DbWizard(f, 4, () => F<TextEdit>(f, "teSQLiteDbName").Text = sqlite, "SQLite"));
                 Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
                 When<ImportModuleSettingsForm>(f =>
                 {
@@ -241,7 +243,7 @@ namespace IRMonitor.Tests.Import
                         F<TextEdit>(f, "teMySQLDbName").Text = db;
                         F<TextEdit>(f, "teMySQLUid").Text = "irmonitor";
                         F<TextEdit>(f, "teMySQLPwd").Text = "irmonitor";
-                    }, "SELECT ic, nazev, mesto FROM firmy", "MariaDB");
+                    }, "MariaDB");
                 });
                 Drive(() => ImportModuleSettingsForm.ShowImportModuleSettingsDialog(Guid.Empty));
 
