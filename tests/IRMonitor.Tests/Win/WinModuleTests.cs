@@ -138,6 +138,21 @@ namespace IRMonitor.Tests.Win
                 Execute(app.MainWindow.GetController<RefreshController>().RefreshAction);
                 Assert.Equal(2, zaznamy.CollectionSource.List.Count);
 
+                // "Spravovat moje filtry": v modalnim seznamu filtru neni overeni subjektu (J14)
+                bool overeniSkryto = false;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    ViewForm form = System.Windows.Forms.Application.OpenForms.OfType<ViewForm>().LastOrDefault(f => f.Window.View.Id == "FilteringCriterionSubjektZaznam_ListView");
+                    if (form == null) return;
+                    timer.Dispose();
+                    overeniSkryto = !form.Window.GetController<SubjektListViewController>().Actions["saCheckSubjects"].Active;
+                    form.Close();
+                };
+                timer.Start();
+                Execute(app.MainWindow.GetController<SubjektZaznamFilterViewController>().Actions["mojeFiltry"]);
+                Assert.True(overeniSkryto);
+
                 ListView udalosti = Show(app, "SubjektZaznamUdalost_ListView");
                 Execute(app.MainWindow.GetController<SubjektZaznamUdalostFilterViewController>().Actions["filterActionSZO"], "Nepřečtené");
                 Assert.False(((SubjektZaznamUdalost)Assert.Single(udalosti.CollectionSource.List)).Precteno);
