@@ -164,7 +164,7 @@ namespace IRMonitor.Module.Win.CustomListEditors.Dashboard {
                 }
             }
             foreach (Guid courtId in courts.Keys) {
-                ccSoudy.Series.Add(courts[courtId], ViewType.StackedBar3D);
+                ccSoudy.Series.Add(courts[courtId], DevExpress.XtraCharts.ViewType.StackedBar3D);
                 Series series = ccSoudy.Series[ccSoudy.Series.Count - 1];
                 series.Label.Visible = true;
                 series.Label.ResolveOverlappingMode = ResolveOverlappingMode.Default;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress form, label, progress bar and message box (DevExpress.XtraEditors): each derives
+// Stand-in for the DevExpress form, progress bar and message box (DevExpress.XtraEditors): each derives
 // from the nearest Windows Forms control and does that control's work.
 using System;
 using System.Windows.Forms;
@@ -7,11 +7,6 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form { }
-
-    public class LabelControl : Label
-    {
-        public LabelControl() { AutoSize = true; }
-    }
 
     /// <summary>A progress bar whose EditValue is kept within Minimum..Maximum.</summary>
     public class ProgressBarControl : ProgressBar
