@@ -76,6 +76,9 @@ namespace IRMonitor.Module.Win {
             if ((Application.Security == null) || (Application.Security.User == null))
                 return;
             RibbonStatusBar sb = (Frame.Template as RibbonForm).Ribbon.StatusBar;
+            // Kazda aktualizace stavoveho radku sklada polozky znovu (zpravy XAF handler vyse maze), jinak by se
+            // pri kazde aktualizaci pridaly dalsi.
+            sb.ItemLinks.Clear();
 
             // pridani jmena prihlaseneho uzivatele do status baru
             if (!Window.IsMain || (Window.IsMain && (ClientLicenseHelper.GetParameterValue("USER_MANAGEMENT_ENABLED") == "1")))
@@ -104,13 +107,18 @@ namespace IRMonitor.Module.Win {
                 }
 
                 // pridani info o datu dalsi synchronizace
+                // Polozky aktualizace dat se vytvori jednou a pri dalsich aktualizacich se jen znovu pridaji, aby
+                // zustalo, co do nich vepsala aktualizace dat.
+                if (ApplicationCore.ApplicationCore.NextSyncInfoItem == null) {
                 ApplicationCore.ApplicationCore.NextSyncInfoItem = CreateStatusBarItem("",
                     "Čas příští aktualizace dat z insolvenčího rejstříku", Properties.Resources.service_status, false, 15, 15);
                 // Both sync items start hidden with empty captions. They are stored on
                 // ApplicationCore so code outside this class can fill them in and show them.
                 ApplicationCore.ApplicationCore.NextSyncInfoItem.Visibility = BarItemVisibility.Never;
+                }
                 sb.ItemLinks.Add(ApplicationCore.ApplicationCore.NextSyncInfoItem, true);
 
+                if (ApplicationCore.ApplicationCore.SyncInfoItem == null) {
                 ApplicationCore.ApplicationCore.SyncInfoItem = CreateStatusBarItem("",
                     "Stav aktualizace dat z insolvenčního rejstříku", Properties.Resources.service_status, false, 15, 5);
                 ApplicationCore.ApplicationCore.SyncInfoItem.Visibility = BarItemVisibility.Never;
@@ -118,7 +126,6 @@ namespace IRMonitor.Module.Win {
                 // are cut off with an ellipsis.
                 ApplicationCore.ApplicationCore.SyncInfoItem.AutoSize = BarStaticItemSize.Spring;
                 ApplicationCore.ApplicationCore.SyncInfoItem.Appearance.TextOptions.Trimming = DevExpress.Utils.Trimming.EllipsisCharacter;
-                sb.ItemLinks.Add(ApplicationCore.ApplicationCore.SyncInfoItem, true);
 
                 // pridani tlacitka pro detailni info o synchronizaci
                 DevExpress.XtraBars.BarButtonItem btnSyncDetail = new BarButtonItem();
@@ -132,7 +139,9 @@ namespace IRMonitor.Module.Win {
                 btnSyncDetail.ItemClick += (c, d) => {
                     IRMonitor.JournalSync.WSJournalSynchronizer.Instance.ShowLogForm();
                 };
-                sb.ItemLinks.Add(btnSyncDetail);
+                }
+                sb.ItemLinks.Add(ApplicationCore.ApplicationCore.SyncInfoItem, true);
+                sb.ItemLinks.Add((BarItem)ApplicationCore.ApplicationCore.SyncInfoItem.Tag);
 
                 // info o stavu sluzby
                 using (var os = Application.CreateObjectSpace()) {
@@ -320,7 +329,10 @@ Framework: {8}
         }
 
         private void saShowHelp_Execute(object sender, SimpleActionExecuteEventArgs e) {
-            System.Diagnostics.Process.Start("http://www.helpdesk.example/napoveda");
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "http://www.helpdesk.example/napoveda");
+            else
+                System.Diagnostics.Process.Start("http://www.helpdesk.example/napoveda");
         }
 
         private void ShowUdrzbaForm_Execute(object sender, SimpleActionExecuteEventArgs e) {

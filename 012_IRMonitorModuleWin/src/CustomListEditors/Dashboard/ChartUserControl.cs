@@ -236,7 +236,11 @@ namespace IRMonitor.Module.Win.CustomListEditors.Dashboard {
         private void lblNoveRizeni1_Click(object sender, EventArgs e) {
             LabelControl label = sender as LabelControl;
             if (label != null && label.Tag != null) {
-                System.Diagnostics.Process.Start(label.Tag.ToString());
+                if (Environment.OSVersion.Platform == PlatformID.Unix) {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + label.Tag + "\"");
+                } else {
+                    System.Diagnostics.Process.Start(label.Tag.ToString());
+                }
             }
         }
 

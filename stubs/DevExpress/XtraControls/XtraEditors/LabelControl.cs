@@ -96,7 +96,9 @@ namespace DevExpress.XtraEditors
 
         private Size MeasureContent(int maxWidth)
         {
-            using (Graphics g = CreateGraphics())
+            // measured on a bitmap: a control's own graphics fails while its window is hidden
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
                 bool wrap = maxWidth > 0 && appearance.TextOptions.WordWrap != WordWrap.NoWrap;
                 SizeF text = HtmlText.Measure(g, Text, Font, wrap ? Math.Max(20, maxWidth - ImageWidth) : 0, allowHtmlString);
