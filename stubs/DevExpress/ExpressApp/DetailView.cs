@@ -140,6 +140,7 @@ namespace DevExpress.ExpressApp
             System.Windows.Forms.TableLayoutPanel panel = new System.Windows.Forms.TableLayoutPanel();
             panel.Dock = System.Windows.Forms.DockStyle.Fill;
             panel.ColumnCount = 1;
+            panel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100f));
             panel.RowCount = items.Count;
             foreach (DashboardViewItem item in items)
             {
