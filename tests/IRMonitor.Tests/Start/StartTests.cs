@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using DevExpress.Persistent.BaseImpl;
@@ -93,10 +94,19 @@ namespace IRMonitor.Tests.Start
             {
                 mainShown = true;
                 splashClosed = splash.IsDisposed;
+                // hlavni okno je za kontrolou licence: jeho stavovy radek (LicenceStatusWindowController) ji cte
+                IRMonitor.Tests.Win.ProgramApplication.WaitFor(() => form.Ribbon.StatusBar.ItemLinks.Any(l => l.Item.Caption == "Informace o licenci:"));
                 form.Close();
             });
 
-            application.Start();
+            using (new ClientLicenseHelperTests())
+            using (IRMonitor.Tests.Win.UiThreadContext context = new IRMonitor.Tests.Win.UiThreadContext())
+            {
+                ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                application.Start();
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            }
 
             Assert.True(mainShown);
             Assert.True(splashClosed);
