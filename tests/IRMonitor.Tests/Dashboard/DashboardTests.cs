@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.SystemModule;
@@ -182,6 +183,8 @@ namespace IRMonitor.Tests.Dashboard
                 Assert.Contains("<b>Profi</b>", Item<LabelControl>(dashboard, "lblLicEdice").Text);
                 Assert.Contains(DateTime.Now.AddDays(30).ToShortDateString(), Item<LabelControl>(dashboard, "lblLicPlatnost").Text);
                 Assert.Contains("<b>1</b> z <b>1000</b>", Item<LabelControl>(dashboard, "lblPocetPolozek").Text);
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Item<LabelControl>(dashboard, "lblNoveRizeni1"), new object[] { EventArgs.Empty });
+                Assert.StartsWith("http://redir.example?a=", Arguments("xdg-open").Single());
 
                 ClickLink(check, "check");
                 Assert.True(ProgramApplication.WaitFor(() => Status(app).Any(s => s.StartsWith("Poslední aktualizace dat:"))));
@@ -235,7 +238,11 @@ namespace IRMonitor.Tests.Dashboard
             ProgramApplication.Run(app =>
             {
                 Control dashboard = OpenDashboard(app);
+                SynchronizationContext context = SynchronizationContext.Current;
                 List<string> shown = new List<string>();
+                // Okno licence se pri nacteni pta licencniho serveru (WCF); Mono by odpoved poslalo kontextu vlakna
+                // UI, ktere na ni ceka, proto okno bezi bez kontextu.
+                SynchronizationContext.SetSynchronizationContext(null);
                 WithDialogs(() =>
                 {
                     ClickLink(Item<LinkLabel>(dashboard, "lblZmenitLicenci"));
@@ -245,6 +252,7 @@ namespace IRMonitor.Tests.Dashboard
                     shown.Add(form.GetType().Name + ": " + Find<TextBox>(form).Text);
                     form.Close();
                 });
+                SynchronizationContext.SetSynchronizationContext(context);
                 Assert.Equal(new[] { "LicenseForm: IRM-0001", "ShowLicNoForm: IRM-0001" }, shown);
                 Assert.Empty(messages);
             });
