@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress label (DevExpress.XtraEditors.LabelControl): a Windows Forms label that draws its
 // Appearance (colours, gradient, font, image beside the text) and, with AllowHtmlString, the text's markup
-// (DevExpress.Utils.HtmlText). AutoSizeMode Vertical keeps the width and fits the height to the wrapped text.
+// (DevExpress.Utils.HtmlText). AutoSizeMode Vertical keeps the width and fits the height to the wrapped text; without
+// AutoSize the text wraps, as a label's does.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -161,7 +162,7 @@ namespace DevExpress.XtraEditors
                 area = new Rectangle(area.X + ImageWidth, area.Y, Math.Max(0, area.Width - ImageWidth), area.Height);
             }
             links = HtmlText.Draw(g, Text, Font, Enabled ? ForeColor : SystemColors.GrayText, area, allowHtmlString,
-                appearance.TextOptions.WordWrap != WordWrap.NoWrap && autoSizeMode == LabelAutoSizeMode.Vertical,
+                appearance.TextOptions.WordWrap != WordWrap.NoWrap && !AutoSize,
                 appearance.TextOptions.HAlignment, appearance.TextOptions.VAlignment);
         }
     }
