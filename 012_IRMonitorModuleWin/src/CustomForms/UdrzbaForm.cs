@@ -18,18 +18,18 @@ namespace IRMonitor.Module.Win.CustomForms {
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(420, 130);
+            ClientSize = new Size(470, 130);
             LabelControl popis = new LabelControl();
-            popis.Text = "Zůstane-li po pádu aplikace v databázi záznam o probíhající kontrole subjektů,\r\nnová kontrola se nespustí. Tlačítkem záznam odstraníte.";
+            popis.Text = "Zůstane-li po pádu aplikace v databázi záznam o probíhající kontrole\r\nsubjektů, nová kontrola se nespustí. Tlačítkem záznam odstraníte.";
             popis.Location = new Point(12, 12);
             btnVycistitKontrolu = new SimpleButton();
             btnVycistitKontrolu.Text = "Odstranit záznam o probíhající kontrole subjektů";
-            btnVycistitKontrolu.Bounds = new Rectangle(12, 60, 396, 25);
+            btnVycistitKontrolu.Bounds = new Rectangle(12, 60, 446, 25);
             btnVycistitKontrolu.Click += btnVycistitKontrolu_Click;
             SimpleButton btnZavrit = new SimpleButton();
             btnZavrit.Text = "Zavřít";
             btnZavrit.DialogResult = DialogResult.OK;
-            btnZavrit.Bounds = new Rectangle(333, 95, 75, 25);
+            btnZavrit.Bounds = new Rectangle(383, 95, 75, 25);
             Controls.AddRange(new Control[] { popis, btnVycistitKontrolu, btnZavrit });
             CancelButton = btnZavrit;
         }
