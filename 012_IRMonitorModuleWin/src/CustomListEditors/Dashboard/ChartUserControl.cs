@@ -164,7 +164,7 @@ namespace IRMonitor.Module.Win.CustomListEditors.Dashboard {
                 }
             }
             foreach (Guid courtId in courts.Keys) {
-                ccSoudy.Series.Add(courts[courtId], ViewType.StackedBar3D);
+                ccSoudy.Series.Add(courts[courtId], DevExpress.XtraCharts.ViewType.StackedBar3D);
                 Series series = ccSoudy.Series[ccSoudy.Series.Count - 1];
                 series.Label.Visible = true;
                 series.Label.ResolveOverlappingMode = ResolveOverlappingMode.Default;
@@ -236,7 +236,11 @@ namespace IRMonitor.Module.Win.CustomListEditors.Dashboard {
         private void lblNoveRizeni1_Click(object sender, EventArgs e) {
             LabelControl label = sender as LabelControl;
             if (label != null && label.Tag != null) {
-                System.Diagnostics.Process.Start(label.Tag.ToString());
+                if (Environment.OSVersion.Platform == PlatformID.Unix) {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + label.Tag + "\"");
+                } else {
+                    System.Diagnostics.Process.Start(label.Tag.ToString());
+                }
             }
         }
 
