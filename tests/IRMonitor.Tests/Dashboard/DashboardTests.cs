@@ -44,10 +44,6 @@ namespace IRMonitor.Tests.Dashboard
 
         public DashboardTests()
         {
-            // Verzi aplikace nastenka bere ze vstupni sestaveni, ktere domena testu nema; dostane ji spustenim
-            // neskodneho programu (zastupce serveru bez argumentu jen vypise navod).
-            if (Assembly.GetEntryAssembly() == null)
-                AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Path.GetDirectoryName(JournalSyncTests.SampleData), "Services.Stubs.exe"));
             ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", services.Port);
             Directory.CreateDirectory(Path.Combine(folder, "bin"));

@@ -299,6 +299,13 @@ namespace IRMonitor.Tests.Import
                 return os.GetObjects<Subjekt>().Select(x => x.Ic + " " + x.NazevPrijmeni + " " + (x.SubjektAdresa == null ? "" : x.SubjektAdresa.Mesto)).OrderBy(x => x).ToArray();
         }
 
+        /// <summary>Zobrazi v hlavnim okne seznam subjektu (program zacina nastenkou).</summary>
+        private static void SeznamSubjektu(ProgramApplication app)
+        {
+            ShowNavigationItemController navigation = app.MainWindow.GetController<ShowNavigationItemController>();
+            ActionToolbar.Execute(navigation.ShowNavigationItemAction, navigation.ShowNavigationItemAction.Items.FindItemByID("Subjekt_ListView"));
+        }
+
         private static DevExpress.ExpressApp.Actions.ActionBase Akce(ProgramApplication app, string id)
         {
             return app.MainWindow.GetController<IRMonitor.Module.Win.Controllers.SubjektListViewController>().Actions[id];
@@ -317,6 +324,7 @@ namespace IRMonitor.Tests.Import
             });
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 Assert.Equal("Subjekt_ListView", app.MainWindow.View.Id);
                 Drive(() => ActionToolbar.Execute(Akce(app, "a3f64a41-abd3-4941-afec-154a7dcb2a7f"), null));
                 Assert.Equal(new[] { " Beta Ostrava", "123456 Alfa s.r.o. Praha", "27182818 Beta Ostrava" }, Subjekty(app));
@@ -354,6 +362,7 @@ namespace IRMonitor.Tests.Import
             });
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 Drive(() => ActionToolbar.Execute(Akce(app, "a3f64a41-abd3-4941-afec-154a7dcb2a7f"), null));
 
                 Assert.Equal("Rozpracovaný", nazev);
@@ -389,6 +398,7 @@ namespace IRMonitor.Tests.Import
             });
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 Drive(() => ActionToolbar.Execute(Akce(app, "saImport"), null));
 
                 Assert.Equal(new[] { "22222222 Delta a.s. Plzeň" }, Subjekty(app));
@@ -413,6 +423,7 @@ namespace IRMonitor.Tests.Import
             Guid oid = Guid.Empty;
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 Drive(() => Assert.True(ImportModule.ExecuteImport(oid, true)));
 
                 using (IObjectSpace os = app.CreateObjectSpace())
@@ -451,6 +462,7 @@ namespace IRMonitor.Tests.Import
         {
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 ActionToolbar.Execute(Akce(app, "saCheckSubjects"), null);
 
                 using (IObjectSpace os = app.CreateObjectSpace())
@@ -485,6 +497,7 @@ namespace IRMonitor.Tests.Import
         {
             ProgramApplication.Run(app =>
             {
+                SeznamSubjektu(app);
                 Assert.Single(((DevExpress.ExpressApp.ListView)app.MainWindow.View).CollectionSource.List);
                 Drive(() => ActionToolbar.Execute(Akce(app, "saDeleteAllSubjects"), null));
 
@@ -516,6 +529,7 @@ namespace IRMonitor.Tests.Import
                 {
                     ProgramApplication.Run(app =>
                     {
+                        SeznamSubjektu(app);
                         Oznacit(app, x => x.Ic != "12345678");
                         Drive(() => ActionToolbar.Execute(Akce(app, "saARESForAllSubjects"), null));
 

@@ -24,6 +24,7 @@ namespace IRMonitor.Tests.Start
 
         public StartTests()
         {
+            IRMonitor.Tests.Win.ProgramApplication.SetEntryAssembly();
             application.ConnectionString = "XpoProvider=SQLite;Data Source=" + databaseFile;
             application.SplashScreen = splash;
             ApplicationCore.ApplicationCore.Instance = application;

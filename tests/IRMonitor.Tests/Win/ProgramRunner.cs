@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -59,9 +60,20 @@ namespace IRMonitor.Tests.Win
             Errors.Add(e.Message);
         }
 
+        /// <summary>
+        /// Verzi aplikace nastenka (012) bere ze vstupniho sestaveni, ktere domena testu nema; dostane ji spustenim
+        /// neskodneho programu (zastupce serveru bez argumentu jen vypise navod).
+        /// </summary>
+        public static void SetEntryAssembly()
+        {
+            if (Assembly.GetEntryAssembly() == null)
+                AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Path.GetDirectoryName(new Uri(typeof(ProgramApplication).Assembly.CodeBase).LocalPath), "Services.Stubs.exe"));
+        }
+
         /// <param name="beforeStart">Po Setup, pred Start (data v databazi, nastaveni).</param>
         public static void Run(Action<ProgramApplication> body, Action<ProgramApplication> beforeStart = null)
         {
+            SetEntryAssembly();
             ExceptionDispatchInfo error = null;
             string databaseFile = null;
             Thread thread = new Thread(() =>
