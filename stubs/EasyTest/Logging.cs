@@ -63,6 +63,7 @@ namespace DevExpress.EasyTest.Framework {
                 if(ViewsDirectory == null) {
                     Write("View {0}: {1} bytes", view.Name, view.applicationViewStream.Length);
                 } else {
+                    Directory.CreateDirectory(ViewsDirectory);
                     string fileName = Path.Combine(ViewsDirectory, view.Name);
                     using(FileStream file = File.Create(fileName)) {
                         view.applicationViewStream.Position = 0;

@@ -1,6 +1,6 @@
 // Stand-in for the XAF application core, without windows: modules (with the modules they require), the
 // database named by ConnectionString (tables of the exported classes created or completed, module updaters
-// run when the database is new or a module's version changed), object spaces and the splash screen (started here). A UI
+// run when the database is new or a module's version changed), object spaces, the splash screen and the log (started here). A UI
 // host derives from it (WinApplication) and adds the windows.
 using System;
 using System.Collections.Generic;
@@ -34,6 +34,8 @@ namespace DevExpress.ExpressApp
         /// <summary>Loads the required modules, opens the database and brings it up to date.</summary>
         public virtual void Setup()
         {
+            // The log starts with the application, so it is there before anything is logged.
+            DevExpress.Persistent.Base.Tracing.Tracer.LogSeparator("Application startup");
             if (SplashScreen != null)
                 SplashScreen.Start();
             foreach (ModuleBase module in modules.ToList())

@@ -74,7 +74,10 @@ namespace DevExpress.Persistent.Base
         {
             string file = LogFileName ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eXpressAppFramework.log");
             lock (sync)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
                 File.AppendAllText(file, DateTime.Now.ToString("dd.MM.yy HH:mm:ss.fff", CultureInfo.InvariantCulture) + "\t" + text + Environment.NewLine);
+            }
         }
 
         public void LogSeparator(string text)

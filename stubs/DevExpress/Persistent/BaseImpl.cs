@@ -1,8 +1,12 @@
-// Stand-in for DevExpress.Persistent.BaseImpl: BaseObject (Guid Oid key) and SimpleUser (user name and a
+// Stand-in for DevExpress.Persistent.BaseImpl: BaseObject (Guid Oid key, shown by its default property) and SimpleUser (user name and a
 // salted password hash).
 using System;
+using System.ComponentModel;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.DC;
 using DevExpress.Xpo;
 
 namespace DevExpress.Persistent.BaseImpl
@@ -28,6 +32,18 @@ namespace DevExpress.Persistent.BaseImpl
         {
             base.AfterConstruction();
             oid = XpoDefault.NewGuid();
+        }
+
+        /// <summary>The value of the class's default property (XafDefaultProperty, else DefaultProperty); without one, or null, the class name.</summary>
+        public override string ToString()
+        {
+            ITypeInfo typeInfo = XafTypesInfo.Instance.FindTypeInfo(GetType());
+            XafDefaultPropertyAttribute xafDefault = typeInfo.FindAttribute<XafDefaultPropertyAttribute>();
+            DefaultPropertyAttribute defaultProperty = typeInfo.FindAttribute<DefaultPropertyAttribute>();
+            string name = xafDefault != null ? xafDefault.Name : defaultProperty != null ? defaultProperty.Name : null;
+            PropertyInfo property = name != null ? GetType().GetProperty(name) : null;
+            object value = property != null ? property.GetValue(this, null) : null;
+            return value != null ? value.ToString() : base.ToString();
         }
     }
 

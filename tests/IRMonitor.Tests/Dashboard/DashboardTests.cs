@@ -274,15 +274,15 @@ namespace IRMonitor.Tests.Dashboard
         [Fact]
         public void SendLog_HandsTheMessageAndTheCompressedLogToTheMailComposer()
         {
+            // log zalozi uz start aplikace, jako v Program.Main
             string log = Path.Combine(folder, "IRMonitor.log");
-            File.WriteAllText(log, "radek logu\n");
-            ApplicationCore.ApplicationCore.LogFileName = log;
+            ApplicationCore.ApplicationCore.LogFileName = DevExpress.Persistent.Base.Tracing.LogFileName = log;
             ProgramApplication.Run(app =>
             {
                 WithDialogs(() => Execute(app.MainWindow.GetController<LicenceStatusWindowController>(), "saSendLog"));
                 Assert.Empty(messages);
             });
-            ApplicationCore.ApplicationCore.LogFileName = null;
+            ApplicationCore.ApplicationCore.LogFileName = DevExpress.Persistent.Base.Tracing.LogFileName = null;
 
             string[] args = Arguments("xdg-email");
             Assert.Equal(new[] { "--utf8", "--subject", "IRM - Log (Novák s.r.o.)", "--body" }, args.Take(4));
@@ -292,7 +292,7 @@ namespace IRMonitor.Tests.Dashboard
             Assert.False(File.Exists(args[6]));
             Assert.Equal("support@helpdesk.example", args[7]);
             using (GZipStream gzip = new GZipStream(File.OpenRead(Path.Combine(folder, "priloha")), CompressionMode.Decompress))
-                Assert.Equal("radek logu\n", new StreamReader(gzip).ReadToEnd());
+                Assert.Contains("\t==================== Application startup ====================", new StreamReader(gzip).ReadToEnd());
         }
 
         [Fact]

@@ -535,6 +535,10 @@ namespace IRMonitor.Tests.Import
 
                         Assert.Equal(new[] { "- IČO: 99999999 v databázi ARES neexistuje." }, messages);
                         Assert.Equal(new[] { " Petr Svoboda Praha Česká republika", "12345678 Gama  ", "99999999 Delta  " }, Aresy(app));
+                        // radek seznamu ukazuje stazene udaje hned, bez Obnovit
+                        System.Windows.Forms.DataGridViewRow radek = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)((DevExpress.ExpressApp.ListView)app.MainWindow.View).Editor)
+                            .Grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => ((Subjekt)r.Tag).Ic == "66778899");
+                        Assert.Equal(new object[] { "CZ7504121234", "Vinohradská 1200, Praha, 13000, Česká republika" }, new[] { radek.Cells["Dic"].Value, radek.Cells["SubjektAdresa"].Value });
                         Assert.Empty(app.Errors);
                     }, app =>
                     {

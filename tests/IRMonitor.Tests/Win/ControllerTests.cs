@@ -106,6 +106,12 @@ namespace IRMonitor.Tests.Win
                         Assert.Equal("Stavby Morava s.r.o.", s.NazevPrijmeni);
                         Assert.Equal("CZ27182818", s.Dic);
                         Assert.Equal("Cejl 12/4, Brno, 60200", s.SubjektAdresa.Ulice + ", " + s.SubjektAdresa.Mesto + ", " + s.SubjektAdresa.Psc);
+                        // editory detailu i vnorena adresa ukazuji stazene udaje jeste pred ulozenim
+                        DetailView view = (DetailView)detail.View;
+                        DetailView adresa = (DetailView)((DevExpress.ExpressApp.Win.Editors.DetailPropertyEditor)view.FindItem("SubjektAdresa")).Frame.View;
+                        Assert.Equal(new object[] { "Stavby Morava s.r.o.", "CZ27182818", "Cejl 12/4", "Brno" }, new[] { view.FindItem("NazevPrijmeni"), view.FindItem("Dic"),
+                            adresa.FindItem("Ulice"), adresa.FindItem("Mesto") }.Select(i => ((DevExpress.XtraEditors.TextEdit)i.Control).EditValue));
+                        Assert.True(view.ObjectSpace.IsModified);
 
                         s.Ic = "99999999";
                         Execute(detail, "saARES");

@@ -236,5 +236,93 @@ namespace IRMonitor.Tests.Win
                 }
             });
         }
+
+        /// <summary>Polozky rozvrzeni detailu, ktere jsou skryte.</summary>
+        private static string[] Hidden(DetailView detail)
+        {
+            return detail.Items.Where(i => LayoutItem(detail, i.Id).Visibility == LayoutVisibility.Never).Select(i => i.Id).ToArray();
+        }
+
+        private static void Druh(DetailView detail, string druh)
+        {
+            System.Windows.Forms.ComboBox combo = (System.Windows.Forms.ComboBox)detail.FindItem("DruhOsoby").Control;
+            combo.SelectedIndex = combo.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == druh);
+        }
+
+        [Fact]
+        public void PersonDetail_SavesSurnameAndAddressThroughThePersonsItems_CompanyItemsHidden()
+        {
+            ProgramApplication.Run(app =>
+            {
+                Show(app, "Subjekt_ListView");
+                Execute(app.MainWindow.GetController<NewObjectViewController>().NewObjectAction);
+                Window window = System.Windows.Forms.Application.OpenForms.OfType<ViewForm>().Last().Window;
+                DetailView detail = (DetailView)window.View;
+                Assert.Equal(new[] { "NazevPrijmeni", "Ic", "Dic", "PO_RC", "SubjektAdresa", "OrganizacniJednotka" }, Hidden(detail));
+                Druh(detail, "Zaměstnanec");
+                Assert.Equal(new[] { "NazevPrijmeni", "Ic", "Dic", "PO_RC", "FO_IC", "FO_DIC", "SubjektAdresa", "OrganizacniJednotka" }, Hidden(detail));
+                Druh(detail, "Právnická osoba");
+                Assert.Equal(new[] { "Jmeno", "ODPrijmeni", "Titul", "TitulZa", "Rc", "DatumNarozeni", "FO_IC", "FO_DIC", "ODAdresa", "OrganizacniJednotka" }, Hidden(detail));
+                Druh(detail, "Fyzická osoba");
+
+                ((DevExpress.XtraEditors.TextEdit)detail.FindItem("Jmeno").Control).EditValue = "Jan";
+                ((DevExpress.XtraEditors.TextEdit)detail.FindItem("ODPrijmeni").Control).EditValue = "Novák";
+                DetailView adresa = (DetailView)((DevExpress.ExpressApp.Win.Editors.DetailPropertyEditor)detail.FindItem("ODAdresa")).Frame.View;
+                ((DevExpress.XtraEditors.TextEdit)adresa.FindItem("Mesto").Control).EditValue = "Brno";
+                Execute(window.GetController<ModificationsController>().SaveAndCloseAction);
+
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Subjekt subjekt = os.GetObjects<Subjekt>().Single();
+                    Assert.Equal(new[] { "Novák Jan", "Brno" }, new[] { subjekt.FullName, subjekt.SubjektAdresa.Mesto });
+                }
+                Assert.Empty(app.Errors);
+            });
+        }
+
+        [Fact]
+        public void RecordAndEventLists_ShowTheSubjectsNameAndTheEventsTypeSectionAndDocument()
+        {
+            ProgramApplication.Run(app =>
+            {
+                System.Windows.Forms.DataGridViewRow zaznam = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)Show(app, "SubjektZaznam_ListView").Editor).Grid.Rows[0];
+                Assert.Equal(new object[] { "Novák Jan", "INS 1/2013" }, new[] { zaznam.Cells["Subjekt"].Value, zaznam.Cells["JournalRizeni"].Value });
+
+                DetailView detail = Open(app, o => true);
+                ListView vnorene = ((DevExpress.ExpressApp.Win.Editors.ListPropertyEditor)detail.FindItem("UdalostiZaznamu")).ListView;
+                foreach (ListView udalosti in new[] { vnorene, Show(app, "SubjektZaznamUdalost_ListView") })
+                {
+                    System.Windows.Forms.DataGridView grid = ((DevExpress.ExpressApp.Win.Editors.GridListEditor)udalosti.Editor).Grid;
+                    Assert.Equal(new[] { "Záznam v IR subjektu", "Přečteno", "Datum zveřejnění", "Typ události", "Oddíl", "Dokument" },
+                        grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Select(c => c.HeaderText));
+                    Assert.Equal(new object[] { "INS 1/2013", "Ne", new DateTime(2013, 5, 2, 10, 30, 0).ToString("G"), "Vyhláška o zahájení", "A-1", "http://isir.justice.example/doc/A-1.pdf" },
+                        grid.Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value));
+                }
+                System.Windows.Forms.Application.OpenForms.OfType<ViewForm>().Last().Close();
+                Assert.Empty(app.Errors);
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    Subjekt subjekt = os.CreateObject<Subjekt>();
+                    subjekt.Jmeno = "Jan";
+                    subjekt.NazevPrijmeni = "Novák";
+                    SubjektZaznam zaznam = os.CreateObject<SubjektZaznam>();
+                    zaznam.JournalRizeni = os.CreateObject<JournalRizeni>();
+                    zaznam.JournalRizeni.SpisovaZnacka = "INS 1/2013";
+                    subjekt.Zaznamy.Add(zaznam);
+                    SubjektZaznamUdalost udalost = os.CreateObject<SubjektZaznamUdalost>();
+                    udalost.JournalRizeniUdalost = os.CreateObject<JournalRizeniUdalost>();
+                    udalost.JournalRizeniUdalost.JournalRizeni = zaznam.JournalRizeni;
+                    udalost.JournalRizeniUdalost.TypUdalosti = os.CreateObject<JournalTypUdalosti>();
+                    udalost.JournalRizeniUdalost.TypUdalosti.Popis = "Vyhláška o zahájení";
+                    udalost.JournalRizeniUdalost.Oddil = "A-1";
+                    udalost.JournalRizeniUdalost.Cas = new DateTime(2013, 5, 2, 10, 30, 0);
+                    udalost.JournalRizeniUdalost.DokumentURI = "http://isir.justice.example/doc/A-1.pdf";
+                    zaznam.UdalostiZaznamu.Add(udalost);
+                    os.CommitChanges();
+                }
+            });
+        }
     }
 }

@@ -2,6 +2,7 @@
 // objects with), view items and property editors (what a detail view shows one member with).
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Reflection;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.Model;
@@ -140,7 +141,7 @@ namespace DevExpress.ExpressApp.Editors
     public abstract class PropertyEditor : ViewItem
     {
         private object currentObject;
-        private bool reading;
+        private bool reading, writing;
 
         protected PropertyEditor(Type objectType, IModelMemberViewItem model) : base(objectType, model.Id)
         {
@@ -168,8 +169,16 @@ namespace DevExpress.ExpressApp.Editors
 
         public override void SetCurrentObject(object obj)
         {
+            if (currentObject is INotifyPropertyChanged) ((INotifyPropertyChanged)currentObject).PropertyChanged -= CurrentObject_PropertyChanged;
             currentObject = obj;
+            if (currentObject is INotifyPropertyChanged) ((INotifyPropertyChanged)currentObject).PropertyChanged += CurrentObject_PropertyChanged;
             if (Control != null) ReadValue();
+        }
+
+        /// <summary>The editor shows the member's new value when code (or another editor of the member) changes it.</summary>
+        private void CurrentObject_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (Control != null && !reading && !writing && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == PropertyName)) ReadValue();
         }
 
         protected override void OnControlCreated()
@@ -189,7 +198,15 @@ namespace DevExpress.ExpressApp.Editors
         protected void OnControlValueChanged()
         {
             if (reading || !AllowEdit.ResultValue || currentObject == null) return;
-            WriteValueCore();
+            writing = true;
+            try { WriteValueCore(); }
+            finally { writing = false; }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (currentObject is INotifyPropertyChanged) ((INotifyPropertyChanged)currentObject).PropertyChanged -= CurrentObject_PropertyChanged;
+            base.Dispose(disposing);
         }
 
         protected abstract void ReadValueCore();

@@ -71,10 +71,13 @@ namespace DevExpress.ExpressApp.Model
 
     internal class ModelMemberViewItem : IModelMemberViewItem
     {
-        public ModelMemberViewItem(PropertyInfo property)
+        public ModelMemberViewItem(PropertyInfo property) : this(property, property.Name, property.Name) { }
+
+        /// <summary>An item with an id of its own over a member or a member path ("Reference.Member"; property is its last member).</summary>
+        public ModelMemberViewItem(PropertyInfo property, string id, string propertyName)
         {
-            Id = property.Name;
-            PropertyName = property.Name;
+            Id = id;
+            PropertyName = propertyName;
             MemberType = property.PropertyType;
             Caption = ModelAttributes.GetDisplayName(property) ?? ModelAttributes.SplitName(property.Name);
             AllowEdit = property.CanWrite && ModelAttributes.GetCustom(property, "AllowEdit") != "False";
@@ -247,7 +250,12 @@ namespace DevExpress.ExpressApp.Model
 
         private IModelMemberViewItem CreateItem(PropertyInfo property)
         {
-            ModelMemberViewItem item = new ModelMemberViewItem(property);
+            return CreateItem(property, property.Name, property.Name);
+        }
+
+        private IModelMemberViewItem CreateItem(PropertyInfo property, string id, string propertyName)
+        {
+            ModelMemberViewItem item = new ModelMemberViewItem(property, id, propertyName);
             item.PropertyEditorType = FindEditorType(property.PropertyType, true);
             return item;
         }
@@ -364,12 +372,25 @@ namespace DevExpress.ExpressApp.Model
             IModelMemberViewItem item = list.FirstOrDefault(i => i.Id == id);
             if (item == null)
             {
-                PropertyInfo property = view.ObjectType.GetProperty(id);
+                // The item's member is its PropertyName (a path through references), else its id.
+                string propertyName = Attr(element, "PropertyName") ?? id;
+                PropertyInfo property = null;
+                Type type = view.ObjectType;
+                foreach (string part in propertyName.Split('.'))
+                {
+                    property = type != null ? type.GetProperty(part) : null;
+                    type = property != null ? property.PropertyType : null;
+                }
                 if (property == null) return;
-                item = CreateItem(property);
+                item = CreateItem(property, id, propertyName);
                 list.Add(item);
             }
             if (Attr(element, "Removed") == "True") { list.Remove(item); return; }
+            if (Attr(element, "Index") != null)
+            {
+                list.Remove(item);
+                list.Insert(Math.Min(int.Parse(Attr(element, "Index")), list.Count), item);
+            }
             if (Attr(element, "Caption") != null) item.Caption = Attr(element, "Caption");
             if (Attr(element, "PropertyEditorType") != null) item.PropertyEditorType = FindEditorTypeByName(Attr(element, "PropertyEditorType"));
             if (Attr(element, "AllowEdit") != null) item.AllowEdit = Attr(element, "AllowEdit") == "True";

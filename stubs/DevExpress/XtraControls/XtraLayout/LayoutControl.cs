@@ -73,6 +73,19 @@ namespace DevExpress.XtraLayout
             }
         }
 
+        /// <summary>Scrolling moves the controls only: the items (and their painted captions) follow them.</summary>
+        protected override void OnScroll(ScrollEventArgs se)
+        {
+            base.OnScroll(se);
+            UpdateLayout();
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            UpdateLayout();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);

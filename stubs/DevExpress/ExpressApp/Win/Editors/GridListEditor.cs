@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress XAF framework (not available here): the Windows Forms list editor. It shows the
 // list view's objects in a grid (a column per visible member of the model), reports the focused and selected
-// rows and lets the conditional appearance colour the rows.
+// rows, lets the conditional appearance colour the rows and shows the changes of the objects its rows read.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,6 +21,8 @@ namespace DevExpress.ExpressApp.Win.Editors
     {
         private GridControl grid;
         private bool filling;
+        /// <summary>Per row, the objects its values are read from (its own object and the referenced ones).</summary>
+        private readonly Dictionary<DataGridViewRow, List<object>> rowSources = new Dictionary<DataGridViewRow, List<object>>();
 
         public GridListEditor(IModelListView model) : base(model) { }
 
@@ -60,7 +62,26 @@ namespace DevExpress.ExpressApp.Win.Editors
             {
                 if (e.KeyCode == Keys.Enter && FocusedObject != null) { e.Handled = true; OnProcessSelectedItem(); }
             };
+            if (ListView != null && ListView.ObjectSpace != null) ListView.ObjectSpace.ObjectChanged += ObjectSpace_ObjectChanged;
             return grid;
+        }
+
+        /// <summary>The rows that show a changed object, or a value read from it, read their values again.</summary>
+        private void ObjectSpace_ObjectChanged(object sender, ObjectChangedEventArgs e)
+        {
+            if (grid == null) return;
+            foreach (KeyValuePair<DataGridViewRow, List<object>> row in rowSources.Where(r => r.Value.Contains(e.Object)).ToList())
+            {
+                row.Value.Clear();
+                for (int i = 0; i < Model.Columns.Count; i++)
+                    row.Key.Cells[i].Value = FormatValue(row.Key.Tag, Model.Columns[i], row.Value);
+            }
+        }
+
+        public override void Dispose()
+        {
+            if (ListView != null && ListView.ObjectSpace != null) ListView.ObjectSpace.ObjectChanged -= ObjectSpace_ObjectChanged;
+            base.Dispose();
         }
 
         /// <summary>One row per object; the row's Tag is the object.</summary>
@@ -72,13 +93,16 @@ namespace DevExpress.ExpressApp.Win.Editors
             try
             {
                 grid.Rows.Clear();
+                rowSources.Clear();
                 IEnumerable objects = dataSource as IEnumerable;
                 if (objects != null)
                 {
                     foreach (object obj in objects)
                     {
-                        int index = grid.Rows.Add(Model.Columns.Select(c => FormatValue(obj, c)).ToArray());
+                        List<object> sources = new List<object>();
+                        int index = grid.Rows.Add(Model.Columns.Select(c => FormatValue(obj, c, sources)).ToArray());
                         grid.Rows[index].Tag = obj;
+                        rowSources[grid.Rows[index]] = sources;
                     }
                 }
                 grid.ClearSelection();
@@ -98,11 +122,11 @@ namespace DevExpress.ExpressApp.Win.Editors
             OnFocusedObjectChanged();
         }
 
-        /// <summary>The member's value as text: DisplayFormat ("G", "{0} m"), enum display names, object captions.</summary>
-        private static object FormatValue(object obj, IModelMemberViewItem column)
+        /// <summary>The member's value as text: DisplayFormat ("G", "{0} m"), enum display names, object captions; an unset date is empty.</summary>
+        private static object FormatValue(object obj, IModelMemberViewItem column, List<object> sources)
         {
-            object value = GetPathValue(obj, column.PropertyName);
-            if (value == null) return null;
+            object value = GetPathValue(obj, column.PropertyName, sources);
+            if (value == null || Equals(value, DateTime.MinValue)) return null;
             string format = column.DisplayFormat;
             if (!string.IsNullOrEmpty(format))
                 return format.Contains("{0") ? string.Format(format, value) : (value is IFormattable ? ((IFormattable)value).ToString(format, null) : value.ToString());
@@ -115,14 +139,16 @@ namespace DevExpress.ExpressApp.Win.Editors
             return value.ToString();
         }
 
-        private static object GetPathValue(object obj, string path)
+        private static object GetPathValue(object obj, string path, List<object> sources)
         {
             foreach (string part in path.Split('.'))
             {
                 if (obj == null) return null;
+                if (!sources.Contains(obj)) sources.Add(obj);
                 PropertyInfo property = obj.GetType().GetProperty(part);
                 obj = property != null ? property.GetValue(obj, null) : null;
             }
+            if (obj is DevExpress.Xpo.XPBaseObject && !sources.Contains(obj)) sources.Add(obj);
             return obj;
         }
 

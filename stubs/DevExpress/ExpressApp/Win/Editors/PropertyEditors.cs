@@ -152,18 +152,35 @@ namespace DevExpress.ExpressApp.Win.Editors
         protected override object CreateControlCoreInternal() { return new CheckEdit(); }
     }
 
-    /// <summary>A date picker; an unchecked date is an empty one (DateTime.MinValue).</summary>
+    /// <summary>A date picker; an unchecked date is an empty one (DateTime.MinValue) and shows empty.</summary>
     public class DatePropertyEditor : DXPropertyEditor
     {
+        private string format;
+
         public DatePropertyEditor(Type objectType, IModelMemberViewItem model) : base(objectType, model) { }
 
         protected override object CreateControlCoreInternal()
         {
             DateTimePicker picker = new DateTimePicker();
             picker.ShowCheckBox = true;
-            picker.Format = DisplayFormat == "G" ? DateTimePickerFormat.Custom : DateTimePickerFormat.Short;
-            if (picker.Format == DateTimePickerFormat.Custom) picker.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
+            picker.Format = DateTimePickerFormat.Custom;
+            DateTimeFormatInfo info = CultureInfo.CurrentCulture.DateTimeFormat;
+            format = DisplayFormat == "G" ? info.ShortDatePattern + " " + info.LongTimePattern : info.ShortDatePattern;
+            // A date the user picks ticks the box; ticking or clearing the box shows and writes the date or none.
+            picker.ValueChanged += delegate { picker.Checked = true; ShowDate(picker); };
+            picker.MouseUp += delegate { ShowDate(picker); OnControlValueChanged(); };
             return picker;
+        }
+
+        protected override void ReadValueCore()
+        {
+            base.ReadValueCore();
+            ShowDate((DateTimePicker)Control);
+        }
+
+        private void ShowDate(DateTimePicker picker)
+        {
+            picker.CustomFormat = picker.Checked ? format : " ";
         }
     }
 
