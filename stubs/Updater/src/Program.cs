@@ -11,13 +11,8 @@ namespace TorvoVan.US.Updater
 {
 	static class Program
 	{
-		static int Main(string[] args)
+		static void Main(string[] args)
 		{
-			if (args.Length != 1)
-			{
-				Console.Error.WriteLine("Pouziti: TorvoVan.US.Updater.exe <stazeny archiv>");
-				return 1;
-			}
 			string folder = AppDomain.CurrentDomain.BaseDirectory;
 			while (Array.Exists(Process.GetProcesses(), IsIRMonitor))
 				Thread.Sleep(500);
@@ -32,7 +27,6 @@ namespace TorvoVan.US.Updater
 				}
 			}
 			Process.Start(Path.Combine(folder, "IRMonitor.exe"));
-			return 0;
 		}
 
 		/// <summary>A process named IRMonitor; under Mono (process name mono-sgen) one whose command line runs IRMonitor.exe.</summary>

@@ -71,8 +71,6 @@ namespace DevExpress.ExpressApp.Model
 
     internal class ModelMemberViewItem : IModelMemberViewItem
     {
-        public ModelMemberViewItem(PropertyInfo property) : this(property, property.Name, property.Name) { }
-
         /// <summary>An item with an id of its own over a member or a member path ("Reference.Member"; property is its last member).</summary>
         public ModelMemberViewItem(PropertyInfo property, string id, string propertyName)
         {
