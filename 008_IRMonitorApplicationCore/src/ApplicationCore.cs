@@ -341,9 +341,7 @@ namespace IRMonitor.ApplicationCore
                 // This overwrites the same phase field as SetSyncInfo, so the last call of either
                 // method wins.
                 ActiveDataDownloadPhase = message;
-                // The check is on SyncInfoItem, not NextSyncInfoItem; if only the latter is null,
-                // the resulting exception is swallowed below.
-                if (SyncInfoItem != null)
+                if (NextSyncInfoItem != null)
                 {
                     if (message == string.Empty)
                     {

@@ -43,7 +43,8 @@ namespace IRMonitor.EAC
 		public delegate void OnICValueChanged(object sender, string IC);
 		public delegate void OnWindowShown(object sender, string windowType, string IC);
 
-		private ExternalApplicationControllerState state = new ExternalApplicationControllerState();
+		// No field has been seen before the first tick.
+		private ExternalApplicationControllerState state = new ExternalApplicationControllerState() { ElementType = String.Empty };
 
 		public ExternalApplicationController(Form form, IExternalApplication externalApplication)
 		{
@@ -80,6 +81,9 @@ namespace IRMonitor.EAC
 		/// </summary>
 		void timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
+			// A tick queued to the form before Dispose comes after it.
+			if (timer == null)
+				return;
 			if (!externalApplication.IsApplicationRunning)
 			{
 				// A null state means this is the first tick, so ApplicationClosed also fires at

@@ -58,7 +58,7 @@ namespace IRMonitor.EAC
 		void bw_DoWork(object sender, DoWorkEventArgs e)
 		{
 			// The head item is only read under the lock, not removed. ProcessIC removes it after
-			// it succeeds, so the same IC stays at the head until that happens.
+			// it succeeds, or moves it to the end when it fails.
 			while (!e.Cancel && !bw.CancellationPending)
 			{
 				bool containsItem = false;
@@ -196,8 +196,14 @@ namespace IRMonitor.EAC
 				}
 				catch
 				{
-					// On an exception the IC stays at the head of the queue and is processed again
-					// on the next loop.
+					// On an exception the IC goes to the end of the queue, so the ICs behind it come
+					// first, and it is processed again after a pause.
+					lock (lockObject)
+					{
+						icList.Remove(queuedIc);
+						icList.Add(queuedIc);
+					}
+					Thread.Sleep(500);
 					return;
 				}
 			}

@@ -26,9 +26,9 @@ namespace IRMonitor.SubjectCheck
             var index1 = text.IndexOf("[%");
             try
             {
-                // Every branch removes the placeholder it found, so searching again from the start
-                // always moves on; an opening tag with no closing "%]" ends the loop and stays in
-                // the text.
+                // Every branch removes the placeholder it found and the search goes on after the text
+                // put in its place, so inserted values are never read as template; an opening tag
+                // with no closing "%]" ends the loop and stays in the text.
                 while (index1 > -1)
                 {
                     var index2 = text.IndexOf("%]", index1);
@@ -71,7 +71,9 @@ namespace IRMonitor.SubjectCheck
                                                     // Removes from the opening tag through the end of
                                                     // the closing tag, whose length is part.Length + 5.
                                                     text = text.Remove(index1, (endIndex + part.Length - index1) + 5);
-                                                    text = text.Insert(index1, ProcessCollection((XPBaseCollection)currentObj, textPart));
+                                                    var collectionText = ProcessCollection((XPBaseCollection)currentObj, textPart);
+                                                    text = text.Insert(index1, collectionText);
+                                                    index1 += collectionText.Length;
                                                 }
                                                 else
                                                 {
@@ -84,7 +86,9 @@ namespace IRMonitor.SubjectCheck
                                             {
                                                 text = text.Remove(index1, index2 - index1 + 2);
 
-                                                text = text.Insert(index1, EmitPropertyValue(pi, currentObj));
+                                                var valueText = EmitPropertyValue(pi, currentObj);
+                                                text = text.Insert(index1, valueText);
+                                                index1 += valueText.Length;
                                             }
                                         }
                                     }
@@ -106,7 +110,7 @@ namespace IRMonitor.SubjectCheck
                     {
                         break;
                     }
-                    index1 = text.IndexOf("[%");
+                    index1 = text.IndexOf("[%", index1);
                 }
 
             }

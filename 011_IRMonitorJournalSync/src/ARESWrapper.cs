@@ -60,6 +60,7 @@ namespace IRMonitor.JournalSync
 
                         // cekani na konec
                         mre1.WaitOne();
+                        mre1.Close();
                     }
 
                     // vyfiltrovani udaju, abysme nepreomezeli existujici data

@@ -144,6 +144,9 @@ namespace IRMonitor.JournalSync {
                 }
             };
             worker.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args) {
+                if (args.Error != null) {
+                    Tracing.Tracer.LogError(args.Error);
+                }
                 if (SyncFinished != null) {
                     SyncFinished(this, EventArgs.Empty);
                 }

@@ -63,7 +63,9 @@ namespace DevExpress.EasyTest.Framework {
                     }
                     // Aliases are replaced in included files as well. Positions inside an included
                     // file carry that file's name and its own 0-based line count.
-                    LoadScript(CreateStream(includeFileName), includeFileName, aliasesComposer);
+                    using(Stream includeStream = CreateStream(includeFileName)) {
+                        LoadScript(includeStream, includeFileName, aliasesComposer);
+                    }
                 } else {
                     // Lines starting with ";" are comments. The command regex also accepts ";" as
                     // a prefix, but such lines are removed here and never reach it.

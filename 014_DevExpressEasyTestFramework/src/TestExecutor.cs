@@ -72,6 +72,8 @@ namespace DevExpress.EasyTest.Framework {
             ICommandAdapter commandAdapter = null;
             for(int i = 0; i < 30; i++) {
                 try {
+                    // The closed application's adapter, or a failed attempt's, is released first.
+                    adapter.Dispose();
                     adapter = CreateApplicationAdapter(applicationName);
                     RunApplication(adapter, applicationName);
                     commandAdapter = CreateCommandAdapterCore(adapter);
@@ -231,6 +233,8 @@ namespace DevExpress.EasyTest.Framework {
                         applicationViews = new ApplicationView[] { ImageHelper.CreateApplicationView(IntPtr.Zero) };
                     }
                     views.AddRange(applicationViews);
+                } catch(ThreadAbortException) {
+                    // Aborted after the time limit: the caller adds the fallback view itself.
                 } catch(Exception e) {
                     EasyTestTracer.Tracer.LogText("Exception occurs during executing LogApplicationView: " + e.Message);
                     views.Insert(0, ImageHelper.CreateApplicationView(IntPtr.Zero));
@@ -321,6 +325,10 @@ namespace DevExpress.EasyTest.Framework {
                 if(applicationAdapter is ICommandsRegistrator) {
                     ICommandsRegistrator commandsRegistrator = (ICommandsRegistrator)applicationAdapter;
                     commandsRegistrator.RegisterCommands(scriptParser);
+                }
+                // The adapter only registers its commands here; the test creates its own.
+                if(applicationAdapter != null) {
+                    applicationAdapter.Dispose();
                 }
             }
 
@@ -437,6 +445,8 @@ namespace DevExpress.EasyTest.Framework {
                                 LogApplicationView(adapter);
                                 Logger.Instance.Exception(new WarningException("Test is aborted. Timeout expired", currentExecutedCommandStartPosition));
                                 appTestThread.Abort();
+                                // The adapter is closed and disposed below only once the test thread has ended.
+                                appTestThread.Join();
                             }
                             CloseApplication(currentApplicationName, KillApplicationConext.TestNormalEnded);
                         } catch(Exception e) {

@@ -56,7 +56,7 @@ namespace TorvoVan.US.Client.Helpers
                     gZipStream.Write(xmlData, 0, xmlData.Length);
                 }
 
-                return PrepareEncryption().EncryptToBytes(compressedStream.GetBuffer());
+                return PrepareEncryption().EncryptToBytes(compressedStream.ToArray());
             }
         }
 

@@ -66,6 +66,7 @@ namespace TorvoVan.US.Client.Helpers
 
                 ServiceClients.UpdateServerServiceClient client = new ServiceClients.UpdateServerServiceClient(binding, remoteAddressUpdateServer);
                 applicationVersionInfo = client.GetApplicationInfo(GetAuthToken(), ProductInfo.ApplicationCode, ProductInfo.EdiceCode, ProductInfo.ApplicationVersion.ToString());
+                client.Close();
             }
             catch (System.Exception ex)
             {

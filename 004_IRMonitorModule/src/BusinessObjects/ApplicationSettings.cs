@@ -101,6 +101,7 @@ namespace IRMonitor.Module.BusinessObjects
         /// <summary>
         /// Stored as a delayed property, so the text is loaded only when it is first read.
         /// </summary>
+        [Delayed]
         [DisplayName("Popis")]
         public string Description
         {

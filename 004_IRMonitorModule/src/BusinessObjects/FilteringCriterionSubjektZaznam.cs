@@ -24,6 +24,7 @@ namespace IRMonitor.Module.BusinessObjects
 
         #region Properties
 
+        [Delayed]
         [DisplayName("Popis")]
         public string Description
         {

@@ -17,7 +17,7 @@ namespace IRMonitor.Module.BusinessObjects
     /// section list views, and the filters split main from secondary documents.
     /// </summary>
     [ImageName("BO_List")]
-    [Appearance("VedlejsiDokument2", Context="JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_X", FontColor="Gray", TargetItems="*", Criteria="VedlejsiDokument", Priority = 1)]
+    [Appearance("VedlejsiDokument2", Context="JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_A_ListView;JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_B_ListView;JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_C_ListView;JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_D_ListView;JournalRizeni_UdalostiInsolvencnihoRizeni_Oddil_P_ListView", FontColor="Gray", TargetItems="*", Criteria="VedlejsiDokument", Priority = 1)]
     [Appearance("HideVeritel", AppearanceItemType = "LayoutItem", TargetItems = "Veritel", Visibility = ViewItemVisibility.Hide, Criteria = "Veritel IS NULL", Context = "JournalRizeniUdalost_DetailView")]
     [Appearance("HideVeritel2", AppearanceItemType = "LayoutItem", TargetItems = "Veritel", Visibility = ViewItemVisibility.Hide, Criteria = "Veritel IS NULL", Context = "SubjektZaznamUdalost_DetailView")]
     [ListViewFilter("Všechny dokumenty", "", true, Index = 0)]

@@ -33,17 +33,13 @@ namespace IRMonitor.Module.BusinessObjects {
         [DisplayName("Událost insolvenčního řízení"), CustomAttribute("AllowEdit", "False"), ExpandObjectMembers(ExpandObjectMembers.InDetailView)]
         public JournalRizeniUdalost JournalRizeniUdalost {
             get { return journalRizeniUdalost; }
-            // The setter bypasses SetPropertyValue, so assigning here raises no change
-            // notification and does not mark the object as modified.
-            set { journalRizeniUdalost = value; }
+            set { SetPropertyValue<JournalRizeniUdalost>("JournalRizeniUdalost", ref journalRizeniUdalost, value); }
         }
 
         [Association("SubjektZaznam-SubjektZaznamUdalost"), DisplayName("Záznam v IR subjektu"), Indexed]
         public SubjektZaznam SubjektZaznam {
             get { return subjektZaznam; }
-            // The association end is set without SetPropertyValue, so the owning collection is not
-            // notified of the change through this setter.
-            set { subjektZaznam = value; }
+            set { SetPropertyValue<SubjektZaznam>("SubjektZaznam", ref subjektZaznam, value); }
         }
 
         [DisplayName("Přečteno")]

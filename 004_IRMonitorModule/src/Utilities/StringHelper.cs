@@ -145,9 +145,9 @@ namespace IRMonitor.Module.Utilities
                         .Replace("č.p.", String.Empty)
                         .Replace("čp.", String.Empty)
                         .Replace("náměstí", String.Empty)
-                        .Replace("Kpt", String.Empty)
-                        .Replace("Čsl.", String.Empty)
-                        .Replace("Čs.", String.Empty);
+                        .Replace("kpt", String.Empty)
+                        .Replace("čsl.", String.Empty)
+                        .Replace("čs.", String.Empty);
 
                     // Streets are split on spaces and punctuation, so "Nám. Míru 12/3" yields
                     // separate tokens.
@@ -230,9 +230,9 @@ namespace IRMonitor.Module.Utilities
                         .Replace("č.p.", String.Empty)
                         .Replace("čp.", String.Empty)
                         .Replace("náměstí", String.Empty)
-                        .Replace("Kpt", String.Empty)
-                        .Replace("Čsl.", String.Empty)
-                        .Replace("Čs.", String.Empty));
+                        .Replace("kpt", String.Empty)
+                        .Replace("čsl.", String.Empty)
+                        .Replace("čs.", String.Empty));
 
                     addressElements.AddRange(
                         ulice.Split(new string[] { " ", ".", "-", "/", "(", ")" }, StringSplitOptions.RemoveEmptyEntries)

@@ -82,7 +82,7 @@ namespace IRMonitor.EAC.Pohoda
 						{
 							// The preferred case is an Edit control that directly follows the "IČ"
 							// label in enumeration order.
-							if (ew.Items[i + 1].ClassName == "Edit")
+							if (i + 1 < ew.Items.Count && ew.Items[i + 1].ClassName == "Edit")
 							{
 								result.Item = ew.Items[i + 1];
 								result.ElementMainWindowHandle = viewHandle;

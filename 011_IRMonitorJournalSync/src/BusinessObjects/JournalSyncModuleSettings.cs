@@ -55,11 +55,11 @@ namespace IRMonitor.JournalSync.BusinessObjects
         int minuty = 0;
 
         /// <summary>
-        /// Checked only on save: 0, the initial value, is rejected, so automatic refresh needs 15
-        /// to 1440 minutes (a full day at most).
+        /// Checked on save while automatic download is on: automatic refresh needs 15 to 1440
+        /// minutes (a full day at most).
         /// </summary>
         [DisplayName("Perioda aktualizace dat")]
-        [RuleRange(null, DefaultContexts.Save, 15, 1440, CustomMessageTemplate = "Perioda aktualizace musí být v rozsahu 15 - 1440 minut.")]
+        [RuleRange(null, DefaultContexts.Save, 15, 1440, CustomMessageTemplate = "Perioda aktualizace musí být v rozsahu 15 - 1440 minut.", TargetCriteria = "AutomatickyStahovat")]
         public int Minuty
         {
             get { return minuty; }
@@ -88,11 +88,10 @@ namespace IRMonitor.JournalSync.BusinessObjects
         int vysledekDelkaZobrazeni;
 
         /// <summary>
-        /// Also enforced on save even while NezobrazovatVysledek disables the editor, so a 0 left
-        /// here blocks saving.
+        /// Checked on save only while the result is shown; NezobrazovatVysledek disables the editor.
         /// </summary>
         [DisplayName("Délka zobrazení výsledku")]
-        [RuleRange(null, DefaultContexts.Save, 1, 60, CustomMessageTemplate = "Délka zobrazení musí být v rozsahu 1 - 60 sekund.")]
+        [RuleRange(null, DefaultContexts.Save, 1, 60, CustomMessageTemplate = "Délka zobrazení musí být v rozsahu 1 - 60 sekund.", TargetCriteria = "!NezobrazovatVysledek")]
         public int VysledekDelkaZobrazeni
         {
             get { return vysledekDelkaZobrazeni; }
@@ -258,9 +257,9 @@ namespace IRMonitor.JournalSync.BusinessObjects
         {
             get
             {
-                // Fails whenever the mask is empty, even though naming would fall back to the
-                // default mask.
-                if (string.IsNullOrEmpty(this.NazevPrilohy))
+                // An empty mask fails only while the user's mask is in use; automatic naming uses
+                // the default mask.
+                if (!this.AutomatickyNazevPrilohy && string.IsNullOrEmpty(this.NazevPrilohy))
                 {
                     return false;
                 }

@@ -32,6 +32,11 @@ namespace IRMonitor.Module.Win.Controllers
             ObjectSpace.Committed += new EventHandler(ObjectSpace_Committed);
         }
 
+        private void IRMonitorServiceSettingsDetailViewController_Deactivated(object sender, EventArgs e)
+        {
+            ObjectSpace.Committed -= new EventHandler(ObjectSpace_Committed);
+        }
+
         private void ObjectSpace_Committed(object sender, EventArgs e)
         {
             // Runs after the commit, so the status message reads the saved settings.
@@ -53,6 +58,7 @@ namespace IRMonitor.Module.Win.Controllers
             this.TargetViewType = ViewType.DetailView;
             this.TypeOfView = typeof(DetailView);
             this.Activated += new EventHandler(this.IRMonitorServiceSettingsDetailViewController_Activated);
+            this.Deactivated += new EventHandler(this.IRMonitorServiceSettingsDetailViewController_Deactivated);
         }
     }
 }

@@ -42,6 +42,13 @@ namespace IRMonitor.Module.Win.Controllers
 			(((DetailView)this.View).LayoutManager as DevExpress.ExpressApp.Win.Layout.WinLayoutManager).ItemCreated += lm_ItemCreated;
 		}
 
+		private void JournalRizeniDetailViewController_Deactivated(object sender, EventArgs e)
+		{
+			View.CurrentObjectChanged -= View_CurrentObjectChanged;
+
+			(((DetailView)this.View).LayoutManager as DevExpress.ExpressApp.Win.Layout.WinLayoutManager).ItemCreated -= lm_ItemCreated;
+		}
+
 		void View_CurrentObjectChanged(object sender, EventArgs e)
 		{
 			this.DownloadUdalosti();
@@ -52,8 +59,8 @@ namespace IRMonitor.Module.Win.Controllers
 			LayoutControlItem item = e.Item as LayoutControlItem;
 			if (item == null) return;
 
-			// The item found here is the only place downloadItem is set, so DownloadUdalosti must
-			// not run before a layout item named "DownloadLabel..." exists.
+			// The item found here is the only place downloadItem is set; until a layout item named
+			// "DownloadLabel..." exists, DownloadUdalosti does nothing and the sync starts here.
 			if (e.Item.Name.StartsWith("DownloadLabel"))
 			{
 				this.downloadItem = item;
@@ -69,6 +76,8 @@ namespace IRMonitor.Module.Win.Controllers
 
 		private void DownloadUdalosti()
 		{
+			if (this.downloadItem == null)
+				return;
 			// A record synced less than 30 minutes ago is skipped, e.g. last sync at 10:00 means
 			// no new sync until after 10:30.
 			if (this.htCache.ContainsKey(((JournalRizeni)this.View.CurrentObject).Oid))
@@ -107,6 +116,7 @@ namespace IRMonitor.Module.Win.Controllers
 			this.TargetViewType = ViewType.DetailView;
 			this.TypeOfView = typeof(DetailView);
 			this.Activated += new EventHandler(JournalRizeniDetailViewController_Activated);
+			this.Deactivated += new EventHandler(JournalRizeniDetailViewController_Deactivated);
 		}
 	}
 }

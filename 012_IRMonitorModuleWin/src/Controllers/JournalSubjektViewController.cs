@@ -45,8 +45,9 @@ namespace IRMonitor.Module.Win.Controllers
 				{
 					CriteriaOperator op;
 
-					// A match is looked up by Rc when it is set, otherwise by Ic; a subject
-					// already present is neither created nor counted. Without either there is no match.
+					// A match is looked up by Rc when it is set, otherwise by Ic, also among the subjects
+					// created here before; a subject already present is neither created nor counted.
+					// Without either there is no match.
 					if (StringHelper.ValueOrEmptyString(js.Rc) != String.Empty)
 						op = CriteriaOperator.Parse("Rc = ?", js.Rc);
 					else if (StringHelper.ValueOrEmptyString(js.Ic) != String.Empty)
@@ -54,7 +55,7 @@ namespace IRMonitor.Module.Win.Controllers
 					else
 						op = null;
 
-					Subjekt s = ReferenceEquals(op, null) ? null : os.FindObject<Subjekt>(op);
+					Subjekt s = ReferenceEquals(op, null) ? null : os.FindObject<Subjekt>(op, true);
 					if (s == null)
 					{
 						// The counter grows before the check, so with 98 stored and a limit of

@@ -35,6 +35,8 @@ namespace IRMonitor.Module.Win.Controllers
             this.TypeOfView = typeof(DevExpress.ExpressApp.DetailView);
             this.Activated +=
                 new EventHandler(this.SubjectCheckModuleSettingsDetailViewController_Activated);
+            this.Deactivated +=
+                new EventHandler(this.SubjectCheckModuleSettingsDetailViewController_Deactivated);
         }
         #endregion
     }

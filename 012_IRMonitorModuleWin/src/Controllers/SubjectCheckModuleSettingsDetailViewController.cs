@@ -22,6 +22,11 @@ namespace IRMonitor.Module.Win.Controllers
             (((DetailView)View).LayoutManager as WinLayoutManager).ItemCreated += new EventHandler<ItemCreatedEventArgs>(lm_ItemCreated);
         }
 
+        private void SubjectCheckModuleSettingsDetailViewController_Deactivated(object sender, EventArgs e)
+        {
+            (((DetailView)View).LayoutManager as WinLayoutManager).ItemCreated -= new EventHandler<ItemCreatedEventArgs>(lm_ItemCreated);
+        }
+
         private void lm_ItemCreated(object sender, ItemCreatedEventArgs e)
         {
             if (e.Item is SimpleLabelItem)

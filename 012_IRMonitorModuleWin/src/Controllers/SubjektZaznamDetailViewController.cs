@@ -79,6 +79,7 @@ namespace IRMonitor.Module.Win.Controllers
         }
 
         private void SubjektZaznamDetailViewController_Deactivated(object sender, EventArgs e) {
+            View.CurrentObjectChanged -= View_CurrentObjectChanged;
             Frame.GetController<OpenObjectController>().OpenObjectAction.Execute -= OpenObjectAction_Execute;
             ( ( View as DetailView ).LayoutManager as WinLayoutManager ).ItemCreated -= lm_ItemCreated;
         }

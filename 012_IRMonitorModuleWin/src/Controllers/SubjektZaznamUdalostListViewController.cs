@@ -100,10 +100,17 @@ namespace IRMonitor.Module.Win.Controllers
         private void SubjektZaznamUdalostListViewController_Activated(object sender, EventArgs e)
         {
             UpdateActionVisibility();
-            View.CurrentObjectChanged += (a,b) =>
-            {
-                UpdateActionVisibility();
-            };
+            View.CurrentObjectChanged += View_CurrentObjectChanged;
+        }
+
+        private void View_CurrentObjectChanged(object sender, EventArgs e)
+        {
+            UpdateActionVisibility();
+        }
+
+        private void SubjektZaznamUdalostListViewController_Deactivated(object sender, EventArgs e)
+        {
+            View.CurrentObjectChanged -= View_CurrentObjectChanged;
         }
 
         #region Component Designer generated code
@@ -204,6 +211,7 @@ namespace IRMonitor.Module.Win.Controllers
             // 
             this.TargetObjectType = typeof(SubjektZaznamUdalost);
             this.Activated += new System.EventHandler(this.SubjektZaznamUdalostListViewController_Activated);
+            this.Deactivated += new System.EventHandler(this.SubjektZaznamUdalostListViewController_Deactivated);
         }
 
         #endregion

@@ -304,11 +304,12 @@ namespace IRMonitor.Module.Win.CustomForms
                         using (var ds = GetData(imps))
                         {
                             // Dependent tables are deleted first: events, then records, then
-                            // subjects, then addresses. A cancel between statements returns before
-                            // CommitChanges, so the statements already executed stay uncommitted
-                            // in the session.
+                            // subjects, then addresses. The deletion and the import are one
+                            // database transaction, committed after the rows: a cancel or a failure
+                            // before that rolls the deletion back when the object space is disposed.
                             if (ims.SmazatSubjekty)
                             {
+                                ((ObjectSpace)objectSpace).Session.ExplicitBeginTransaction();
                                 UpdateCaption("Odstraňování subjektů");
                                 UpdateDescription("Události subjektů");
                                 ((ObjectSpace)objectSpace).Session.ExecuteQuery("DELETE FROM SubjektZaznamUdalost");
@@ -332,13 +333,13 @@ namespace IRMonitor.Module.Win.CustomForms
                             UpdateDescription("Prosím čekejte...");
                             var subjektIdx = 0;
                             // All new and updated objects are committed once, after the loop. A
-                            // break on cancel skips that commit. The completed handler then
+                            // cancel returns before that commit. The completed handler then
                             // reports Cancel.
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
                                 if (bw.CancellationPending)
                                 {
-                                    break;
+                                    return;
                                 }
                                 Subjekt subjekt = null;
                                 subjektIdx++;
@@ -347,25 +348,26 @@ namespace IRMonitor.Module.Win.CustomForms
                                 var ic = GetDataRowValue(dr, imps.IcIndex).Replace(" ", "").Replace("\u00A0", "");
                                 var rc = GetDataRowValue(dr, imps.RcIndex).Replace(" ", "").Replace("\u00A0", "").Replace("/", "");
                                 // Only the first enabled criterion is tried, in the order IC, RC,
-                                // external ID; a blank key passes on to the next one. IC and RC lose spaces (and
+                                // external ID; a blank key (an IC of zeros too) passes on to the next one. IC and RC lose spaces (and
                                 // RC its slash) as the stored values do, and the IC match also accepts
                                 // the value without leading zeros; for example, 00012345 also matches 12345.
+                                // The subjects created by earlier rows of this run are matched too.
                                 if (ims.OverovatDuplicitu)
                                 {
-                                    if (ims.OverovatDuplicituIC && ic != string.Empty)
+                                    if (ims.OverovatDuplicituIC && ic.TrimStart('0') != string.Empty)
                                     {
                                         subjekt =
                                             objectSpace.FindObject<Subjekt>(
                                                 new GroupOperator(GroupOperatorType.Or, new BinaryOperator("Ic", ic),
-                                                                  new BinaryOperator("Ic", ic.TrimStart('0'))));
+                                                                  new BinaryOperator("Ic", ic.TrimStart('0'))), true);
                                     }
                                     else if (ims.OverovatDuplicituRC && subjekt == null && rc != string.Empty)
                                     {
-                                        subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("Rc", rc));
+                                        subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("Rc", rc), true);
                                     }
                                     else if (ims.OverovatDuplicituID && subjekt == null && ext != string.Empty)
                                     {
-                                        subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("ExternalSystemID", ext));
+                                        subjekt = objectSpace.FindObject<Subjekt>(new BinaryOperator("ExternalSystemID", ext), true);
                                     }
 
                                     if (subjekt != null)
@@ -485,6 +487,8 @@ namespace IRMonitor.Module.Win.CustomForms
                             UpdateCaption("Ukládání dat");
                             UpdateDescription("Prosím čekejte...");
                             objectSpace.CommitChanges();
+                            if (ims.SmazatSubjekty)
+                                ((ObjectSpace)objectSpace).Session.ExplicitCommitTransaction();
                         }
                         UpdateCaption("Dokončeno");
                         UpdateDescription(string.Empty);

@@ -99,6 +99,8 @@ namespace IRMonitor.Module.Win.CustomForms
                     // is bound.
                     gcData.DataSource = null;
                     gcData.DataSource = ds.Tables[0];
+                    gcData.ForceInitialize();
+                    gvData.PopulateColumns();
                 }
 
                 gvData.BestFitColumns();
@@ -282,6 +284,7 @@ namespace IRMonitor.Module.Win.CustomForms
             {
                 Application.DoEvents();
             }
+            evt.Close();
             HideWaitMessage();
             if (exception != null)
             {

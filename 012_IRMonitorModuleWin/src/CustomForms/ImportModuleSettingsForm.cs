@@ -328,6 +328,7 @@ namespace IRMonitor.Module.Win.CustomForms
                 {
                     Application.DoEvents();
                 }
+                syncEvent.Close();
             }
             // With hideMessage false the overlay and the disabled wizard stay in place, and the
             // caller must call HideWaitMessage on every path that follows.
@@ -521,6 +522,7 @@ namespace IRMonitor.Module.Win.CustomForms
                     {
                         Application.DoEvents();
                     }
+                    syncEvent.Close();
                     HideWaitMessage();
                     if (ex != null)
                     {

@@ -30,20 +30,25 @@ namespace IRMonitor.Module.Win.CustomListEditors
             return btnEdit;
         }
 
+        /// <summary>
+        /// Handles the button of the detail view's editor and, through the repository item, of the
+        /// grid cell's editor, which is the sender.
+        /// </summary>
         void btnEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
+            ButtonEdit edit = (ButtonEdit)sender;
             using (FolderBrowserDialog browser = new FolderBrowserDialog())
             {
                 // A null value leaves the dialog on its own start folder; any other value is shown
                 // as the starting path.
-                if (btnEdit.EditValue != null)
+                if (edit.EditValue != null)
                 {
-                    browser.SelectedPath = btnEdit.EditValue.ToString();
+                    browser.SelectedPath = edit.EditValue.ToString();
                 }
                 // Cancelling the dialog leaves the current value untouched.
                 if (browser.ShowDialog() == DialogResult.OK)
                 {
-                    btnEdit.EditValue = browser.SelectedPath;
+                    edit.EditValue = browser.SelectedPath;
                 }
             }
         }
@@ -51,7 +56,9 @@ namespace IRMonitor.Module.Win.CustomListEditors
 
         protected override RepositoryItem CreateRepositoryItem()
         {
-            return new RepositoryItemButtonEdit();
+            RepositoryItemButtonEdit item = new RepositoryItemButtonEdit();
+            item.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(btnEdit_ButtonClick);
+            return item;
         }
 
         /// <summary>

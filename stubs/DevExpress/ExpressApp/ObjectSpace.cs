@@ -50,13 +50,13 @@ namespace DevExpress.ExpressApp
 
         public virtual T FindObject<T>(CriteriaOperator criteria)
         {
-            return Session.FindObject<T>(criteria);
+            return FindObject<T>(criteria, false);
         }
 
-        /// <summary>The session's queries always see its unsaved objects as well.</summary>
+        /// <summary>As in XAF, the objects created in this object space and not yet saved are found only in transaction.</summary>
         public virtual T FindObject<T>(CriteriaOperator criteria, bool inTransaction)
         {
-            return Session.FindObject<T>(criteria);
+            return GetObjects<T>(criteria).FirstOrDefault(o => inTransaction || !Session.IsNewObject(o));
         }
 
         public virtual void CommitChanges()

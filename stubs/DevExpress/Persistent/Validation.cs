@@ -13,6 +13,8 @@ namespace DevExpress.Persistent.Validation
         public string Id { get; private set; }
         public DefaultContexts TargetContexts { get; private set; }
         public string CustomMessageTemplate { get; set; }
+        /// <summary>The rule is checked only for objects that fit this criteria string.</summary>
+        public string TargetCriteria { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Property, Inherited = true, AllowMultiple = true)]

@@ -29,6 +29,10 @@ namespace DevExpress.Xpo
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, Inherited = true)]
     public sealed class IndexedAttribute : Attribute { }
 
+    /// <summary>Marks a delayed member; only such a member is read and written by the delayed accessors.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, Inherited = true)]
+    public sealed class DelayedAttribute : Attribute { }
+
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, Inherited = true)]
     public sealed class KeyAttribute : Attribute
     {

@@ -1,7 +1,7 @@
 // Stand-in for XPO's Session, UnitOfWork and NestedUnitOfWork over the SQLite data layer. A session keeps
 // one instance per stored row (identity map), the new, changed and deleted objects and the many-to-many link
 // changes. A Session writes on Save/Delete; a UnitOfWork writes everything at CommitChanges, in one
-// transaction. Queries read the table and evaluate the criteria in memory, together with the unsaved objects.
+// transaction (or in the session's explicit transaction). Queries read the table and evaluate the criteria in memory, together with the unsaved objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -395,7 +395,34 @@ namespace DevExpress.Xpo
         }
         #endregion
 
-        public virtual void Dispose() { }
+        #region Explicit transaction
+        bool explicitTransaction;
+
+        /// <summary>
+        /// Starts a database transaction that the session's SQL and commits join; the store serves only this
+        /// thread until the transaction ends. A session disposed inside it rolls it back.
+        /// </summary>
+        public void ExplicitBeginTransaction()
+        {
+            Store.BeginExplicitTransaction();
+            explicitTransaction = true;
+        }
+
+        public void ExplicitCommitTransaction()
+        {
+            explicitTransaction = false;
+            Store.EndExplicitTransaction(true);
+        }
+        #endregion
+
+        public virtual void Dispose()
+        {
+            if (explicitTransaction)
+            {
+                explicitTransaction = false;
+                Store.EndExplicitTransaction(false);
+            }
+        }
     }
 
     public class UnitOfWork : Session

@@ -96,9 +96,18 @@ namespace DevExpress.Xpo
             return value == null ? default(T) : (T)value;
         }
 
-        protected T GetDelayedPropertyValue<T>(string propertyName) { return GetPropertyValue<T>(propertyName); }
+        protected T GetDelayedPropertyValue<T>(string propertyName) { return GetPropertyValue<T>(DelayedMember(propertyName)); }
 
-        protected bool SetDelayedPropertyValue<T>(string propertyName, T newValue) { return SetPropertyValue(propertyName, newValue); }
+        protected bool SetDelayedPropertyValue<T>(string propertyName, T newValue) { return SetPropertyValue(DelayedMember(propertyName), newValue); }
+
+        /// <summary>As in XPO, the delayed accessors fail for a member that is not declared [Delayed].</summary>
+        string DelayedMember(string propertyName)
+        {
+            System.Reflection.PropertyInfo property = GetType().GetProperty(propertyName);
+            if (property == null || !property.IsDefined(typeof(DelayedAttribute), true))
+                throw new InvalidOperationException("'" + GetType().Name + "." + propertyName + "' is not a delayed member.");
+            return propertyName;
+        }
 
         /// <summary>The association collection of the property; created once per object.</summary>
         protected XPCollection<T> GetCollection<T>(string propertyName)

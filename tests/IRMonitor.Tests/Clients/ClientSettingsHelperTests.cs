@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
+using System.Reflection;
+using TorvoVan.IRM.SyncService.Utilities;
 using TorvoVan.US.Client.Datasets;
 using Xunit;
 using LS = TorvoVan.LS.Client.Helpers;
@@ -117,6 +120,27 @@ namespace IRMonitor.Tests.Clients
             Assert.Equal("tajne", settings.Heslo);
             Assert.Equal("FIRMA", settings.Domena);
             Assert.DoesNotContain("proxy.firma.example", File.ReadAllText(SettingsFile(client)));
+        }
+
+        [Fact]
+        public void SerializeDataset_StoresJustTheCompressedData()
+        {
+            // data that compresses to several blocks
+            System.Data.DataSet ds = new System.Data.DataSet();
+            ds.Tables.Add("t").Columns.Add("c");
+            for (int i = 0; i < 300; i++)
+                ds.Tables[0].Rows.Add(Guid.NewGuid().ToString());
+            byte[] data = US.DatasetSerializer.SerializeDataset(ds);
+
+            // a gzip stream ends with the length it unpacks to
+            object encryption = typeof(US.DatasetSerializer).GetMethod("PrepareEncryption", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            byte[] compressed = ((RijndaelEncryption)encryption).DecryptToBytes(data);
+            using (GZipStream zip = new GZipStream(new MemoryStream(compressed), CompressionMode.Decompress))
+            using (MemoryStream xml = new MemoryStream())
+            {
+                zip.CopyTo(xml);
+                Assert.Equal(xml.Length, BitConverter.ToInt32(compressed, compressed.Length - 4));
+            }
         }
 
         [Theory]

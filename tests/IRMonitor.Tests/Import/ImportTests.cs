@@ -411,15 +411,17 @@ namespace IRMonitor.Tests.Import
 
         /// <summary>
         /// Pravidla importu textoveho souboru: bez radku zahlavi, uvozovky a mezery kolem hodnot pryc, delsi radek pridava
-        /// sloupce, kratsi nechava bunky prazdne; IC s mezerami a RC s lomitkem najdou ulozeny subjekt, prazdny klic zadny,
-        /// pak se zkousi dalsi klic; dlouhy nazev se zkrati na 255 znaku.
+        /// sloupce, kratsi nechava bunky prazdne; IC s mezerami a RC s lomitkem najdou ulozeny subjekt, prazdny klic (i IC
+        /// ze samych nul) zadny, pak se zkousi dalsi klic; subjekt z drivejsiho radku tehoz importu se najde; dlouhy nazev
+        /// se zkrati na 255 znaku.
         /// </summary>
         [Fact]
         public void ImportRules_TextFileAndColumnMapping()
         {
             string soubor = Path.Combine(folder, "pravidla.csv");
             string dlouhy = new string('x', 300);
-            File.WriteAllText(soubor, "\" \"00 123 456\" \", Alfa s.r.o. ,Praha\n,Novák,Kolín,CZ,800101/1234\n," + dlouhy + "\n");
+            File.WriteAllText(soubor, "\" \"00 123 456\" \", Alfa s.r.o. ,Praha\n,Novák,Kolín,CZ,800101/1234\n," + dlouhy + "\n"
+                + "00000000,Nula s.r.o.,Brno\n33333333,Gama,Brno\n33333333,Gama a.s.,Olomouc\n");
             Guid oid = Guid.Empty;
             ProgramApplication.Run(app =>
             {
@@ -429,10 +431,12 @@ namespace IRMonitor.Tests.Import
                 using (IObjectSpace os = app.CreateObjectSpace())
                 {
                     Subjekt[] s = os.GetObjects<Subjekt>().OrderBy(x => x.NazevPrijmeni).ToArray();
-                    Assert.Equal(new[] { "123456 Alfa s.r.o. Praha   PravnickaOsoba", " Novák Kolín CZ 8001011234 FyzickaOsoba" },
-                        s.Take(2).Select(x => x.Ic + " " + x.NazevPrijmeni + " " + x.SubjektAdresa.Mesto + " " + x.SubjektAdresa.Zeme + " " + x.Rc + " " + x.DruhOsoby));
-                    Assert.Equal(dlouhy.Substring(0, 255), s[2].NazevPrijmeni);
-                    Assert.Equal("", s[2].SubjektAdresa.Mesto);
+                    Assert.Equal(new[] { "123456 Alfa s.r.o. Praha   PravnickaOsoba", "33333333 Gama a.s. Olomouc   PravnickaOsoba",
+                        " Novák Kolín CZ 8001011234 FyzickaOsoba", " Nula s.r.o. Brno   PravnickaOsoba" },
+                        s.Take(4).Select(x => x.Ic + " " + x.NazevPrijmeni + " " + x.SubjektAdresa.Mesto + " " + x.SubjektAdresa.Zeme + " " + x.Rc + " " + x.DruhOsoby));
+                    Assert.Equal(dlouhy.Substring(0, 255), s[4].NazevPrijmeni);
+                    Assert.Equal("", s[4].SubjektAdresa.Mesto);
+                    Assert.Equal(5, s.Length);
                 }
                 Assert.Empty(messages);
             }, app =>
@@ -442,6 +446,32 @@ namespace IRMonitor.Tests.Import
                     oid = Nastaveni(os, "Pravidla", soubor, false, 1, 1, 2, 3, 4, 5);
                     Subjekt(os, "123456", null, "Alfa");
                     Subjekt(os, null, "8001011234", "Novak");
+                    os.CommitChanges();
+                }
+            });
+        }
+
+        /// <summary>Import, ktery subjekty nejdriv smaze a pak na radku selze (sloupec RC v souboru chybi), je necha.</summary>
+        [Fact]
+        public void Import_DeletingTheSubjectsFirst_KeepsThemWhenARowFails()
+        {
+            string soubor = Path.Combine(folder, "kratky.csv");
+            File.WriteAllText(soubor, "11111111,Alfa,Praha\n");
+            Guid oid = Guid.Empty;
+            ProgramApplication.Run(app =>
+            {
+                SeznamSubjektu(app);
+                Drive(() => Assert.False(ImportModule.ExecuteImport(oid, true)));
+
+                Assert.StartsWith("Během importu subjektů nastala chyba:", Assert.Single(messages));
+                Assert.Equal(new[] { "27182818 Beta " }, Subjekty(app));
+            }, app =>
+            {
+                using (IObjectSpace os = app.CreateObjectSpace())
+                {
+                    oid = Nastaveni(os, "Smazat", soubor, false, 1, 1, 2, 3, 4, 9);
+                    os.GetObjectByKey<ImportModuleSettings>(oid).SmazatSubjekty = true;
+                    Subjekt(os, "27182818", null, "Beta");
                     os.CommitChanges();
                 }
             });

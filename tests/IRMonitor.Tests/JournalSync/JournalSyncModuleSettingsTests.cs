@@ -57,6 +57,19 @@ namespace IRMonitor.Tests.JournalSync
         }
 
         [Fact]
+        public void Rules_SkipTheValuesOfSwitchedOffFeatures()
+        {
+            // automatic download off, no result shown, automatic naming: their disabled editors are not checked
+            settings.AutomatickyStahovat = false;
+            settings.Minuty = 0;
+            settings.NezobrazovatVysledek = true;
+            settings.VysledekDelkaZobrazeni = 0;
+            settings.NazevPrilohy = string.Empty;
+
+            Assert.Empty(Validator.GetBrokenRuleMessages(settings, "Save"));
+        }
+
+        [Fact]
         public void GetPrilohaFileName_FillsTheMaskOrTheDefault()
         {
             settings.CestaKPriloham = "prilohy";

@@ -94,6 +94,32 @@ namespace IRMonitor.Tests.Module
         }
 
         [Fact]
+        public void EventRecord_ReferencesAreTrackedAndSaved()
+        {
+            Guid jina;
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                SubjektZaznam zaznam = os.CreateObject<SubjektZaznam>();
+                Assert.Empty(zaznam.UdalostiZaznamu);
+                SubjektZaznamUdalost udalost = os.CreateObject<SubjektZaznamUdalost>();
+                udalost.SubjektZaznam = zaznam;
+                udalost.JournalRizeniUdalost = os.CreateObject<JournalRizeniUdalost>();
+                // the record's loaded collection follows the event's reference
+                Assert.Same(udalost, zaznam.UdalostiZaznamu.Single());
+                os.CommitChanges();
+            }
+            using (ObjectSpace os = app.CreateObjectSpace())
+            {
+                JournalRizeniUdalost udalost = os.CreateObject<JournalRizeniUdalost>();
+                os.GetObjects<SubjektZaznamUdalost>().Single().JournalRizeniUdalost = udalost;
+                os.CommitChanges();
+                jina = udalost.Oid;
+            }
+            using (ObjectSpace os = app.CreateObjectSpace())
+                Assert.Equal(jina, os.GetObjects<SubjektZaznamUdalost>().Single().JournalRizeniUdalost.Oid);
+        }
+
+        [Fact]
         public void Associations_SurviveSaveAndReload()
         {
             using (ObjectSpace os = app.CreateObjectSpace())

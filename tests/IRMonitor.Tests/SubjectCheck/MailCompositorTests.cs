@@ -52,6 +52,15 @@ namespace IRMonitor.Tests.SubjectCheck
         }
 
         [Fact]
+        public void ParseText_KeepsPlaceholdersInsideInsertedValues()
+        {
+            zaznam.Subjekt.NazevPrijmeni = "[%Subjekt.Jmeno%]";
+            zaznam.Subjekt.Jmeno = "Jan";
+
+            Assert.Equal("[%Subjekt.Jmeno%] Jan", MailCompositor.ParseText("[%Subjekt.NazevPrijmeni%] [%Subjekt.Jmeno%]", zaznam));
+        }
+
+        [Fact]
         public void ParseText_BrokenTemplate()
         {
             // a section without its closing tag loses only the opening tag

@@ -177,6 +177,16 @@ namespace IRMonitor.Tests.Win
                         Assert.Equal(LayoutVisibility.Never, LayoutItem(detail, "DownloadLabel").Visibility);
                         System.Windows.Forms.Application.OpenForms.OfType<ViewForm>().Last().Close();
                         Assert.Empty(app.Errors);
+
+                        // a proceeding put into a detail before its layout exists is fetched once the layout is created
+                        IObjectSpace os = app.CreateObjectSpace();
+                        DetailView pozdni = app.CreateDetailView(os, os.CreateObject<JournalRizeni>(), true);
+                        Window okno = app.CreateWindow(TemplateContext.View, null, true, false);
+                        okno.SetView(pozdni);
+                        pozdni.CurrentObject = os.GetObjectByKey<JournalRizeni>(R1);
+                        pozdni.CreateControls();
+                        Assert.Equal(LayoutVisibility.Never, LayoutItem(pozdni, "DownloadLabel").Visibility);
+                        okno.SetView(null);
                     }, app =>
                     {
                         using (IObjectSpace os = app.CreateObjectSpace())

@@ -1,12 +1,13 @@
 // Stand-in for the DevExpress XAF framework (not available here): validation of the rule attributes the
-// business classes use (RuleFromBoolProperty, RuleRange) in the Save context. A broken rule stops the save
-// with a ValidationException whose message lists the rules' messages.
+// business classes use (RuleFromBoolProperty, RuleRange) in the Save context, each for the objects that fit its
+// TargetCriteria. A broken rule stops the save with a ValidationException whose message lists the rules' messages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.Model;
 
 namespace DevExpress.ExpressApp.Validation
@@ -51,6 +52,8 @@ namespace DevExpress.ExpressApp.Validation
                     string ruleName = rule.AttributeType.Name;
                     if (ruleName != "RuleFromBoolPropertyAttribute" && ruleName != "RuleRangeAttribute") continue;
                     if (!FitsContext(rule, context)) continue;
+                    string targetCriteria = ModelAttributes.Named(rule, "TargetCriteria") as string;
+                    if (!string.IsNullOrEmpty(targetCriteria) && !CriteriaOperator.Fit(CriteriaOperator.Parse(targetCriteria), target)) continue;
                     object value = property.GetValue(target, null);
                     string template = ModelAttributes.Named(rule, "CustomMessageTemplate") as string;
                     if (ruleName == "RuleFromBoolPropertyAttribute")

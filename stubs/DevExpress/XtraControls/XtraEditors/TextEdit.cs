@@ -105,7 +105,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// A text box with a "..." button at its right edge; pressing the button raises ButtonClick.
+    /// A text box with a "..." button at its right edge; pressing the button raises ButtonClick (and its settings' ButtonClick).
     /// With TextEditStyle other than Standard the text cannot be typed, only set through the button.
     /// </summary>
     public class ButtonEdit : TextEdit
@@ -146,6 +146,7 @@ namespace DevExpress.XtraEditors
             {
                 ButtonClick(this, e);
             }
+            Properties.RaiseButtonClick(this, e);
         }
 
         /// <summary>

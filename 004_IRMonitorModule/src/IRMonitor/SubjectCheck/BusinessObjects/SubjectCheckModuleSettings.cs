@@ -77,12 +77,11 @@ namespace IRMonitor.SubjectCheck.BusinessObjects
         }
 
 
-        // The interval is in minutes and must be 15 to 100000 when saved. A value of 0, the int
-        // default, is rejected even if automatic checking is off, because the range rule carries
-        // no criteria.
+        // The interval is in minutes and must be 15 to 100000 when saved with automatic checking
+        // on; while it is off, the interval is not used and not checked.
         private int minuty;
         [DisplayName("Minuty")]
-        [RuleRange(null, DefaultContexts.Save, 15, 100000, CustomMessageTemplate = "Perioda kontroly subjektů musí být minimálně 15 minut.")]
+        [RuleRange(null, DefaultContexts.Save, 15, 100000, CustomMessageTemplate = "Perioda kontroly subjektů musí být minimálně 15 minut.", TargetCriteria = "AutomatickyKontrolovat")]
         public int Minuty
         {
             get { return minuty; }

@@ -80,6 +80,14 @@ namespace DevExpress.XtraEditors.Repository
     {
         private TextEditStyles textEditStyle;
 
+        /// <summary>Raised, with the editor as the sender, when a button of an editor with these settings is pressed.</summary>
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void RaiseButtonClick(object editor, ButtonPressedEventArgs e)
+        {
+            if (ButtonClick != null) ButtonClick(editor, e);
+        }
+
         public TextEditStyles TextEditStyle
         {
             get { return textEditStyle; }
