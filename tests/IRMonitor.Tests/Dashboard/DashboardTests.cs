@@ -46,6 +46,11 @@ namespace IRMonitor.Tests.Dashboard
         {
             ClientLicenseHelperTests.SaveLicence(0, DateTime.Now.AddDays(30), DateTime.Now, 1);
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", services.Port);
+            // nastaveni klienta aktualizaci z drivejsiho spusteni programu muze ukazovat jinam
+            ClientSettingsHelper.ProxySettings.PouzivatProxyServer = true;
+            ClientSettingsHelper.ProxySettings.Adresa = "127.0.0.1";
+            ClientSettingsHelper.ProxySettings.Port = services.Port;
+            ClientSettingsHelper.ProxySettings.Jmeno = string.Empty;
             Directory.CreateDirectory(Path.Combine(folder, "bin"));
             Script("xdg-open", "");
             Script("xdg-email", "while [ $# -gt 0 ]; do [ \"$1\" = --attach ] && cp \"$2\" \"" + folder + "/priloha\"; shift; done\n");
@@ -57,6 +62,7 @@ namespace IRMonitor.Tests.Dashboard
             Environment.SetEnvironmentVariable("PATH", path);
             services.Dispose();
             WebRequest.DefaultWebProxy = defaultProxy;
+            ClientSettingsHelper.Reload();
             ApplicationCore.ApplicationCore.SyncInfoItem = null;
             ApplicationCore.ApplicationCore.NextSyncInfoItem = null;
             licence.Dispose();
