@@ -44,15 +44,15 @@ namespace TorvoVan.US.Client.Helpers
         /// <returns></returns>
         private static string GetConfigurationFileName()
         {
-            string s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorvoVan.US.Client");
-            string s2 = Path.Combine(s, "settings.dat");
+            string folderName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorvoVan.US.Client");
+            string fileName = Path.Combine(folderName, "settings.dat");
 
-            if (!Directory.Exists(s))
+            if (!Directory.Exists(folderName))
             {
-                Directory.CreateDirectory(s);
+                Directory.CreateDirectory(folderName);
             }
 
-            return s2;
+            return fileName;
         }
 
         /// <summary>
