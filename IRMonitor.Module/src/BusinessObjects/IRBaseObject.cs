@@ -105,7 +105,7 @@ namespace IRMonitor.Module.BusinessObjects
             if (defaultPropertyMemberInfo != null)
             {
                 object obj = defaultPropertyMemberInfo.GetValue(this);
-                if (!(obj == null))
+                if (obj != null)
                 {
                     return obj.ToString();
                 }
