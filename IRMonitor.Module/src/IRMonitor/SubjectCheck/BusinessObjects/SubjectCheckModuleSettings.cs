@@ -327,7 +327,7 @@ namespace IRMonitor.SubjectCheck.BusinessObjects
             set { SetPropertyValue("OdeslatUpozorneniEmailem", ref odeslatUpozorneniEmailem, value); }
         }
 
-        // One string of at most 1024 characters holding every address. The shown code sets no
+        // One string of at most 1024 characters holding every address. This class sets no
         // separator and no format check.
         private string emailoveAdresy;
         [DisplayName("Emailové adresy")]
