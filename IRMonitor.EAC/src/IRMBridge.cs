@@ -148,26 +148,26 @@ namespace IRMonitor.EAC
 							if (aresData.ContainsKey("IC"))
 							{
 								if (aresData.ContainsKey("DIC"))
-									subjekt.Dic = (string)aresData["DIC"];
+									subjekt.Dic = aresData["DIC"];
 								if (aresData.ContainsKey("NAZEV"))
-									subjekt.NazevPrijmeni = (string)aresData["NAZEV"];
+									subjekt.NazevPrijmeni = aresData["NAZEV"];
 
 								if (subjekt.SubjektAdresa == null)
 									subjekt.SubjektAdresa = new SubjektAdresa(subjekt.Session);
 								if (aresData.ContainsKey("ULICE"))
-									subjekt.SubjektAdresa.Ulice = (string)aresData["ULICE"];
+									subjekt.SubjektAdresa.Ulice = aresData["ULICE"];
 								if (aresData.ContainsKey("OBEC"))
-									subjekt.SubjektAdresa.Mesto = (string)aresData["OBEC"];
+									subjekt.SubjektAdresa.Mesto = aresData["OBEC"];
 								if (aresData.ContainsKey("PSC"))
-									subjekt.SubjektAdresa.Psc = (string)aresData["PSC"];
+									subjekt.SubjektAdresa.Psc = aresData["PSC"];
 								if (aresData.ContainsKey("STAT"))
-									subjekt.SubjektAdresa.Zeme = (string)aresData["STAT"];
+									subjekt.SubjektAdresa.Zeme = aresData["STAT"];
 								else
 									subjekt.SubjektAdresa.Zeme = "Česká republika";
 								if (aresData.ContainsKey("RC"))
-									subjekt.Rc = (string)aresData["RC"];
+									subjekt.Rc = aresData["RC"];
 								if (aresData.ContainsKey("CISLODOMOVNI"))
-									subjekt.SubjektAdresa.CisloPopisne = (string)aresData["CISLODOMOVNI"];
+									subjekt.SubjektAdresa.CisloPopisne = aresData["CISLODOMOVNI"];
 							}
 							else
 							{
