@@ -86,7 +86,7 @@ namespace IRMonitor.EAC.Pohoda
 							{
 								result.Item = ew.Items[i + 1];
 								result.ElementMainWindowHandle = viewHandle;
-								result.WindowVisible = (IntPtr)EnumWindowsItem.UnManagedMethods.GetForegroundWindow() == mainWindowHandle && new EnumWindowsItem(ew.Items[i + 1].Handle).Visible;
+								result.WindowVisible = EnumWindowsItem.UnManagedMethods.GetForegroundWindow() == mainWindowHandle && new EnumWindowsItem(ew.Items[i + 1].Handle).Visible;
 								return result;
 							}
 							else
@@ -103,7 +103,7 @@ namespace IRMonitor.EAC.Pohoda
 										{
 											result.Item = ew.Items[j];
 											result.ElementMainWindowHandle = viewHandle;
-											result.WindowVisible = (IntPtr)EnumWindowsItem.UnManagedMethods.GetForegroundWindow() == mainWindowHandle && new EnumWindowsItem(ew.Items[j].Handle).Visible;
+											result.WindowVisible = EnumWindowsItem.UnManagedMethods.GetForegroundWindow() == mainWindowHandle && new EnumWindowsItem(ew.Items[j].Handle).Visible;
 											
 											return result;
 										}
