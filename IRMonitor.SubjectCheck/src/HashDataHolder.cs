@@ -166,12 +166,12 @@ namespace IRMonitor.SubjectCheck
             // konstruktor
             public SearchItem(string tableName, params Object[] values)
             {
-                DateTableName = tableName;
+                DataTableName = tableName;
                 Values = values;
             }
 
             // jmeno tabulky, kde se ma hledat
-            public string DateTableName { get; set; }
+            public string DataTableName { get; set; }
             // hledana pole dat
             public Object[] Values { get; set; }
         }
@@ -194,18 +194,18 @@ namespace IRMonitor.SubjectCheck
                         continue;
                     }
 
-                    fl = FindInDataTable(item.DateTableName, item.Values[0]);
+                    fl = FindInDataTable(item.DataTableName, item.Values[0]);
                 }
                 else
                 {
-                    fl = FindInDataTable(item.DateTableName, item.Values);
+                    fl = FindInDataTable(item.DataTableName, item.Values);
                 }
 
                 if (fl != null)
                 {
                     // Each key found gets the table's score; for example a key matched in tables
                     // scoring 30 and 50 totals 80.
-                    int score = ((HashDataItem) hashtable[item.DateTableName]).Score;
+                    int score = ((HashDataItem) hashtable[item.DataTableName]).Score;
 
                     for (int fli = 0; fli <= fl.Count - 1; fli++)
                     {
