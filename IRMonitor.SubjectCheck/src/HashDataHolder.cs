@@ -60,7 +60,7 @@ namespace IRMonitor.SubjectCheck
         }
 
         // porovnavani poctu objektu u hashdatatable - pro optimalizaci pri hledani
-        public static Comparison<List<Object>> ObjectListComparsion = delegate(List<Object> p1, List<Object> p2)
+        public static Comparison<List<Object>> ObjectListComparison = delegate(List<Object> p1, List<Object> p2)
         { return p1.Count - p2.Count; };
 
         // nalezeni dat v tabulce
@@ -111,7 +111,7 @@ namespace IRMonitor.SubjectCheck
             }
 
             // seradim pole seznamu objektu podle poctu objektu
-            objectsCount.Sort(ObjectListComparsion);
+            objectsCount.Sort(ObjectListComparison);
 
             // prochazim pole poli a nahazim jen ty objekty, ktere existuji i v dalsich polich
             List<Object> retList = new List<object>();
