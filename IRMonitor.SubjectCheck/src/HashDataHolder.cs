@@ -179,7 +179,7 @@ namespace IRMonitor.SubjectCheck
         // hledani dat v hashtable
         public List<KeyValuePair<object, int>> Search(int minimalScore, params SearchItem[] items)
         {
-            Hashtable retList = new Hashtable();
+            Hashtable scores = new Hashtable();
 
             foreach (var item in items)
             {
@@ -210,13 +210,13 @@ namespace IRMonitor.SubjectCheck
                     for (int fli = 0; fli <= fl.Count - 1; fli++)
                     {
                         var flObj = fl[fli];
-                        if (retList.ContainsKey(flObj))
+                        if (scores.ContainsKey(flObj))
                         {
-                            retList[flObj] = (int)retList[flObj] + score;
+                            scores[flObj] = (int)scores[flObj] + score;
                         }
                         else
                         {
-                            retList.Add(flObj, score);
+                            scores.Add(flObj, score);
                         }
                     }
                 }
@@ -225,9 +225,9 @@ namespace IRMonitor.SubjectCheck
             // naplneni navratove struktury spravnymi daty
             List<KeyValuePair<object, int>> bodovanky = new List<KeyValuePair<object, int>>();
 
-            foreach (var item in retList.Keys)
+            foreach (var item in scores.Keys)
             {
-                var bodovanka = (int)retList[item];
+                var bodovanka = (int)scores[item];
                 // Only totals at or above minimalScore are returned, in no set order.
                 if (bodovanka >= minimalScore)
                 {
