@@ -107,7 +107,7 @@ namespace IRMonitor.JournalSync {
             var factory = new ChannelFactory<IRMonitor.JournalSync.IRMSyncServiceClient.ISyncService>(binding, address);
             foreach (OperationDescription op in factory.Endpoint.Contract.Operations) {
                 
-                var dataContractBehavior = op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                var dataContractBehavior = op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior != null) {
                     dataContractBehavior.MaxItemsInObjectGraph = Int32.MaxValue;
                 }
