@@ -464,8 +464,7 @@ namespace IRMonitor.JournalSync {
 
         public static WSARESResult GetAresInfo(String ic, Session session) {
             CreateInstance(session);
-            var data = Instance.client.GetAresInfo(GetAuthToken(), ic);
-            return data;
+            return Instance.client.GetAresInfo(GetAuthToken(), ic);
         }
 
         public void ShowLogForm() {
