@@ -291,29 +291,29 @@ namespace IRMonitor.JournalSync {
                 
                 JournalRizeni ir = os.GetObjectByKey<JournalRizeni>(udalost.InsolvencniRizeniID);
                 if (ir != null && os.GetObjectByKey<JournalRizeniUdalost>(udalost.ID) == null) {
-                    JournalRizeniUdalost prev = os.CreateObject<JournalRizeniUdalost>();
-                    prev.Oid = udalost.ID;
-                    ir.UdalostiInsolvencnihoRizeni.Add(prev);
+                    JournalRizeniUdalost novaUdalost = os.CreateObject<JournalRizeniUdalost>();
+                    novaUdalost.Oid = udalost.ID;
+                    ir.UdalostiInsolvencnihoRizeni.Add(novaUdalost);
                     instance.totalItems++;
 
-                    prev.JRID = udalost.InsolvencniRizeniID;
-                    prev.Cas = udalost.Cas;
-                    prev.Cre = udalost.Cre;
-                    prev.DokumentURI = udalost.DokumentUri;
-                    prev.Oddil = udalost.Oddil;
-                    prev.OddilFixed = udalost.OddilFixed;
-                    prev.PoradiVOddilu = udalost.PoradiVOddilu;
-                    prev.UDID = udalost.Udid;
-                    prev.TypUdalosti = os.GetObjectByKey<JournalTypUdalosti>(udalost.TypID);
+                    novaUdalost.JRID = udalost.InsolvencniRizeniID;
+                    novaUdalost.Cas = udalost.Cas;
+                    novaUdalost.Cre = udalost.Cre;
+                    novaUdalost.DokumentURI = udalost.DokumentUri;
+                    novaUdalost.Oddil = udalost.Oddil;
+                    novaUdalost.OddilFixed = udalost.OddilFixed;
+                    novaUdalost.PoradiVOddilu = udalost.PoradiVOddilu;
+                    novaUdalost.UDID = udalost.Udid;
+                    novaUdalost.TypUdalosti = os.GetObjectByKey<JournalTypUdalosti>(udalost.TypID);
                     if (udalost.VeritelID != Guid.Empty) {
-                        prev.Veritel = os.GetObjectByKey<JournalSubjekt>(udalost.VeritelID);
+                        novaUdalost.Veritel = os.GetObjectByKey<JournalSubjekt>(udalost.VeritelID);
                     } else {
-                        prev.Veritel = null;
+                        novaUdalost.Veritel = null;
                     }
-                    prev.VedlejsiDokument = udalost.VedlejsiDokument;
-                    prev.DatumPravniMoci = udalost.DatumPravniMoci;
+                    novaUdalost.VedlejsiDokument = udalost.VedlejsiDokument;
+                    novaUdalost.DatumPravniMoci = udalost.DatumPravniMoci;
 
-                    prev.Save();
+                    novaUdalost.Save();
                     ir.Save();
                 }
             }
