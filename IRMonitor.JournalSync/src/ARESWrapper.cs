@@ -211,8 +211,8 @@ namespace IRMonitor.JournalSync
                                 String rc = vbasDic.Substring(2);
                                 if (rc.Length == 9 || rc.Length == 10)
                                 {
-                                    long num;
-                                    if (long.TryParse(rc, out num))
+                                    long rcNumeric;
+                                    if (long.TryParse(rc, out rcNumeric))
                                     {
                                         result.Add("RC", GetStrOrEmpty(rc));
                                         result.Add("RCAUTO", "1");
