@@ -16,17 +16,17 @@ namespace IRMonitor.Module.Win.Controllers
 	/// <summary>
 	/// Styles info labels on the journal sync settings screen.
 	/// </summary>
-	public class JournalSzncModuleSettingsDetailViewController : ViewController
+	public class JournalSyncModuleSettingsDetailViewController : ViewController
 	{
 		private IContainer components;
 
-		public JournalSzncModuleSettingsDetailViewController()
+		public JournalSyncModuleSettingsDetailViewController()
 		{
 			InitializeComponent();
 			RegisterActions(components);
 		}
 
-		private void JournalSzncModuleSettingsDetailViewController_Activated(object sender, EventArgs e)
+		private void JournalSyncModuleSettingsDetailViewController_Activated(object sender, EventArgs e)
 		{
 			(((DetailView)this.View).LayoutManager as WinLayoutManager).ItemCreated += new EventHandler<ItemCreatedEventArgs>(lm_ItemCreated);
 		}
@@ -81,7 +81,7 @@ namespace IRMonitor.Module.Win.Controllers
 			this.TargetObjectType = typeof(JournalSyncModuleSettings);
 			this.TargetViewType = ViewType.DetailView;
 			this.TypeOfView = typeof(DetailView);
-			this.Activated += new EventHandler(JournalSzncModuleSettingsDetailViewController_Activated);
+			this.Activated += new EventHandler(JournalSyncModuleSettingsDetailViewController_Activated);
 		}
 	}
 }
