@@ -24,16 +24,16 @@ namespace IRMonitor.Module.Win.Controllers
         protected override void OnActivated()
         {
             base.OnActivated();
-            this.Frame.GetController<AppearanceController>().CustomApplyAppearance += new EventHandler<ApplyAppearanceEventArgs>(S30263_AppearanceApplied);
+            this.Frame.GetController<AppearanceController>().CustomApplyAppearance += new EventHandler<ApplyAppearanceEventArgs>(AppearanceController_CustomApplyAppearance);
         }
         protected override void OnDeactivated()
         {
             // Detached before the base call; a new delegate over the same method matches the one
             // added in OnActivated.
-            this.Frame.GetController<AppearanceController>().CustomApplyAppearance -= new EventHandler<ApplyAppearanceEventArgs>(S30263_AppearanceApplied);
+            this.Frame.GetController<AppearanceController>().CustomApplyAppearance -= new EventHandler<ApplyAppearanceEventArgs>(AppearanceController_CustomApplyAppearance);
             base.OnDeactivated();
         }
-        private void S30263_AppearanceApplied(object sender, ApplyAppearanceEventArgs e)
+        private void AppearanceController_CustomApplyAppearance(object sender, ApplyAppearanceEventArgs e)
         {
             // Only the first context object is checked; with none, Handled keeps its value and the
             // rule applies normally.
