@@ -19,7 +19,7 @@ namespace IRMonitor.Module.Win.Controllers
     /// <summary>
     /// Keeps conditional appearance rules from restyling selected rows in list views.
     /// </summary>
-    public class AppereanceViewController : ViewController<DevExpress.ExpressApp.ListView>
+    public class AppearanceViewController : ViewController<DevExpress.ExpressApp.ListView>
     {
         protected override void OnActivated()
         {
