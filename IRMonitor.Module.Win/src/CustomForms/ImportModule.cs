@@ -58,13 +58,13 @@ namespace IRMonitor.Module.Win.CustomForms
             {
                 return ds;
             }
-            for (var i = 0; i <= ((object[])sd.ResultSet[0].Rows[0].Values).Length - 1; i++)
+            for (var i = 0; i <= sd.ResultSet[0].Rows[0].Values.Length - 1; i++)
             {
                 ds.Tables[0].Columns.Add();
             }
             for (var i = 0; i <= sd.ResultSet[0].Rows.Length - 1; i++)
             {
-                ds.Tables[0].Rows.Add((object[])sd.ResultSet[0].Rows[i].Values);
+                ds.Tables[0].Rows.Add(sd.ResultSet[0].Rows[i].Values);
             }
             return ds;
         }

@@ -241,7 +241,7 @@ namespace IRMonitor.Module.Win.CustomForms
                                           break;
                                       // Each field is trimmed of spaces and double quotes at both
                                       // ends, e.g. ` "abc" ` becomes abc.
-                                      var arr = ((System.Collections.Generic.IEnumerable<string>)lines[j].Split(new[] { teExcelSeparator.Text }, StringSplitOptions.None)).Select(
+                                      var arr = lines[j].Split(new[] { teExcelSeparator.Text }, StringSplitOptions.None).Select(
                                           a => a.TrimStart(new[] { ' ', '"' }).TrimEnd(new[] { ' ', '"' })).ToArray();
                                       // A line with more fields than columns gets extra
                                       // automatically named columns. A shorter line leaves the

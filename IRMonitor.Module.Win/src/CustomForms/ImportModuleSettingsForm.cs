@@ -500,11 +500,11 @@ namespace IRMonitor.Module.Win.CustomForms
                                     // wrapped in <b> tags; GetIndexFromTag strips them again.
                                     foreach (SelectStatementResultRow o in session.ExecuteQuery(@"SELECT TABLE_SCHEMA, TABLE_NAME FROM INFORMATION_SCHEMA.TABLES where TABLE_TYPE='BASE TABLE' order by TABLE_NAME").ResultSet[0].Rows)
                                     {
-                                        tables.Add(string.Format("{0}.<b>{1}</b>", ((object[])o.Values)[0], ((object[])o.Values)[1]));
+                                        tables.Add(string.Format("{0}.<b>{1}</b>", o.Values[0], o.Values[1]));
                                     }
                                     foreach (SelectStatementResultRow o in session.ExecuteQuery(@"SELECT TABLE_SCHEMA, TABLE_NAME FROM INFORMATION_SCHEMA.TABLES where TABLE_TYPE = 'VIEW' order by TABLE_NAME").ResultSet[0].Rows)
                                     {
-                                        views.Add(string.Format("{0}.<b>{1}</b>", ((object[])o.Values)[0], ((object[])o.Values)[1]));
+                                        views.Add(string.Format("{0}.<b>{1}</b>", o.Values[0], o.Values[1]));
                                     }
                                 }
                             }

@@ -24,7 +24,7 @@ namespace IRMonitor.Module.Win.CustomListEditors.Dashboard {
         /// asynchronous reload of the register statistics.
         /// </summary>
         public void RefreshData() {
-            using (IObjectSpace objectSpace = ((XafApplication)IRMonitor.ApplicationCore.ApplicationCore.Instance).CreateObjectSpace()) {
+            using (IObjectSpace objectSpace = IRMonitor.ApplicationCore.ApplicationCore.Instance.CreateObjectSpace()) {
                 DevExpress.Xpo.Session session = ((DevExpress.ExpressApp.ObjectSpace)objectSpace).Session;
                 int notChecked = (int)session.ExecuteScalar("SELECT COUNT(1) FROM Subjekt WHERE SubjektZaznamType=0");
                 int withRecord = (int)session.ExecuteScalar("SELECT COUNT(1) FROM Subjekt WHERE SubjektZaznamType=20");
