@@ -31,7 +31,7 @@ namespace IRMonitor.Module.Win.Controllers
 
 		private void saAddSubject_Execute(object sender, SimpleActionExecuteEventArgs e)
 		{
-			int num = 0;
+			int added = 0;
 			int maxSubjects = MaxRecordsHelper.GetMaxSubjectCount();
 			int exceeds = 0;
 
@@ -65,7 +65,7 @@ namespace IRMonitor.Module.Win.Controllers
 							exceeds++;
 						else
 						{
-							num++;
+							added++;
 							s = os.CreateObject<Subjekt>();
 
 							s.DatumNarozeni = js.DatumNarozeni;
@@ -125,7 +125,7 @@ namespace IRMonitor.Module.Win.Controllers
 				if (exceeds > 0)
 					XtraMessageBox.Show(String.Format("Některé nebo všechny vybrané subjekty nebylo možné přidat mezi sledované subjekty, protože vaše licence umožňuje vložit maximálně {0} subjektů. Tento limit byl naplněn.", maxSubjects), "Subjekty přidány", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				else
-					XtraMessageBox.Show(String.Format("Vybrané subjekty byly přidány.\r\n\r\nPočet nově přidaných: {0}", num), "Subjekty přidány", MessageBoxButtons.OK, MessageBoxIcon.Information);
+					XtraMessageBox.Show(String.Format("Vybrané subjekty byly přidány.\r\n\r\nPočet nově přidaných: {0}", added), "Subjekty přidány", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
 
