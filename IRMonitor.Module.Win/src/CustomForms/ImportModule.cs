@@ -457,22 +457,22 @@ namespace IRMonitor.Module.Win.CustomForms
                                 // below.
                                 if (imps.OjNazevIndex > -1 || imps.OjKodIndex > -1)
                                 {
-                                    var d1 = GetDataRowValue(dr, imps.OjKodIndex, 100);
-                                    if (String.IsNullOrEmpty(d1))
-                                        d1 = string.Empty;
-                                    var d2 = GetDataRowValue(dr, imps.OjNazevIndex, 255);
-                                    if (String.IsNullOrEmpty(d2))
-                                        d2 = string.Empty;
-                                    if (d1 != string.Empty || d2 != string.Empty)
+                                    var ojKod = GetDataRowValue(dr, imps.OjKodIndex, 100);
+                                    if (String.IsNullOrEmpty(ojKod))
+                                        ojKod = string.Empty;
+                                    var ojNazev = GetDataRowValue(dr, imps.OjNazevIndex, 255);
+                                    if (String.IsNullOrEmpty(ojNazev))
+                                        ojNazev = string.Empty;
+                                    if (ojKod != string.Empty || ojNazev != string.Empty)
                                     {
                                         var oj =
                                             objectSpace.FindObject<OrganizacniJednotka>(
-                                                CriteriaOperator.Parse("Kod = ? AND Nazev = ?", d1, d2), true);
+                                                CriteriaOperator.Parse("Kod = ? AND Nazev = ?", ojKod, ojNazev), true);
                                         if (oj == null)
                                         {
                                             oj = objectSpace.CreateObject<OrganizacniJednotka>();
-                                            oj.Kod = d1;
-                                            oj.Nazev = d2;
+                                            oj.Kod = ojKod;
+                                            oj.Nazev = ojNazev;
                                             oj.Save();
                                         }
                                         subjekt.OrganizacniJednotka = oj;
