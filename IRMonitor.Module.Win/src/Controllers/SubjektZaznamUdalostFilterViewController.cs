@@ -104,16 +104,16 @@ namespace IRMonitor.Module.Win.Controllers
             filterActionSZO.Items.Last().ImageName = "State_DashboardItemVisibility_Visible";
             if ((View as ListView).ObjectSpace != null)
             {
-                IList<FilteringCriterionSubjektZaznamUdalost> udalosti = (View as ListView).ObjectSpace.GetObjects<FilteringCriterionSubjektZaznamUdalost>();
-                if (udalosti != null && udalosti.Count > 0)
+                IList<FilteringCriterionSubjektZaznamUdalost> criteria = (View as ListView).ObjectSpace.GetObjects<FilteringCriterionSubjektZaznamUdalost>();
+                if (criteria != null && criteria.Count > 0)
                 {
                     // Presets are listed sorted by Description; each item's Data holds the
                     // criterion string that filterAction_Execute parses.
-                    foreach (FilteringCriterionSubjektZaznamUdalost udalost in udalosti.OrderBy(a => a.Description))
+                    foreach (FilteringCriterionSubjektZaznamUdalost item in criteria.OrderBy(a => a.Description))
                     {
-                        filterActionSZO.Items.Add(new ChoiceActionItem(udalost.Description, udalost.Criterion));
+                        filterActionSZO.Items.Add(new ChoiceActionItem(item.Description, item.Criterion));
                         // The stored image index is used as the image name in text form.
-                        filterActionSZO.Items.Last().ImageName = udalost.ImageIndex.ToString();
+                        filterActionSZO.Items.Last().ImageName = item.ImageIndex.ToString();
                     }
                 }
             }
