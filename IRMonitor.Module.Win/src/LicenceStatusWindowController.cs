@@ -266,10 +266,10 @@ namespace IRMonitor.Module.Win {
             using (FileStream sourceFile = new FileStream(source, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
                 using (FileStream destFile = File.Create(dest)) {
                     using (var compStream = new GZipStream(destFile, CompressionMode.Compress)) {
-                        int theByte = 0;
+                        int bytesRead = 0;
                         byte[] buffer = new byte[4096];
-                        while ((theByte = sourceFile.Read(buffer, 0, buffer.Length)) != 0) {
-                            compStream.Write(buffer, 0, theByte);
+                        while ((bytesRead = sourceFile.Read(buffer, 0, buffer.Length)) != 0) {
+                            compStream.Write(buffer, 0, bytesRead);
                         }
                     }
                 }
