@@ -41,11 +41,11 @@ namespace IRMonitor.Module.Win.Controllers
 					List<Guid> sledovanaRizeni = new List<Guid>();
 					List<Guid> sledovanaRizeniIn = new List<Guid>();
 
-					foreach (JournalRizeni zprava in e.SelectedObjects)
-						sledovanaRizeniIn.Add(zprava.Oid);
+					foreach (JournalRizeni rizeni in e.SelectedObjects)
+						sledovanaRizeniIn.Add(rizeni.Oid);
 
-					foreach (JournalRizeni zprava in e.SelectedObjects)
-						sledovanaRizeni.Add(zprava.Oid);
+					foreach (JournalRizeni rizeni in e.SelectedObjects)
+						sledovanaRizeni.Add(rizeni.Oid);
 
 					// Events are synced before the filter runs, so newly arrived attachments are
 					// included.
@@ -57,9 +57,9 @@ namespace IRMonitor.Module.Win.Controllers
 					// the view's space.
 					using (IObjectSpace os = this.Application.CreateObjectSpace())
 					{
-						foreach (Guid m_SledovaneRizeniUID in sledovanaRizeniIn)
+						foreach (Guid sledovaneRizeniOid in sledovanaRizeniIn)
 						{
-							JournalRizeni rizeni = os.GetObjectByKey<JournalRizeni>(m_SledovaneRizeniUID);
+							JournalRizeni rizeni = os.GetObjectByKey<JournalRizeni>(sledovaneRizeniOid);
 							foreach (JournalRizeniUdalost udalost in rizeni.UdalostiInsolvencnihoRizeni)
 							{
 								if (!string.IsNullOrEmpty(udalost.DokumentURI))
