@@ -574,7 +574,7 @@ namespace IRMonitor.Module.Win.CustomForms
                 ips.ProviderID = rgDataSource.SelectedIndex;
                 // Non-MSSQL sources are always stored as type 2, the same index the MSSQL page
                 // uses for a free query.
-                ips.DataSourceType = rgDataSource.SelectedIndex == 0 ? cbMSSQLDataSource.SelectedIndex : 2;
+                ips.DataSourceType = rgDataSource.SelectedIndex == 0 ? cbMSSQLDataSource.SelectedIndex : (int)DataSourceTypeEnum.Sql;
                 ips.TableName = rgDataSource.SelectedIndex == 0 && cbMSSQLDataSource.SelectedIndex == 0
                                     ? lbMSSQLTables.SelectedValue.ToString().Replace("<b>", string.Empty).Replace("</b>", string.Empty)
                                     : string.Empty;
