@@ -1,5 +1,5 @@
-// Stand-in for the control-suite types (Utils, Data, Xtra*) that the 002 fragment
-// (DevExpress.ExpressApp.Win) names in its interfaces. Declarations only.
+// Stand-in for the control-suite types (DevExpress.Data) that the DevExpress.ExpressApp.Win fragment
+// names in its interfaces. Declarations only.
 using System;
 
 namespace DevExpress.Data {

@@ -1,4 +1,4 @@
-// Stand-in for XAF types outside the Win assembly that the 002 fragment (DevExpress.ExpressApp.Win)
+// Stand-in for XAF types outside the Win assembly that the DevExpress.ExpressApp.Win fragment
 // names: attributes, error messages, localization data, the version suffix. Declarations only.
 using System;
 

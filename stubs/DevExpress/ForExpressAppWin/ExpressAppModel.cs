@@ -1,5 +1,5 @@
 // Stand-in for the XAF application model types (DevExpress.ExpressApp.Model) that the
-// 002 fragment (DevExpress.ExpressApp.Win) names in its model interfaces. Declarations only.
+// DevExpress.ExpressApp.Win fragment names in its model interfaces. Declarations only.
 using System;
 
 namespace DevExpress.ExpressApp.Model {

@@ -1,4 +1,4 @@
-// Stand-in for the Win-assembly types (DevExpress.ExpressApp.Win.*) that the 002 fragment names
+// Stand-in for the Win-assembly types (DevExpress.ExpressApp.Win.*) that the DevExpress.ExpressApp.Win fragment names
 // but does not hold. Declarations only; the fragment never calls into them.
 using System;
 using System.ComponentModel;

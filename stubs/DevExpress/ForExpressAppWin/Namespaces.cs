@@ -1,4 +1,4 @@
-// Stand-in: namespaces that the 002 fragment (DevExpress.ExpressApp.Win) only imports with `using`.
+// Stand-in: namespaces that the DevExpress.ExpressApp.Win fragment only imports with `using`.
 // A namespace exists for the compiler only when it holds a type, so each gets one empty internal
 // class. Drop a placeholder once the stand-in declares a real type in that namespace.
 namespace DevExpress.ExpressApp.Controllers { internal class ForExpressAppWinNamespace { } }
