@@ -3,9 +3,5 @@
 // class. Drop a placeholder once the stand-in declares a real type in that namespace.
 namespace DevExpress.ExpressApp.Controllers { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.ExpressApp.Core { internal class ForExpressAppWinNamespace { } }
-namespace DevExpress.ExpressApp.DC { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.ExpressApp.Model.Core { internal class ForExpressAppWinNamespace { } }
 namespace DevExpress.ExpressApp.Model.DomainLogics { internal class ForExpressAppWinNamespace { } }
-namespace DevExpress.Utils.Serializing.Helpers { internal class ForExpressAppWinNamespace { } }
-namespace DevExpress.Xpo { internal class ForExpressAppWinNamespace { } }
-namespace DevExpress.XtraTreeList.Nodes { internal class ForExpressAppWinNamespace { } }
