@@ -43,8 +43,7 @@ namespace DevExpress.ExpressApp.Win.SystemModule
         string Messaging { get; set; }
 
         /// <summary>
-        /// The interface type, which is a single tab by default. The attribute list is split over
-        /// several lines but still applies.
+        /// The interface type, which is a single tab by default.
         /// </summary>
         [DevExpressExpressAppWinLocalizedDescription("IModelOptionsWinUIType")]
         [Category(AttributeCategoryNameProvider.Appearance)
