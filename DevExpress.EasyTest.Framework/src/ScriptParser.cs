@@ -58,8 +58,7 @@ namespace DevExpress.EasyTest.Framework {
                     // when the include is read, and ParseTest sets it before it loads the script.
                     if(!File.Exists(includeFileName)) {
                         //Try search includeFileName in the scriptPath directory
-                        string testFile1 = Path.Combine(testParameters.ScriptsPath, includeFileName);
-                        includeFileName = testFile1;
+                        includeFileName = Path.Combine(testParameters.ScriptsPath, includeFileName);
                     }
                     // Aliases are replaced in included files as well. Positions inside an included
                     // file carry that file's name and its own 0-based line count.
