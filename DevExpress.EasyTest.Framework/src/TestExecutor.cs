@@ -127,9 +127,9 @@ namespace DevExpress.EasyTest.Framework {
                 dbType = adapter.GetType().Assembly.GetType(dbTypeName);
             }
             if(dbType == null) {
-                throw new Exception(String.Format("Cannot find the '{0}' DatabaseUtil for the '{1}' Database.", (object)testDatabase.Type, testDatabase.DBName));
+                throw new Exception(String.Format("Cannot find the '{0}' DatabaseUtil for the '{1}' Database.", testDatabase.Type, testDatabase.DBName));
             }
-            return (IEasyTestDatabaseOperation)Activator.CreateInstance(dbType); ;
+            return (IEasyTestDatabaseOperation)Activator.CreateInstance(dbType);
         }
 
         /// <summary>
