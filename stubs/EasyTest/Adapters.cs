@@ -1,5 +1,5 @@
-// Stand-in for the EasyTest adapter contracts through which TestExecutor of the 014 fragment
-// (DevExpress.EasyTest.Framework) starts, drives and closes a tested application. Compiled into that assembly.
+// Stand-in for the EasyTest adapter contracts through which TestExecutor of the DevExpress.EasyTest.Framework
+// fragment starts, drives and closes a tested application. Compiled into that assembly.
 using System;
 using DevExpress.EasyTest.Framework.Commands;
 

@@ -1,5 +1,5 @@
-// Stand-in for the EasyTest alias replacement that ScriptParser of the 014 fragment
-// (DevExpress.EasyTest.Framework) applies to each script and included file. Compiled into that assembly.
+// Stand-in for the EasyTest alias replacement that ScriptParser of the DevExpress.EasyTest.Framework
+// fragment applies to each script and included file. Compiled into that assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;

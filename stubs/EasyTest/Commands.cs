@@ -1,4 +1,4 @@
-// Stand-in for the EasyTest commands that ScriptParser of the 014 fragment (DevExpress.EasyTest.Framework)
+// Stand-in for the EasyTest commands that ScriptParser of the DevExpress.EasyTest.Framework fragment
 // registers and TestExecutor runs. Compiled into that assembly. A command parses its own lines and
 // does its work through the ICommandAdapter of the tested application.
 using System;

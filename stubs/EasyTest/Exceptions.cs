@@ -1,5 +1,5 @@
-// Stand-in for the EasyTest exceptions that ScriptParser and TestExecutor of the 014 fragment
-// (DevExpress.EasyTest.Framework) throw and catch. Compiled into that assembly.
+// Stand-in for the EasyTest exceptions that ScriptParser and TestExecutor of the DevExpress.EasyTest.Framework
+// fragment throw and catch. Compiled into that assembly.
 using System;
 
 namespace DevExpress.EasyTest.Framework {

@@ -1,5 +1,5 @@
 // Stand-in for the EasyTest log (Logger), its trace and the views (screenshot, logs) that
-// TestExecutor of the 014 fragment (DevExpress.EasyTest.Framework) saves when a command fails.
+// TestExecutor of the DevExpress.EasyTest.Framework fragment saves when a command fails.
 // Compiled into that assembly. The log is plain text lines.
 using System;
 using System.Collections.Generic;

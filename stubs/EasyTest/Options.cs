@@ -1,5 +1,5 @@
 // Stand-in for the EasyTest configuration (applications, test databases, aliases, timeouts) that
-// TestExecutor of the 014 fragment (DevExpress.EasyTest.Framework) reads. Compiled into that assembly.
+// TestExecutor of the DevExpress.EasyTest.Framework fragment reads. Compiled into that assembly.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the EasyTest script model (positions, lines, test parameters) that ScriptParser and
-// TestExecutor of the 014 fragment (DevExpress.EasyTest.Framework) use. Compiled into that assembly.
+// TestExecutor of the DevExpress.EasyTest.Framework fragment use. Compiled into that assembly.
 using System;
 using System.Collections.Generic;
 using DevExpress.EasyTest.Framework.Commands;
