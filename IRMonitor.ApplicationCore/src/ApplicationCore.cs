@@ -195,7 +195,7 @@ namespace IRMonitor.ApplicationCore
         public static void KillAllIRMProcesses(bool silent = false)
         {
             // Set after the first message box so the user is informed at most once per call.
-            bool firstRun = false;
+            bool messageShown = false;
             bool isProcess = true;
             // Round 1 asks each process to close its main window; from round 2 on, survivors are
             // killed outright.
@@ -208,14 +208,14 @@ namespace IRMonitor.ApplicationCore
                 foreach (var process in Process.GetProcessesByName(@"IRMonitor"))
                 {
                     isProcess = true;
-                    if (!silent && !firstRun)
+                    if (!silent && !messageShown)
                     {
                         MessageBox.Show(
                             "Při zálohování databáze je nutné zavřít všechny aplikace IR Monitoru, aby se zabránilo zápisům do databáze v průběhu zálohování. Aplikace budou nyní uzavřeny a po dokončení zálohování opět spuštěny.", 
                             "Uzavření aplikací", 
                             MessageBoxButtons.OK, 
                             MessageBoxIcon.Information);
-                        firstRun = true;
+                        messageShown = true;
                     }
                     if (killedApps == null)
                     {
