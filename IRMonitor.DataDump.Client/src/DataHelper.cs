@@ -37,8 +37,7 @@ namespace IRMonitor.DataDump.Client
                 // import sees the schema they produce. A script is deleted only after it runs and
                 // commits successfully. A failure is logged, and the file is kept so it runs again
                 // on the next start.
-                string[] sqlfiles = Directory.GetFiles(ApplicationCore.ApplicationCore.DataDirectory, "*.sup");
-                List<string> sqlFiles = new List<string>(sqlfiles);
+                List<string> sqlFiles = new List<string>(Directory.GetFiles(ApplicationCore.ApplicationCore.DataDirectory, "*.sup"));
                 sqlFiles.Sort();
                 for (int i = 0; i < sqlFiles.Count; i++)
                 {
