@@ -485,8 +485,7 @@ namespace IRMonitor.DataDump.Client
                 // When the referenced originator or state is not found, the lookup returns null
                 // and the reference is cleared. This means OsobaPuvodce and StavRizeni should be
                 // imported before InsolvencniRizeni.
-                JournalOsobaPuvodce originatorPerson = os.GetObjectByKey<JournalOsobaPuvodce>(new Guid(elements[2]));
-                o.OsobaPuvodce = originatorPerson;
+                o.OsobaPuvodce = os.GetObjectByKey<JournalOsobaPuvodce>(new Guid(elements[2]));
                 o.StavRizeni = os.GetObjectByKey<JournalStavRizeni>(new Guid(elements[3]));
                 o.Cre = new DateTime(long.Parse(elements[5]));
                 o.Mod = new DateTime(long.Parse(elements[6]));
