@@ -61,7 +61,7 @@ namespace IRMonitor.Module.Win.Controllers
 
                     // A zero MaxSize leaves the size unbounded, while MinSize keeps at least 250
                     // by 60 pixels for the wrapped note.
-                    SLI.MaxSize = new Size(0, 0); ;
+                    SLI.MaxSize = new Size(0, 0);
                     SLI.MinSize = new Size(250, 60);
                     SLI.Update();
                 }

@@ -115,7 +115,7 @@ namespace IRMonitor.Module.Win.CustomForms
                                 // surname and RC. Any other IC is treated as an organisation.
                                 if (ds.Subject[i].IsICNull() || ds.Subject[i].IC.Trim() == String.Empty)
                                 {
-                                    if (!ds.Subject[i].IsJmenoNull()) objSubjekt.Jmeno = ds.Subject[i].Jmeno;;
+                                    if (!ds.Subject[i].IsJmenoNull()) objSubjekt.Jmeno = ds.Subject[i].Jmeno;
                                     if (!ds.Subject[i].IsPrijmeniNull()) objSubjekt.NazevPrijmeni = ds.Subject[i].Prijmeni;
                                     if (!ds.Subject[i].IsRCNull()) objSubjekt.Rc = ds.Subject[i].RC;
                                     objSubjekt.DruhOsoby = DruhOsobySubjektEnum.FyzickaOsoba;
