@@ -49,7 +49,7 @@ namespace IRMonitor.Module.Win.Controllers
 					// created here before; a subject already present is neither created nor counted.
 					// Without either there is no match.
 					if (StringHelper.ValueOrEmptyString(js.Rc) != String.Empty)
-						op = CriteriaOperator.Parse("Rc = ?", js.Rc);
+						op = CriteriaOperator.Parse("Rc = ?", js.Rc.Replace(" ", "").Replace("\u00A0", "").Replace("/", "").Trim());
 					else if (StringHelper.ValueOrEmptyString(js.Ic) != String.Empty)
 						op = CriteriaOperator.Parse("Ic = ?", js.Ic);
 					else

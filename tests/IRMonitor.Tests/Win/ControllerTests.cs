@@ -167,7 +167,7 @@ namespace IRMonitor.Tests.Win
                     rizeni = os.CreateObject<JournalRizeni>();
                     rizeni.SpisovaZnacka = "INS 1/2013";
                     // Svoboda is in the proceeding twice and is added once
-                    foreach (string[] osoba in new[] { new[] { "Novák", "7001011234", null }, new[] { "Stavby Morava s.r.o.", null, "27182818" },
+                    foreach (string[] osoba in new[] { new[] { "Novák", "700101/1234", null }, new[] { "Stavby Morava s.r.o.", null, "27182818" },
                         new[] { "Bez RČ a IČ", null, null }, new[] { "Svoboda", "7504121234", null }, new[] { "Svoboda", "7504121234", null },
                         new[] { "Dvořák", "8001011234", null } })
                     {

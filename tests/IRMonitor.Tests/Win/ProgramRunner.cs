@@ -92,6 +92,8 @@ namespace IRMonitor.Tests.Win
                         EventHandler idle = null;
                         idle = delegate
                         {
+                            // Idle prijde i z DoEvents behem startu (RefreshData nastenky); telo ceka, az je hlavni okno zobrazene
+                            if (application.MainForm == null || !application.MainForm.Visible) return;
                             System.Windows.Forms.Application.Idle -= idle;
                             try { body(application); }
                             catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
